@@ -1,0 +1,8 @@
+namespace ChrRuntime
+{
+    public enum SequenceConflictLevel
+    {
+        Warning = 0,
+        Error = 1,
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using System.Drawing.Drawing2D;
+
+using Microsoft.DirectX;
+using Microsoft.DirectX.Direct3D;
+
+namespace DADView
+{
+    /// <summary>
+    /// Selects which bottom corner holds the axis origin.
+    /// </summary>
+    public enum CoordBeginning
+    {
+        ButtonLeft,
+        ButtonRight,
+    }
+
+
+}
