@@ -263,9 +263,9 @@ namespace ChrUpdateInstaller
 			try
 			{
 				string fullPath = Path.GetFullPath(path);
-				// The trailing backslash keeps "C:\App" from matching "C:\AppX\file". A path that
+				// The trailing separator keeps "C:\App" from matching "C:\AppX\file". A path that
 				// cannot be resolved counts as outside.
-				string root = Path.GetFullPath(baseFolder).TrimEnd('\\') + "\\";
+				string root = Path.GetFullPath(baseFolder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
 				return fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase);
 			}
 			catch (Exception)
