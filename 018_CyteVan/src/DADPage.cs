@@ -26,7 +26,8 @@ namespace CyteVan
 
         public void LoadDADDriver()
         {
-            DADDriverSwitch.LoadDriverDirectory(Application.StartupPath + "\\Components\\DAD");    
+            // Path.Combine: the picture in the folder is read by Image.FromFile, which MONO_IOMAP does not carry.
+            DADDriverSwitch.LoadDriverDirectory(Path.Combine(Application.StartupPath, "Components", "DAD"));    
         }
 
         // -------------------------------------------------------
