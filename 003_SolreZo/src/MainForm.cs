@@ -58,15 +58,15 @@ namespace SolreZo
             this.LoggedAdmin = LoggedAdmin;
             this.UserDataBase = UserData;
             LoggedUserStatusLabel.Text = (LoggedAdmin.Username);
-            if(UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.LowSecurity)
+            if(UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.WithPassword)
             {
                 AutorizationTSMenuItem.Checked = true;
             }
-            else if(UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.NoSecurity)
+            else if(UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.WithoutPassword)
             {
                 NoAutorizationTSMenuItem.Checked = true;
             }
-            else if (UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GovernmentSecurity)
+            else if (UserData.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
             {
                 _bIsGLP = true;
                 GRPTSMenuItem.Checked = true;
@@ -190,7 +190,7 @@ namespace SolreZo
             this.SignumGB.Top = PermissionsGB.Bottom + 3;
             this.InstrumentPermission.Top = SignumGB.Bottom + 3;
             this.InstrumentPermission.Height = this.DataGB.Height - this.InstrumentPermission.Top - 3;
-            PasswordEB.ReadOnly = UserDataBase.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GovernmentSecurity;
+            PasswordEB.ReadOnly = UserDataBase.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP;
             PasswordEB.BackColor = Color.White;
 
             AllowedInstruments.Controls.Clear();
@@ -516,7 +516,7 @@ namespace SolreZo
         {
             UserCtrl.ChrSecurityLevel OldSec = UserDataBase.SecurityLevel;
 
-            if (((ToolStripMenuItem)sender) == GRPTSMenuItem && OldSec != UserCtrl.ChrSecurityLevel.GovernmentSecurity)
+            if (((ToolStripMenuItem)sender) == GRPTSMenuItem && OldSec != UserCtrl.ChrSecurityLevel.GLP)
             {
 
                 if (MessageBox.Show(this,rm.GetString("GLPSwitchMessage"), "Administration",
@@ -533,15 +533,15 @@ namespace SolreZo
 
             if (NoAutorizationTSMenuItem.Checked)
             {
-                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.NoSecurity;
+                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.WithoutPassword;
             }
             else if (AutorizationTSMenuItem.Checked)
             {
-                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.LowSecurity;
+                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.WithPassword;
             }
             else if (GRPTSMenuItem.Checked)
             {
-                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.GovernmentSecurity;
+                UserDataBase.SecurityLevel = UserCtrl.ChrSecurityLevel.GLP;
                 UserDataBase.GLPFlag = UserCtrl.GLPComform.No;
                 SecuritySubMenu.Enabled = LoggedAdmin.Username == "SuperUser";
                 _bIsGLP = true;
@@ -659,7 +659,7 @@ namespace SolreZo
 
         private void OpenPasswordDialogIfNessessary(object sender)
         {
-            if (UserDataBase.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GovernmentSecurity)
+            if (UserDataBase.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
             {
                 GRPPasswordDialog GrpPswd = new GRPPasswordDialog(rm.GetString("PasswordValidationOK"), rm.GetString("PasswordValidationShort"), rm.GetString("PasswordValidationMissongAdditional"));
                 GrpPswd.Password = (sender as TextBox).Text;

@@ -60,7 +60,7 @@ namespace ChrCalib
                 return;
             }
 
-            if (ctrl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.ENHANCED)
+            if (ctrl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
             {
                 UserCtrl.StartAutoLock();
             }

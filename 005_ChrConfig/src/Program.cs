@@ -33,7 +33,7 @@ namespace ChrConfig
                 System.Windows.Forms.MessageBox.Show("Error while loading the user Data: " + e.Message , "ChrRuntime",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);
                 return;
             }
-            if (UserController.GetSecurityLevel() == EvtaVan.UserCtrl.ChrSecurityLevel.AdvanceExpert)
+            if (UserController.GetSecurityLevel() == EvtaVan.UserCtrl.ChrSecurityLevel.GLP)
             {
                 EvtaVan.UserCtrl.StartAutoLock();
             }
@@ -114,7 +114,7 @@ namespace ChrConfig
             {
                 UserController.ShowNotGLPComformMessage();
                 UserController.UpdatePasswordIfNessesary(User);
-                System.Windows.Forms.Application.Run(new MainForm(UserController.GetSecurityLevel() == EvtaVan.UserCtrl.ChrSecurityLevel.AdvanceExpert, User,DefaultView));
+                System.Windows.Forms.Application.Run(new MainForm(UserController.GetSecurityLevel() == EvtaVan.UserCtrl.ChrSecurityLevel.GLP, User,DefaultView));
             }
         }
 

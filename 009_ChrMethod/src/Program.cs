@@ -84,7 +84,7 @@ namespace ChrMethod
 			}
   
 			//Start the AutoLock-Timer if the Application is in Mode 4, so with autom. logout feature
-			if(userctrl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.eHighLevel) UserCtrl.StartAutoLock();
+			if(userctrl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP) UserCtrl.StartAutoLock();
  
 			//Der User versucht sich automatisch mit den geliferten Argumenten anzumelden
 			//wenn das beim ersten Mal nicht klappt (Cancel auf Dialog) dann loop

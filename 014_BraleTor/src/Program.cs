@@ -67,9 +67,9 @@ namespace BraleTor
 				return;
 			}
 
-			// Auto-lock starts only at the CFR21Part11 level and before sign-in, so it is already
+			// Auto-lock starts only at the GLP level and before sign-in, so it is already
 			// running when the editor opens.
-			if (Users.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.CFR21Part11)
+			if (Users.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
 				UserCtrl.StartAutoLock();
 
 			//credentials given on the command line?

@@ -144,9 +144,9 @@ namespace ChrRuntime
                 }
 
 
-                // At LEVEL_4 the auto lock is started, and the same level is passed on to the main
+                // At GLP the auto lock is started, and the same level is passed on to the main
                 // form.
-                if (UserControl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.LEVEL_4)
+                if (UserControl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
                 {
                     UserCtrl.StartAutoLock();
                 }
@@ -252,8 +252,8 @@ namespace ChrRuntime
                     #endregion
 
                     MainForm form = new MainForm(DataBase, EvtaVan, AWindow, RuntimeScript,
-                        UserControl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.LEVEL_4,
-                        UserControl.GLPFlag == UserCtrl.GLPComform.NONE);
+                        UserControl.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP,
+                        UserControl.GLPFlag == UserCtrl.GLPComform.No);
 
                     // The handle only exists after the form creates its window, so it is written
                     // to shared memory from this event rather than here.

@@ -69,7 +69,7 @@ namespace ChrSequence{
 				// opens.
 				return;
 			}
-			if(UserMgt.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.A21)
+			if(UserMgt.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
 			{
 				UserCtrl.StartAutoLock();  //start timeout for locking
 			}

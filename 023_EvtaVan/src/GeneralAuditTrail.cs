@@ -20,7 +20,18 @@ namespace EvtaVan
         /// <summary>No reason.</summary>
         NoReason = 0,
         /// <summary>No permission.</summary>
-        NoPermission = 1
+        NoPermission = 1,
+        // The callers' other names for these two reasons.
+        NORMAL = NoReason,
+        SYSTEM = NoReason,
+        FormClosed = NoReason,
+        No_Error = NoReason,
+        NoDataSelected = NoReason,
+        OwnerClosed = NoReason,
+        NA = NoReason,
+        NotClosed = NoReason,
+        FORCEDExit = NoPermission,
+        ForceClose = NoPermission
     }
 
 
