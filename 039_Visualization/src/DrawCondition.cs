@@ -265,6 +265,14 @@ namespace Visualization
             AutosamplerInjecting=4000,
             AutosamplerVial=5000,
             AutosamplerInjection=6000,
+
+            // Each range above by its first member and the one after it; the offset is the ID.
+            ValveBegin = ValvePosition, ValveEnd = PumpFlow,
+            FlowBegin = PumpFlow, FlowEnd = PumpPressure,
+            PressureBegin = PumpPressure, PressureEnd = AutosamplerInjecting,
+            AutoSamplerInjectingBegin = AutosamplerInjecting, AutoSamplerInjectingEng = AutosamplerVial,
+            AutoSamplerVialBegin = AutosamplerVial, AutoSamplerVialEnd = AutosamplerInjection,
+            AutoSamplerInjectionBegin = AutosamplerInjection, AutoSamplerInjectionEnd = 7000,
         }
 
         public class Condition
