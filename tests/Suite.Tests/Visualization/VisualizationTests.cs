@@ -120,6 +120,33 @@ namespace VisualizationTests
         }
 
         [Fact]
+        public void RunningPump_LetsFlowIntoTheColumn_UntilItStops()
+        {
+            Pump pump = new Pump();
+            Column column = new Column();
+            column.Location = new PointF(150, 100);
+            Pipe pipe = new Pipe(pump.PipeDockingStations[1], column.PipeDockingStations[0]);
+            pipe.VisualPipe.PipePoints.AddRange(new[] { new PointF(50, 27), new PointF(153, 110) });
+            RuntimeVisualization v = new RuntimeVisualization();
+            v.LoadVisualization(SaveLayout(pump, column, pipe));
+            string Png = Path.Combine(_Dir, "flow.png");
+            Func<Color> ColumnBody = () =>
+            {
+                v.SaveAsPicture(Png);
+                using (Bitmap b = new Bitmap(Png))
+                    return b.GetPixel(200, 115);
+            };
+
+            v.SetPumpValue(0, 10, 1, 0, true);
+            Color Flowing = ColumnBody();
+            v.SetPumpValue(0, 0, 0, 0, false);
+            Color Standing = ColumnBody();
+
+            Assert.True(Flowing.B - Flowing.R > 50, Flowing.ToString());
+            Assert.Equal(Standing.R, Standing.B);
+        }
+
+        [Fact]
         public void SaveAsPicture_WritesPngOfTheLayoutSize()
         {
             RuntimeVisualization v = new RuntimeVisualization();
