@@ -10,7 +10,7 @@ using ZedGraph;
 
 namespace ZedGraph
 {
-    public class BaseLineEditor : CurveItem
+    public class BaseLineEditor : LineItem
     {
         #region Fields
 
@@ -91,7 +91,7 @@ namespace ZedGraph
         /// </summary>
         /// <param name="Array">Must be only one PeakArray</param>
         public BaseLineEditor(PeakArray Array)
-            : base(null, null)
+            : base((string)null)
         {
             _UndoStack = new Stack<List<PeakArray.PeakArrayPoint>> ();
             _RedoStack = new Stack<List<PeakArray.PeakArrayPoint>> ();
@@ -912,11 +912,11 @@ namespace ZedGraph
         #region Private Methodes
 
         #region Overwright Methodes
-        internal override bool IsZIncluded(GraphPane pane)
+        internal bool IsZIncluded(GraphPane pane)
         {
             return false;
         }
-        internal override bool IsXIndependent(GraphPane pane)
+        internal bool IsXIndependent(GraphPane pane)
         {
             return false;
         }

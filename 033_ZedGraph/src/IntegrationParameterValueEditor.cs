@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 
 namespace ZedGraph {
-  public class IntegrationParameterValueEditor : CurveItem {
+  public class IntegrationParameterValueEditor : LineItem {
     public delegate void ParameterChanged (int ParameterType, List<Parameter> ParameterList);
     public event ParameterChanged OnParameterChanged;
     private const float _fEndDistance = 8f;
@@ -66,7 +66,7 @@ namespace ZedGraph {
     public EditMode EditParameterMode { get { return _EditMode; } set { _EditMode = value; } }
 
     public IntegrationParameterValueEditor (int nParameterType, List<Parameter> Integration, float MinScale, float MaxScale)
-      : base(null ,null) {
+      : base((string)null) {
       _Integration = Integration;
       _Hover = null;
       _Drag = null;
@@ -310,11 +310,11 @@ namespace ZedGraph {
       return bOptimized;
     }
 
-    internal override bool IsZIncluded (GraphPane pane) {
+    internal bool IsZIncluded (GraphPane pane) {
       return false;
     }
 
-    internal override bool IsXIndependent (GraphPane pane) {
+    internal bool IsXIndependent (GraphPane pane) {
       return false;
     }
 

@@ -4,14 +4,14 @@ using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 namespace ZedGraph
 {
-    public class PeakArray : CurveItem
+    public class PeakArray : LineItem
     {
         private List <PeakArrayPoint> _PeakArrayList;
         private Line _line; private int _nMouseOverBaseLinePart;
         private Color _AutoArrayColor ;
         private Color _ManuArrayColor;
         public PeakArray(string label, IPointList points) 
-            :   base(label, points)
+            :   base(label, points, Color.Empty, SymbolType.None)
         {
             _PeakArrayList = new List<PeakArrayPoint>();
             _line = new Line();  _nMouseOverBaseLinePart = -1;
@@ -46,12 +46,12 @@ namespace ZedGraph
             get { return _PeakArrayList; }
             set { _PeakArrayList = value; }
         }
-        internal override bool IsZIncluded( GraphPane pane )
+        internal bool IsZIncluded( GraphPane pane )
         {
             return false;
         }
 
-        internal override bool IsXIndependent(GraphPane pane)
+        internal bool IsXIndependent(GraphPane pane)
         { 
 	return false;
         }

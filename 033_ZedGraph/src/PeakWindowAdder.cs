@@ -10,7 +10,7 @@ namespace ZedGraph
     /// <summary>
     /// 피크 윈도우의 표시 방식은 BarItem과 유사하다.
     /// </summary>
-    public class PeakWindowAdder : CurveItem
+    public class PeakWindowAdder : LineItem
     {
         #region 속성 선언
         /// <summary>
@@ -76,7 +76,7 @@ namespace ZedGraph
         /// Nothing is drawn from curve points; Draw and hit-testing work only from the peak window
         /// list.
         /// </summary>
-        public PeakWindowAdder() : base(null, null)
+        public PeakWindowAdder() : base((string)null)
         {
             _PeakWnds = new List<PeakWindow>();
             _bDragging = false;
@@ -355,11 +355,11 @@ namespace ZedGraph
         }
 
         #region 기본 그리기
-        internal override bool IsZIncluded(GraphPane pane)
+        internal bool IsZIncluded(GraphPane pane)
         {
             return false;
         }
-        internal override bool IsXIndependent(GraphPane pane)
+        internal bool IsXIndependent(GraphPane pane)
         {
             return false;
         }

@@ -17,14 +17,14 @@ namespace ZedGraph {
         private IContainer components;
         private PictureBox ScalingImagePB;
         private NumericUpDown MaxNUD;
-        private Label MaxLBL;
-        private Label MinLBL;
+        private System.Windows.Forms.Label MaxLBL;
+        private System.Windows.Forms.Label MinLBL;
         private NumericUpDown MinNUD;
         private Button OKButt;
         private NumericUpDown XMaxNUD;
         private NumericUpDown XMinNUD;
-        private Label XMinLabel;
-        private Label XMaxLabel;
+        private System.Windows.Forms.Label XMinLabel;
+        private System.Windows.Forms.Label XMaxLabel;
 
         protected override void Dispose( bool disposing ) {
             if( disposing && components != null ) {

@@ -11,7 +11,7 @@ namespace ZedGraph
 	/// windows under the mouse, or picking two curve samples for a baseline line. Axes are captured
 	/// in Draw, so mouse input does nothing before the first paint.
 	/// </summary>
-	public class TransformationHelper : CurveItem
+	public class TransformationHelper : LineItem
 	{
 		public delegate void TimeWindowClicked(TimeWindow wnd);
 		private TimeWindowClicked _TimeWindowClicked;
@@ -88,7 +88,7 @@ namespace ZedGraph
 		private Brush _SelectedPeakWndBrush;
 		private Pen _BaseLineCorrectionPen;
 		public TransformationHelper()
-			: base(null, null)
+			: base((string)null)
 		{
 			_PeakWndBrush = new SolidBrush(Color.FromArgb(50, Color.Gray));
 			_SelectedPeakWndBrush = new SolidBrush(Color.FromArgb(50, Color.Red));
@@ -226,12 +226,12 @@ namespace ZedGraph
 				}
 			}
 		}
-		internal override bool IsZIncluded(GraphPane pane)
+		internal bool IsZIncluded(GraphPane pane)
 		{
 			return false;
 		}
 
-		internal override bool IsXIndependent(GraphPane pane)
+		internal bool IsXIndependent(GraphPane pane)
 		{
 			return false;
 		}

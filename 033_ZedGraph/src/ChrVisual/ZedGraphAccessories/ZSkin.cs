@@ -45,7 +45,7 @@ namespace ChrVisual.ZedGraphAccessories
             // supplies a brush.
             _Background.IsVisible = false; _ChartBackground.IsVisible = false;
 
-            _DisplayFilter = Line.FilterMode.NoFilter;
+            _DisplayFilter = LineFilterMode.NoFilter;
 
 
             _XAxe._AxisColor = Color.Black; _XAxe._bMajorGridVisible = true; 
@@ -127,7 +127,7 @@ namespace ChrVisual.ZedGraphAccessories
         public float[] _ChromatogramWidth;
         public bool _ChromatogramCurve;
         public bool _AntiAliasChromatogram;
-        public Line.FilterMode _DisplayFilter;
+        public LineFilterMode _DisplayFilter;
 
         public Color _BaselineColor;
         public Color _ManuellBaselineColor;
@@ -513,8 +513,8 @@ namespace ChrVisual.ZedGraphAccessories
             this._ManuellBaselineColor = GetColorFromString(node["ManuellBaselineColor"].InnerText);
 
             // An unreadable filter value falls back to NoFilter instead of aborting the load.
-            try { this._DisplayFilter = (Line.FilterMode)int.Parse(node["DisplayFilter"].InnerText); }
-            catch (Exception) { this._DisplayFilter = Line.FilterMode.NoFilter; }
+            try { this._DisplayFilter = (LineFilterMode)int.Parse(node["DisplayFilter"].InnerText); }
+            catch (Exception) { this._DisplayFilter = LineFilterMode.NoFilter; }
 
             try
             {
