@@ -120,7 +120,7 @@ namespace ChrReprocess2 {
       _ChromatogramDisplay  = new global::ZedGraph.ZedGraphControl();
       _ChromatogramDisplay.PointValueEvent += new global::ZedGraph.ZedGraphControl.PointValueHandler(_ChromatogramDisplay_PointEditEvent);
 			_ChromatogramDisplay.ZoomEvent += new global::ZedGraph.ZedGraphControl.ZoomEventHandler(_ChromatogramDisplay_ZoomEvent);
-			_ChromatogramDisplay.PanDragProgressed += new global::System.Threading.ThreadStart(_ChromatogramDisplay_PanDragProgressed);
+			_ChromatogramDisplay.MouseMoveEvent += delegate(global::ZedGraph.ZedGraphControl s, MouseEventArgs me) { if (s.IsPanning) _ChromatogramDisplay_PanDragProgressed(); return false; };
 			_ChromatogramDisplay.ContextMenuBuilder += new global::ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(_ChromatogramDisplay_ContextMenuBuilder);
       this._ChromatogramDisplay.Dock = DockStyle.Fill;
 

@@ -225,7 +225,7 @@ namespace ChrRuntime
             _SpectrumLine = _SpecView.GraphPane.AddCurve(null, _SpectrumDisplayControler, Color.Black);
 
             _SpecView.ZoomEvent += new ZedGraphControl.ZoomEventHandler(_SpecView_ZoomEvent);
-            this._SpecView.ZoomOutByMyself += new System.EventHandler(this._SpecView_ZoomOutByMyself);
+            this._SpecView.ZoomEvent += delegate(ZedGraphControl s, ZoomState o, ZoomState n) { if (s.GraphPane.ZoomStack.IsEmpty) this._SpecView_ZoomOutByMyself(s, EventArgs.Empty); };
 
             // Must run after AddCurve because the style also sets up _SpectrumLine.
             ApplyChromatogramStyle();

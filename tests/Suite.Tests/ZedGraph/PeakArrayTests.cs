@@ -13,14 +13,13 @@ namespace Suite.Tests.ZedGraphExtensions
             pane.Legend.IsVisible = false;
             pane.XAxis.Scale.Min = 0; pane.XAxis.Scale.Max = 10;
             pane.YAxis.Scale.Min = 0; pane.YAxis.Scale.Max = 10;
-            PeakArray peaks = new PeakArray("Peaks", new PointPairList());
+            PeakArray peaks = pane.AddPeakArray("Peaks", null, Color.Black);
             peaks.AutoArrayColor = Color.Magenta;
             peaks.ManuArrayColor = Color.Orange;
             peaks.AddBaseLinePart(1, 2, 0, 1, false);   // automatic baseline from 1 to 4
             peaks.AddBaseLinePart(4, 3, 0, 3, false);
             peaks.AddBaseLinePart(6, 2, 0, 1, true);    // manual baseline from 6 to 9
             peaks.AddBaseLinePart(9, 4, 0, 3, true);
-            pane.CurveList.Add(peaks);
 
             using (Bitmap bmp = new Bitmap(300, 200))
             {
