@@ -1015,11 +1015,11 @@ namespace ChrReprocess2
 
         if (DADView3DTSMenuItem.Checked == true)
         {
-          ActiveControl.DADContainerView.DADViewControl.ActiveView = DADView.View.ThreeD;
+          ActiveControl.DADContainerView.DADViewControl.ActiveView = DADView.View.View3D;
         }
         else if (DADViewPlanTSMenuItem.Checked == true)
         {
-          ActiveControl.DADContainerView.DADViewControl.ActiveView = DADView.View.Plan;
+          ActiveControl.DADContainerView.DADViewControl.ActiveView = DADView.View.ViewPlan;
         }
         else if (DADViewSplitTSMenuItem.Checked == true)
         {

@@ -138,7 +138,7 @@ namespace ChrReprocess2
                             }
                             return;
                         }
-                    case DADView.View._3DView:
+                    case DADView.View.View3D:
                         ChrReprocess2.SetIntensityForm3D setIntensityForm1 = new ChrReprocess2.SetIntensityForm3D(dADViewControl1.ActiveScaleXMin, dADViewControl1.ActiveScaleXMax, dADViewControl1.ActiveScaleZMin, dADViewControl1.ActiveScaleZMax, dADViewControl1.ActiveScaleYMin, dADViewControl1.ActiveScaleYMax);
                         if (setIntensityForm1.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                         {
@@ -148,7 +148,7 @@ namespace ChrReprocess2
                             activeControl1.DADContainerView.SetupScaling(setIntensityForm1.fNewScaleMinX, setIntensityForm1.fNewScaleMaxX, setIntensityForm1.fNewScaleMinY, setIntensityForm1.fNewScaleMaxY, setIntensityForm1.fNewScaleMinZ, setIntensityForm1.fNewScaleMaxZ);
                         }
                         return;
-                    case DADView.View.Plot:
+                    case DADView.View.ViewPlan:
                         ChrReprocess2.SetIntensityForm2D setIntensityForm2D = new ChrReprocess2.SetIntensityForm2D(dADViewControl1.DADPlotView.XMin, dADViewControl1.DADPlotView.XMax, dADViewControl1.DADPlotView.YMin, dADViewControl1.DADPlotView.YMax, dADViewControl1.DADPlotView.PlotIntensityMin, dADViewControl1.DADPlotView.PlotIntensityMax, dADViewControl1.DADPlotView.SpectrumIntensityMin, dADViewControl1.DADPlotView.SpectrumIntensityMax, dADViewControl1.DADPlotView.ChromatogramIntensityMin, dADViewControl1.DADPlotView.ChromatogramIntensityMax);
                         if (setIntensityForm2D.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                         {
@@ -669,13 +669,13 @@ namespace ChrReprocess2
 
                     switch (FileViewS.DADViewStyle)
                     {
-                        case DADView.View.Plot:
+                        case DADView.View.ViewPlan:
                             DADViewPlanTSMenuItem.Checked = true;
                             break;
                         case DADView.View.Split:
                             DADViewSplitTSMenuItem.Checked = true;
                             break;
-                        case DADView.View._3DView:
+                        case DADView.View.View3D:
                             DADView3DTSMenuItem.Checked = true;
                             break;
                     }
@@ -735,7 +735,7 @@ namespace ChrReprocess2
                     FileViewS.bPinScale = SCKeepScalingTSMenuItem.Checked;
                     if (DADViewPlanTSMenuItem.Checked)
                     {
-                        FileViewS.DADViewStyle = DADView.View.Plot;
+                        FileViewS.DADViewStyle = DADView.View.ViewPlan;
                     }
                     else if (DADViewSplitTSMenuItem.Checked)
                     {
@@ -743,7 +743,7 @@ namespace ChrReprocess2
                     }
                     else if (DADView3DTSMenuItem.Checked)
                     {
-                        FileViewS.DADViewStyle = DADView.View._3DView;
+                        FileViewS.DADViewStyle = DADView.View.View3D;
                     }
                 }
             }

@@ -156,11 +156,11 @@ namespace ChrRuntime {
         /// </summary>
         private void SetActiveView() {
             if (this.ViewTyp3DTSMenuItem.Checked) {
-                View.ActiveView = DADView.View.Plot3D;
+                View.ActiveView = DADView.View.View3D;
                 return;
             }
             if (this.ViewTypPlaneTSMenuItem.Checked) {
-                View.ActiveView = DADView.View.Plane;
+                View.ActiveView = DADView.View.ViewPlan;
             }
          }
 

@@ -7,28 +7,7 @@ using System.Windows.Forms;
 using SolbeVo.DADContainer;
 
 
-public enum ViewTyp
-{
-    Chromatogramm,
-    Spectrum
-}
-
-public enum ViewSyle
-{
-    Horizontal,
-    Vertical
-}
-
-/// <summary>
-/// With TopRight, X is measured leftward from DataRect.Right and the Y ticks move to the right
-/// edge.
-/// </summary>
-public enum CoordBeginning
-{
-    ButtonLeft,
-    TopRight
-}
-
+// ViewTyp and ViewSyle are built from DADView.2.cs, CoordBeginning from CoordBeginning.cs.
 
 public class ChromSpecView : System.Windows.Forms.UserControl
 {

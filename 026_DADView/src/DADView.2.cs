@@ -12,6 +12,8 @@ namespace DADView
         View3D,
         ViewPlan,
         Split,
+        /// <summary>No DAD view is shown (a host's state before a DAD file is opened).</summary>
+        None,
     };
 
     public enum ViewSyle

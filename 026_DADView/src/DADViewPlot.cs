@@ -346,11 +346,11 @@ namespace DADView
 
 			// Create a context menu
 			_ContextMenu = new ContextMenuStrip();
-			ToolStripItem ti = new ToolStripMenuItem( DADView.Properties.Strings.CopyPlotToClipboard );
+			ToolStripItem ti = new ToolStripMenuItem( global::DADView.Properties.Strings.CopyPlotToClipboard );
 			ti.Click += new EventHandler( this.OnCopyToClipboard );
 			this._ContextMenu.Items.Add( ti ); 
 
-			ti = new ToolStripMenuItem( DADView.Properties.Strings.ZoomOut );
+			ti = new ToolStripMenuItem( global::DADView.Properties.Strings.ZoomOut );
 			ti.Click += new EventHandler( this.OnUnzoom );
 			this._ContextMenu.Items.Add( ti ); 
 			this.ContextMenuStrip = _ContextMenu;
@@ -381,12 +381,12 @@ namespace DADView
 			_GraphPane.Y2Axis.MinorTic.IsOpposite=false;
 
 			// fetch strings as in axis
-			_GraphPane.Y2Axis.Title.Text=DADView.Properties.Strings.WaveLengthCaption;
+			_GraphPane.Y2Axis.Title.Text=global::DADView.Properties.Strings.WaveLengthCaption;
 
 			_GraphPane.Y2Axis.Scale.FontSpec.Size=10;
 			_GraphPane.Y2Axis.Title.FontSpec.Size=10;
 
-			_GraphPane.XAxis.Title.Text=DADView.Properties.Strings.TimeCaption;
+			_GraphPane.XAxis.Title.Text=global::DADView.Properties.Strings.TimeCaption;
 
 			_GraphPane.XAxis.Scale.FontSpec.Size=10;
 			_GraphPane.XAxis.Title.FontSpec.Size=10;
@@ -477,8 +477,8 @@ namespace DADView
 		#endregion
 
 		// Event handlers
-		public event CursorChanged OnViewCursorChanged;
-		public event ResolvePeakTime OnResolvePeakTime;
+		public event DADView.CursorChanged OnViewCursorChanged;
+		public event DADView.ResolvePeakTime OnResolvePeakTime;
 		//copy, save to file, set to zoom 1, unzoom
 		private void OnCopyToClipboard(object sender, EventArgs e)
 		{
@@ -1245,6 +1245,6 @@ namespace DADView
 		StringFormat		_InfoAlign;
 		Font				_InfoFont;
 		Font				_InfoValueFont;
-		ResolvedPeakInfo	_CurrentPeakInfo;
+		DADView.ResolvedPeakInfo	_CurrentPeakInfo;
 	}
 }

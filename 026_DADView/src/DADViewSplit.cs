@@ -43,10 +43,10 @@ namespace DADView
 		private GraphicsPath _SpectrumLegend;
 
 		//スペクトルレジェンド部にピークの名前を表示する
-		private ResolvedPeakInfo _CurrentPeakInfo;
-		public event ResolvePeakTime  OnResolvePeakTime;
+		private DADView.ResolvedPeakInfo _CurrentPeakInfo;
+		public event DADView.ResolvePeakTime  OnResolvePeakTime;
 
-		public event CursorChanged OnViewCursorChanged;
+		public event DADView.CursorChanged OnViewCursorChanged;
 
 		protected override void Dispose( bool disposing )
 		{
