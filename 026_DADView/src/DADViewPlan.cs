@@ -648,6 +648,9 @@ namespace DADView
         }
         private void OnResize(object sender, EventArgs e)
         {
+            // InitializeComponent's auto-scaling (on a display whose font is not 6 x 13) resizes the
+            // control before the constructor has set the data.
+            if (DADData == null) return;
             //get autodashes for x
             if (bAutoDashes)
             {

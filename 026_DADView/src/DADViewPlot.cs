@@ -785,6 +785,9 @@ namespace DADView
 
 		void OnResize(object sender, System.EventArgs e)
 		{
+			// InitializeComponent's auto-scaling (on a display whose font is not 6 x 13) resizes the
+			// control before the constructor has made the panes.
+			if(_GraphPane==null) return;
 			DoLayout();
 			this.Invalidate();
 		}

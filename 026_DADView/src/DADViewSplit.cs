@@ -292,6 +292,9 @@ namespace DADView
 
 		private void OnResize( object sender, System.EventArgs e )
 		{
+			// InitializeComponent's auto-scaling (on a display whose font is not 6 x 13) resizes the
+			// control before the constructor has made the panes.
+			if( _Chromatogram == null ) return;
 			DoLayout();
 			Invalidate();
 		}

@@ -10,14 +10,15 @@ namespace DADView
         private Bitmap _Plot = null;
 
         /// <summary>
-        /// Centred placement in scale units: width is the total run time in minutes from point
-        /// count times a millisecond interval, height is the wavelength span.
+        /// Centred placement in scale units of the time axis and the wavelength (Y2) axis: width is
+        /// the total run time in minutes from point count times a millisecond interval, height is
+        /// the wavelength span.
         /// </summary>
         public unsafe PlotObj(SolbeVo.DADContainer.DADFile dad, ColorIntesityPalette ColorInfo):base(0
             , GetWaveFromDiode(dad, dad.m_nSpecNo - 1)
             , dad.m_nChromNo * dad.m_nSlirt / 60000.0
             , GetWaveFromDiode(dad, dad.m_nSpecNo - 1) - GetWaveFromDiode(dad, 0)
-            , CoordType.XScaleYScale, AlignH.Center, AlignV.Center)
+            , CoordType.AxisXY2Scale, AlignH.Center, AlignV.Center)
         {         
             // Height is three rows per diode so interpolated rows can sit between detector
             // channels.
