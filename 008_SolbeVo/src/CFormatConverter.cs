@@ -326,7 +326,7 @@ namespace SolbeVo
             htmlfile.WriteLine("  <body>");
             htmlfile.WriteLine("    <h1>ChromStar Sequence Export</h1>");
             htmlfile.WriteLine("    </br>");
-            if (s.Typ == Sequence.SeqenceTyp.ManualSequence)
+            if (s.Typ == Sequence.SeqenceTyp.ManualInjection)
             {
                 // The manual branch assumes s.Sequences has at least one entry, and that it is a
                 // ManualSequence.

@@ -179,6 +179,23 @@ namespace SolbeVo
 
 		}
 
+		/// <summary>Reads the object of type unTypID at position nPos: its data, its affiliation (boxed uint) and its size.</summary>
+		/// <returns>false when the file is no valid container or holds no such object</returns>
+		public static bool LoadCStarData(string Filename, uint unTypID, int nPos, ref byte[] Data, ref ValueType Affiliation, ref int nSize)
+		{
+			uint nextPos;
+			List<FileIO.CStarObject> objects;
+			if (!FileIO.ReadContainer(Filename, out nextPos, out objects))
+				return false;
+			FileIO.CStarObject o = FileIO.Find(objects, unTypID, nPos);
+			if (o == null)
+				return false;
+			Data = o.Data;
+			Affiliation = o.Affiliation;
+			nSize = o.Data.Length;
+			return true;
+		}
+
 		/// <summary>insert/update the given data for the given id</summary>
 		/// <param name="Filename">the file to add the object</param>
 		/// <param name="BinaryData">the data content to insert/update</param>

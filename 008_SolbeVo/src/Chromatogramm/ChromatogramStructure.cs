@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 
 using System.Runtime.InteropServices;
-using SolbeVo.Files.Streams;
 using SolbeVo.Method;
 using SolbeVo.PeakDataControl;
 
@@ -25,7 +24,7 @@ namespace SolbeVo.Chromatogramm
     /// <summary>
     /// ChromContainerControl
     /// </summary>
-    public class ChromContainerControl
+    public partial class ChromContainerControl
         {
         unsafe public static void StringToWBuff(string s, char* pBuffToWrite, int nSize)
             {

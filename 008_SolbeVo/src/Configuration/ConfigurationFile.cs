@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 namespace SolbeVo.Configuration
 {
-    public class ConfigurationFile
+    public partial class ConfigurationFile
     {
         public delegate void ConfiguratorIOEvent(XmlDocument operating);
         public event ConfiguratorIOEvent OnSave;
@@ -310,8 +310,8 @@ namespace SolbeVo.Configuration
                         if (m_oPump.HighPressureData[I].NetwortkAdress != null)
                         oChild.Attributes.Append(oXmlDocument.CreateAttribute("NetworkAdress")).InnerText = m_oPump.HighPressureData[I].NetwortkAdress.ToString();
 
-                        int nNetworkPort = m_oPump.HighPressureData[I].NetworkPort;
-                        oChild.Attributes.Append(oXmlDocument.CreateAttribute("NetworkPort")).InnerText = nNetworkPort.ToString();
+                        int nNetworkPort1 = m_oPump.HighPressureData[I].NetworkPort;
+                        oChild.Attributes.Append(oXmlDocument.CreateAttribute("NetworkPort")).InnerText = nNetworkPort1.ToString();
 
                         ChildpElementPump.AppendChild(oChild);
                     }

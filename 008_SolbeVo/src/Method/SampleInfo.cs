@@ -157,7 +157,7 @@ namespace SolbeVo.Method {
 
 				// Only the first SAMPLEINFO history entry is used; it is replaced in place so
 				// repeated saves do not add further entries.
-				List<FileIOWrapped.cstar_history_entry_wr> history = FileIOWrapped.History(FileName, (uint)IO.LevelIDCode.SAMPLEINFO);
+				List<FileIOWrapped.cstar_history_entry_wr> history = FileIOWrapped.History(FileName, (int)IO.LevelIDCode.SAMPLEINFO);
 
 				Byte[] data = mStrm.ToArray();
 
@@ -194,7 +194,7 @@ namespace SolbeVo.Method {
 			// here rather than inside History.
 			FileIOWrapped.CheckCStarFile(FileName, FileAccess.Read);
 
-			List<FileIOWrapped.cstar_history_entry_wr> history = FileIOWrapped.History(FileName, (uint)IO.LevelIDCode.SAMPLEINFO);
+			List<FileIOWrapped.cstar_history_entry_wr> history = FileIOWrapped.History(FileName, (int)IO.LevelIDCode.SAMPLEINFO);
 
 			// A file without a SAMPLEINFO entry raises NoSampleInfoAvailable, letting callers tell
 			// that case apart from a failed read.
@@ -203,11 +203,11 @@ namespace SolbeVo.Method {
 				throw new NoSampleInfoAvailable();
 			}
 
-			int nDataSize;
-			ValueType dataType;
+			int nDataSize = 0;
+			ValueType dataType = null;
 			Byte[] data = null;
 			// As in Save, only the first history entry is read.
-			if (!FileIOWrapped.LoadCStarData(FileName, (uint)IO.LevelIDCode.SAMPLEINFO,  (int)history[0].unPos, ref data, out dataType, out nDataSize))
+			if (!FileIOWrapped.LoadCStarData(FileName, (uint)IO.LevelIDCode.SAMPLEINFO,  (int)history[0].unPos, ref data, ref dataType, ref nDataSize))
 			{ 
 				throw new Exception("Load Failed");
 			}

@@ -4,10 +4,7 @@ using SolbeVo.Peak;
 
 using System.Runtime.InteropServices;
 using SolbeVo.Method;
-using SolbeVo.Error;
-using SolbeVo.Result;
 
-using SolbeVo.Dll;
 using SolbeVo.Sequence;
 namespace SolbeVo.PeakDataControl
 {

@@ -7,16 +7,6 @@ using System.IO;
 namespace SolbeVo.Sequence
 {
     /// <summary>
-    /// Raised by Load when the data file has no history entry under record type 20, so callers can
-    /// tell "no audit trail" apart from a failed read.
-    /// </summary>
-    [Serializable]
-    public class NoSequenceAuditTrailAvailable : Exception
-    { }
-
-
-
-    /// <summary>
     /// Audit trail of a sequence: an ordered list of change groups, each stamped with a user and
     /// time, stored as XML in record type 20 of the data file.
     /// </summary>
@@ -224,12 +214,12 @@ namespace SolbeVo.Sequence
                 {
                     // When the type changes, nothing else is compared, because the sub-sequences
                     // of the two types cannot be matched against each other.
-                    if(Changed.Typ == SeqenceTyp.Manual)
+                    if(Changed.Typ == SeqenceTyp.ManualInjection)
                         Changes.Add(new SequenceChange(SequenceAktion.TypeChangedToManual, null));
                     else 
                         Changes.Add(new SequenceChange(SequenceAktion.TypeChangedToAutosampler, null));
                 }
-                else if (Original.Typ == SeqenceTyp.Manual)
+                else if (Original.Typ == SeqenceTyp.ManualInjection)
                 {
                     // A manual sequence is only compared through its first entry in Sequences.
                     if (((ManualSequence)Original.Sequences[0]).Method != ((ManualSequence)Changed.Sequences[0]).Method)

@@ -148,10 +148,10 @@ namespace SolbeVo.SummaryReport
 
                         switch (cur.Typ)
                         {
-                            case ColumnTyp.RowNumber:
+                            case ColumnTyp.LineNo:
                                 cur.Data[nFile] = nFile + 1;
                                 break;
-                            case ColumnTyp.FileName:
+                            case ColumnTyp.Filename:
                                 ret[j].Data[nFile] = Files[nFile];
                                 break;
                             case ColumnTyp.Method:
@@ -161,7 +161,7 @@ namespace SolbeVo.SummaryReport
                             case ColumnTyp.Vial:
                                 cur.Data[nFile] = unVial;
                                 break;
-                            case ColumnTyp.InjectionNo:
+                            case ColumnTyp.Injection:
                                 cur.Data[nFile] = unInjectionNo;
                                 break;
                         }
@@ -185,7 +185,7 @@ namespace SolbeVo.SummaryReport
 								cur = ret[j];
 								switch (cur.Typ)
 								{
-									case ColumnTyp.Start:
+									case ColumnTyp.RetTime:
 										cur.Data[nFile] = entry.time;
 										break;
 									case ColumnTyp.Area:
@@ -194,13 +194,13 @@ namespace SolbeVo.SummaryReport
 									case ColumnTyp.Height:
 										cur.Data[nFile] = entry.Height;
 										break;
-									case ColumnTyp.Result:
+									case ColumnTyp.Amount:
 										cur.Data[nFile] = entry.Absolute;
 										break;
 									case ColumnTyp.ResultUnit:
 										cur.Data[nFile] = null;
 										break;
-									case ColumnTyp.ComponentName:
+									case ColumnTyp.PeakName:
 										cur.Data[nFile] = entry.Name;
 										break;
 									//this required the temporary type of AverageTemporaryAmount to calculate the

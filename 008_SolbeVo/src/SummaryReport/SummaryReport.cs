@@ -39,7 +39,9 @@ namespace SolbeVo.SummaryReport
         Amount = (byte)(PeakColumnTyp.Amount),
         AverageAmount = (byte)(PeakColumnTyp.AverageAmount),
         Area = (byte)(PeakColumnTyp.Area),
-        Height = (byte)(PeakColumnTyp.Height)
+        Height = (byte)(PeakColumnTyp.Height),
+        Method = 13,
+        ResultUnit = 14
     }
 
     #endregion 

@@ -1,0 +1,15 @@
+namespace SolbeVo
+{
+    /// <summary>Return value of the container loads (MethodContainer.Load): 0 is success.</summary>
+    public enum FILE_ERROR
+    {
+        FILE_ERROR_NO_ERROR = 0
+    }
+
+    /// <summary>Return value of the CFormatConverter exports.</summary>
+    public enum EXPORT_ERROR
+    {
+        NO_ERROR = 0,
+        ERROR_LOAD_METHOD = 1
+    }
+}
