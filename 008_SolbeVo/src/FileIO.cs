@@ -64,7 +64,7 @@ namespace SolbeVo
 				byte[] file = File.ReadAllBytes(Filename);
 				if (file.Length == 0)
 					return true;
-				if (file.Length < 20 + Trailer.Length || Encoding.ASCII.GetString(file, 0, 8) != Magic)
+				if (file.Length < 16 + Trailer.Length || Encoding.ASCII.GetString(file, 0, 8) != Magic)
 					return false;
 				BinaryReader reader = new BinaryReader(new MemoryStream(file, 0, file.Length - Trailer.Length));
 				reader.BaseStream.Position = 8;
