@@ -5,14 +5,14 @@ namespace SolbeVo.Calibration
     {
     /// <summary>
     /// A calibration file "affiliated" to a method is stored whole in the method file as an object of the given
-    /// type (CALIBDATA), with the calibration file's name as its reason.
+    /// type (CALIBDATA), with the calibration file's name (without extension) as its reason.
     /// </summary>
     public partial class CalibDataStorer
         {
         public static int StoreAffiliation(string AffFile, string CaliMetFile, int nTyp)
             {
             byte[] data = File.ReadAllBytes(AffFile);
-            return FileIOWrapped.SaveCStarData(CaliMetFile, data, (uint)nTyp, 0, "", Path.GetFileName(AffFile), 0) ? 0 : 1;
+            return FileIOWrapped.SaveCStarData(CaliMetFile, data, (uint)nTyp, 0, "", Path.GetFileNameWithoutExtension(AffFile), 0) ? 0 : 1;
             }
 
         /// <summary>Deletes every object of the type from the method file.</summary>

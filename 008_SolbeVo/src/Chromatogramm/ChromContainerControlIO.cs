@@ -69,9 +69,9 @@ namespace SolbeVo.Chromatogramm
             return 0;
             }
 
-        /// <summary>Sample data of the first channel's header: sample ID, factor, weight, internal standard,
-        /// concentration level, injection of the vial and vial.</summary>
-        public static int GetChromHeaderSampleData(string FileName, ref string SampleID, ref float Factor, ref float Weight, ref float Int_Std, ref int ConcLevel, ref ushort InjectionProVial, ref ushort InjectionVial)
+        /// <summary>Sample data of the first channel's header: sample ID, weight, internal standard, factor,
+        /// concentration level, injection of the vial and vial; 0 on success.</summary>
+        public static int GetChromHeaderSampleData(string FileName, ref string SampleID, ref float Weight, ref float Int_Std, ref float Factor, ref int ConcLevel, ref ushort InjectionProVial, ref ushort InjectionVial)
             {
             List<FileIOWrapped.cstar_history_entry_wr> history = FileIOWrapped.History(FileName, FileIOWrapped.CHROMATOGRAMM);
             Chromatogram chrom = history.Count == 0 ? null : LoadChromato(FileName, (int)history[history.Count - 1].unAffiliation);
