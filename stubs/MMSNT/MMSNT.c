@@ -1,5 +1,5 @@
 /* Stand-in for MMSNT.dll, the driver of the diode-array detector's spectrometer (Linux, Mono dllmap
- * "MMSNT.dll" -> libMMSNT.so). Not the device: a plain spectrometer that keeps a lamp and a shutter
+ * "MMSNT.dll" -> libMMSNTstub.so, stubs/Native.targets). Not the device: a plain spectrometer that keeps a lamp and a shutter
  * state, switches them when told and reports them. The state is kept in a small file (the path in
  * MMSNT_STATE, else /tmp/MMSNT.state), so that it outlives the program that set it, as the lamp of
  * a real spectrometer keeps burning after ChrRuntime has closed. Lamp off and shutter closed when
