@@ -30,7 +30,7 @@ namespace PelneLia
           
               try
               {
-                  Image im = Image.FromFile(System.Windows.Forms.Application.StartupPath + "\\System\\" + "K2500.png");
+                  Image im = Image.FromFile(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "System", "K2500.png"));
                   return im;
               }
               catch (System.Exception)
