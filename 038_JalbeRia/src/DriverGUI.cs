@@ -29,7 +29,7 @@ namespace JalbeRia
 			{
 				try
 				{
-					Image xx = Image.FromFile(Application.StartupPath + "\\System\\" + "Welratra3115.png");
+					Image xx = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "System", "Welratra3115.png"));
 					return xx;
 				}
 				catch
