@@ -1,5 +1,5 @@
 /* Stand-in for the modem lines of a serial port, for tests and tries on this machine: an
- * LD_PRELOAD library (LD_PRELOAD=out/libptyserialstub.so) that lets Mono's SerialPort open a
+ * LD_PRELOAD library (LD_PRELOAD=out/libptyserialstub.so, stubs/Native.targets) that lets Mono's SerialPort open a
  * pseudo-terminal made by socat, where a device stand-in answers at the other end. A
  * pseudo-terminal has no modem lines, so TIOCMGET, TIOCMSET, TIOCMBIS and TIOCMBIC fail there and
  * SerialPort.Open throws "Inappropriate ioctl for device". Here they succeed on a pseudo-terminal:
