@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RALRONEX;
 using EvtaVan;
+using LicensData;
 
 
 namespace BraleTor

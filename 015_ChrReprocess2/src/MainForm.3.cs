@@ -1,3 +1,5 @@
+using LicensData;
+
 namespace ChrReprocess2
 {
     public partial class MainForm : System.Windows.Forms.Form
@@ -269,7 +271,7 @@ namespace ChrReprocess2
                         integrationToolBar.StopParameterEdit();
                     // Loading is told whether the licence is not Lite. Afterwards the prev/next
                     // menu entries and the status label are refreshed for the newly loaded file.
-                    activeControl1.LoadPrevFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Lite);
+                    activeControl1.LoadPrevFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Light);
                     SetPrevFileAvailable();
                     SetNextFileAvailable();
                     SetInjectionVialSampledIDStatusLabel();
@@ -355,7 +357,7 @@ namespace ChrReprocess2
                 {
                     if (integrationToolBar.IsVisualParameterEditing)
                         integrationToolBar.StopParameterEdit();
-                    activeControl1.LoadNextFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Lite);
+                    activeControl1.LoadNextFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Light);
                     SetPrevFileAvailable();
                     SetNextFileAvailable();
                     SetInjectionVialSampledIDStatusLabel();
@@ -408,7 +410,7 @@ namespace ChrReprocess2
         {
             // The save prompt appears only for changed files outside the Lite licence. In Lite, or
             // when nothing changed, the file is destroyed and disposed with no question asked.
-            if (FileCtrl.MarkedAsChanged && _Licens.Version != LicensData.Licens.ChromStar7Version.Lite)
+            if (FileCtrl.MarkedAsChanged && _Licens.Version != LicensData.Licens.ChromStar7Version.Light)
             {
                 string text1 = resourceManager.GetString("MsgSaveFilePart1") + " " + System.IO.Path.GetFileName(FileCtrl.BaseFileName) + resourceManager.GetString("MsgSaveFilePart2");
                 // Yes saves and then closes, No closes without saving, and Cancel leaves
@@ -838,7 +840,7 @@ namespace ChrReprocess2
                 if (reportPrintDialog1.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Under the Lite licence a demo overlay is always printed on the report.
-                    if (LicensData.Licens.ChromStar7Version.Lite == _Licens.Version)
+                    if (LicensData.Licens.ChromStar7Version.Light == _Licens.Version)
                     {
                         reportPrintDialog1.ReportPage.PrintDemoOverlay = true;
                     }

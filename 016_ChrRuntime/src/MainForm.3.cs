@@ -275,7 +275,7 @@ namespace ChrRuntime
             // _Licens. The emulator and DAD decisions below also depend on _Licens.Version.
             InitPlugIns();
 
-            if (_Licens.Version == LicensData.Licens.ChromStar7Version.Demo)
+            if (_Licens.Version == LicensData.Licens.ChromStar7Version.DemoVersion)
             {
                 if (InstrumentConfig.GetADC() != null)
                     if (ChannelSet.Count != 0)

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Drawing.Printing;
 using SolbeVo.SummaryCalculation;
 using SolbeVo.AuditTrail;
+using LicensData;
 
 namespace ChrRuntime
 {

@@ -19,7 +19,6 @@ using QuasaLix;
 using LicensData;
 using QuasaLix.AutoReport;
 using ChrStatisticLib;
-using ChrReflect;
 
 namespace ChrRuntime
 {
@@ -244,7 +243,7 @@ namespace ChrRuntime
                             {
                                 try
                                 {
-                                    if (_Licens.Version != Licens.ChromStar7Version.Demo)
+                                    if (_Licens.Version != Licens.ChromStar7Version.DemoVersion)
                                     {
                                         // stDataResult is the number of valid samples placed in
                                         // ReadBuffer; only that many entries are scaled and passed

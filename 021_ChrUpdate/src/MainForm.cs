@@ -91,7 +91,7 @@ namespace ChrUpdate
                 if (licenseFiles.Length > 0)
                 {
                     _ChromStarLicense.Load(licenseFiles[0]);
-                    if (_ChromStarLicense.Version == LicensData.Licens.ChromStar7Version.DEMO)
+                    if (_ChromStarLicense.Version == LicensData.Licens.ChromStar7Version.DemoVersion)
                     {
                         throw new Exception(_rm.GetString("DemoVersionErrorMessage"));
                     }

@@ -151,7 +151,7 @@ namespace VisualizationEditor {
 		
 		void ApplyLicense() {
 			// Demo and Student editions are both treated as demo.
-			if ((_Licens.Version == LicensData.Licens.ChromStar7Version.Demo) || (_Licens.Version == LicensData.Licens.ChromStar7Version.Student)) {
+			if ((_Licens.Version == LicensData.Licens.ChromStar7Version.DemoVersion) || (_Licens.Version == LicensData.Licens.ChromStar7Version.Student)) {
 				_bDemoVersion = true;
 			}
 			if (_bDemoVersion) {
