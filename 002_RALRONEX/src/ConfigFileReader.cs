@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Globalization;
 using SolbeVo.Configuration;
-using ChrVisual;
 using System.Xml;
 using System.Windows.Forms;
 

@@ -14,7 +14,6 @@ using SolbeVo.Chromatogramm;
 using SolbeVo.Method;
 using SolbeVo.SummaryReport;
 using EvtaVan;
-using ChrVisual;
 using QuasaLix;
 
 

@@ -6,7 +6,6 @@ using SolbeVo.Configuration;
 
 using EvtaVan;
 using ChromatoGraphy;
-using ChrVisual.PairGrid;
 
 using ChromatoPlugIn.Properties;
 

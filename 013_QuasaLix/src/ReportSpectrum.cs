@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using ZedGraph;
 using System.Collections.Generic;
 using SolbeVo;
-using ChrVisual.CompoundOperations;
 
 namespace QuasaLix
 {

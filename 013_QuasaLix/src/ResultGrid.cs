@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using ChrVisual;
 using RALRONEX;
 using SolbeVo.Channels;
 using SolbeVo.Common;

@@ -3,7 +3,6 @@ using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
-using ChrVisual;
 
 
 namespace QuasaLix

@@ -3,9 +3,7 @@ using System.Linq;
 
 using RALRONEX;
 using LicensData;
-using ChrReflect;
 using ChrPlug;
-using ChrVisual;
 
 namespace ChrReprocess2
 {

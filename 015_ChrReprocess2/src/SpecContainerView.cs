@@ -12,7 +12,6 @@ namespace ChrReprocess2
     using SolbeVo;
     using SolbeVo.Method;
     using SolbeVo.DADContainer;
-    using ChrVisual;
     using ChrVisual.ZedGraphAccessories;
     using DADView;
 

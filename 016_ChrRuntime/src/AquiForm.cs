@@ -15,9 +15,6 @@ using RALRONEX;
 using QuasaLix;
 using SolbeVo;
 using ChrRuntime.Properties;
-using ChrReflect;
-using ChrReflect.ChrReflection;
-using ChrReflect.ChrReflection.USER;
 using ChrPlug;
 
 using ChromStar_Remote;
@@ -31,11 +28,9 @@ using LorsaRia;
 using LorsaRia.MethodPageHelpers;
 using LorsaRia.PagesHolder;
 
-using ChrVisual.Registry.TrayHandler;
 using EvtaVan;
 using System.Xml.Schema;
 using SolbeVo.Chromatogramm;
-using ChrVisual.Threads;
 using RALRONEX.ChartDrawInteraction;
 using ChrPlug.Device.ChromatographReport;
 using ChrVisual.ZedGraphAccessories;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using ZedGraph;
-using ChrVisual;
 using ChrVisual.ZedGraphAccessories;
 
 using RALRONEX;

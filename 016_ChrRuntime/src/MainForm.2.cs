@@ -14,7 +14,6 @@ using SolbeVo;
 using ChrIOLib;
 using LorsaRia;
 using ChrPlug;
-using ChrReflect;
 using QuasaLix;
 using EvtaVan;
 using DADPrj;

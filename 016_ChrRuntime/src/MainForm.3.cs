@@ -13,7 +13,6 @@ using ChrRemote;
 using ChrPlug;
 using LicensData;
 using Microsoft.Win32;
-using ChrReflect;
 
 
 namespace ChrRuntime

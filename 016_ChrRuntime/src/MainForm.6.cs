@@ -15,7 +15,6 @@ using SolbeVo.Method;
 using SolbeVo.Instrument;
 using SolbeVo.Sequence;
 
-using ChrVisual;
 using ChrPlug;
 
 using ChrRemoteUi;
@@ -31,7 +30,6 @@ using Visualization;
 
 using ViewLib;
 
-using ChrReflect;
 
 using CFRUserManagment;
 

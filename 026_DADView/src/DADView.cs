@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using ChrVisual;
 using SolbeVo;
 using DADFile = SolbeVo.DADContainer.DADFile;
 

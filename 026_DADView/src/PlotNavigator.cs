@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using ZedGraph;
-using ChrVisual;
 using SolbeVo.DADContainer;
 
 namespace DADView

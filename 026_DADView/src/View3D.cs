@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Microsoft.DirectX.Direct3D;
 using Microsoft.DirectX;
 using SolbeVo.DADContainer;
-using ChrVisual;
 
 namespace DADView
 {

@@ -4,7 +4,6 @@ using System.IO.Ports;
 using RALRONEX;
 using System.Security.Cryptography;
 using ChrRuntime.Utilitys;
-using ChrReflect;
 
 namespace ChrRuntime.DeviceControl
 {

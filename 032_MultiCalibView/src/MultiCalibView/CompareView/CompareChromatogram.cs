@@ -6,7 +6,6 @@ using ZedGraph;
 using System.Drawing;
 using System.Windows.Forms;
 using SolbeVo;
-using ChrVisual;
 using System.Resources;
 
 namespace MultiCalibView.CompareView
