@@ -48,6 +48,7 @@ namespace ChrReflect
             this.DetailsTB.ScrollBars = ScrollBars.Both;
             this.DetailsTB.WordWrap = false;
             this.DetailsTB.Name = "DetailsTB";
+            this.DetailsTB.TabIndex = 1;
             // 
             // OKButt
             // 
@@ -55,6 +56,7 @@ namespace ChrReflect
             this.OKButt.Location = new Point(312, 240);
             this.OKButt.Size = new Size(75, 23);
             this.OKButt.Name = "OKButt";
+            this.OKButt.TabIndex = 0;
             this.OKButt.Text = "OK";
             // 
             // QuitButt
@@ -63,12 +65,12 @@ namespace ChrReflect
             this.QuitButt.Location = new Point(393, 240);
             this.QuitButt.Size = new Size(75, 23);
             this.QuitButt.Name = "QuitButt";
+            this.QuitButt.TabIndex = 2;
             this.QuitButt.Text = "Quit";
             // 
             // UnhandledException
             // 
             this.AcceptButton = this.OKButt;
-            this.ActiveControl = this.OKButt;
             this.ClientSize = new Size(480, 275);
             this.Controls.Add(this.MessageLBL);
             this.Controls.Add(this.DetailsTB);

@@ -5,6 +5,8 @@ using Xunit;
 
 namespace ChrReflect.Tests
 {
+    // Windows Forms under Mono crashes when two threads show forms at once: one collection runs them in turn.
+    [Collection("Windows Forms")]
     public class UnhandledExceptionTests
     {
         [Theory]

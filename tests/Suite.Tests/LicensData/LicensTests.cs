@@ -6,6 +6,8 @@ using Xunit;
 
 namespace LicensData.Tests
 {
+    // Windows Forms under Mono crashes when two threads show forms at once: one collection runs them in turn.
+    [Collection("Windows Forms")]
     public class LicensTests
     {
         private static string NewFolder()
