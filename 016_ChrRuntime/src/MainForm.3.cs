@@ -13,7 +13,6 @@ using ChrRemote;
 using ChrPlug;
 using LicensData;
 using Microsoft.Win32;
-using ChrReflect;
 
 
 namespace ChrRuntime
@@ -275,7 +274,7 @@ namespace ChrRuntime
             // _Licens. The emulator and DAD decisions below also depend on _Licens.Version.
             InitPlugIns();
 
-            if (_Licens.Version == LicensData.Licens.ChromStar7Version.Demo)
+            if (_Licens.Version == LicensData.Licens.ChromStar7Version.DemoVersion)
             {
                 if (InstrumentConfig.GetADC() != null)
                     if (ChannelSet.Count != 0)
