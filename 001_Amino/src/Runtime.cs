@@ -1420,11 +1420,11 @@ namespace Amino
 			{
 				switch ( Error )
 				{
-					case DeviceErrorCode.DeviceError:
+					case DeviceErrorCode.GradientPumpHighPressure:
 						CreateOverPressureDialog( _rm.GetString("StdOverPressureCaption"), _rm.GetString("StdOverPressureCaption")
 							,_rm.GetString("StdOverPressureText"));
 						break;
-					case DeviceErrorCode.DeviceWarning:
+					case DeviceErrorCode.GradientPumpLowPressure:
 						CreateUnderPressureDialog( _rm.GetString("StdUnderPressureCaption"), _rm.GetString("StdUnderPressureCaption")
 							, _rm.GetString("StdUnderPressureText"));
 						break;

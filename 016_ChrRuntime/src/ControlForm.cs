@@ -752,13 +752,13 @@ public class ControlForm : System.Windows.Forms.Form
       {
             // The box is shown only when the plug-in's handler returns true, but the trigger is
             // set either way.
-            if(_PlugInControler.StandardDeviceError(ChrPlug.RuntimePlugIn.DeviceErrorCode.PumpOverPress) && !bPressureErrorDisplayTrigger)
+            if(_PlugInControler.StandardDeviceError(ChrPlug.RuntimePlugIn.DeviceErrorCode.GradientPumpHighPressure) && !bPressureErrorDisplayTrigger)
                 new UnModalMessageBox(ResourceControl.GetString("PumpOverpress"), ResourceControl.GetString("GeneralMessageBoxTitle")).Show();
             bPressureErrorDisplayTrigger = true;
       }
       else if (anw.pump == DeviceControl.BaseDevice.PumpStatusAnwser.Pump.UNDER)
       {
-            if(_PlugInControler.StandardDeviceError(ChrPlug.RuntimePlugIn.DeviceErrorCode.PumpUnderPress) && !bPressureErrorDisplayTrigger)
+            if(_PlugInControler.StandardDeviceError(ChrPlug.RuntimePlugIn.DeviceErrorCode.GradientPumpLowPressure) && !bPressureErrorDisplayTrigger)
                 new UnModalMessageBox(ResourceControl.GetString("PumpUnderpress"), ResourceControl.GetString("GeneralMessageBoxTitle")).Show();
             bPressureErrorDisplayTrigger = true;
       }
