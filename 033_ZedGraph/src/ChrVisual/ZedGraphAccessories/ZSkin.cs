@@ -457,6 +457,9 @@ namespace ChrVisual.ZedGraphAccessories
 
             try
             {
+                // Save writes no ChartBackground for a chart without a brush: it must not inherit
+                // the background brush read above.
+                b = null;
                 LoadBrush(node, "ChartBackground", ref b, ref fRotation);
                 this._ChartBackground = new Fill(b);
                 this._ChartBackground.GradientSerialAngle = fRotation;
