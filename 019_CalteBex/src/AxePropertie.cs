@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing.Text;
-using ChrVisual.ZedGraphAccessories.ZSkin;
+using static ChrVisual.ZedGraphAccessories.ZSkin;
 using CalteBex.PropertieControls;
 
 namespace CalteBex

@@ -62,11 +62,11 @@ namespace CalteBex
 			_GradientBackground = new LinearGradientBrush(new Rectangle(0, 0, this.Width, this.Height), Color.FromArgb(252, 252, 254), Color.FromArgb(244, 243, 238), 45.0f);
 			_Propertie.Enabled = false;
 
-			if (!Directory.Exists(Application.StartupPath + "\\System\\skins"))
+			if (!Directory.Exists(Application.StartupPath + "\\System\\Skins"))
 			{
-				Directory.CreateDirectory(Application.StartupPath + "\\System\\skins");
+				Directory.CreateDirectory(Application.StartupPath + "\\System\\Skins");
 			}
-			string[] files = Directory.GetFiles(Application.StartupPath + "\\System\\skins", "*.zgs");
+			string[] files = Directory.GetFiles(Application.StartupPath + "\\System\\Skins", "*.zgs");
 
 			ZSkin skin;
 
