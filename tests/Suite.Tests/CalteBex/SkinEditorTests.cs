@@ -16,6 +16,7 @@ namespace Suite.Tests.CalteBexTests
     /// The skin editor's jobs through its Main form, on skins in System/Skins beside the programs;
     /// each test uses skins of its own name and deletes them afterwards.
     /// </summary>
+    [Collection("Windows Forms")]
     public class SkinEditorTests : IDisposable
     {
         readonly string _Dir = Path.Combine(Application.StartupPath, "System", "Skins");
