@@ -91,7 +91,7 @@ namespace ChrUpdate
                 if (licenseFiles.Length > 0)
                 {
                     _ChromStarLicense.Load(licenseFiles[0]);
-                    if (_ChromStarLicense.Version == LicensData.Licens.ChromStar7Version.DEMO)
+                    if (_ChromStarLicense.Version == LicensData.Licens.ChromStar7Version.DemoVersion)
                     {
                         throw new Exception(_rm.GetString("DemoVersionErrorMessage"));
                     }
@@ -141,7 +141,7 @@ namespace ChrUpdate
         {
             try
             {
-                String Url = "http://updates.example/ChromStarRequestUpdate.php";
+                String Url = Properties.Settings.Default.UpdateServer + "ChromStarRequestUpdate.php";
                 Url += "?UpdateVersion=" + _ChromStarLicense.ApplicationVersion;
                 WebRequest Request = WebRequest.Create(Url);
                 Request.Credentials = CredentialCache.DefaultCredentials;
@@ -350,11 +350,11 @@ namespace ChrUpdate
                 WebDisplay.Show();
                 if (System.Threading.Thread.CurrentThread.CurrentUICulture.Name.Contains("de"))
                 {
-                    WebDisplay.Navigate(@"http://updates.example/UpdateLog/de/ChromStarUpdateLog.html");
+                    WebDisplay.Navigate(Properties.Settings.Default.UpdateServer + "UpdateLog/de/ChromStarUpdateLog.html");
                 }
                 else
                 {
-                    WebDisplay.Navigate(@"http://updates.example/UpdateLog/en/ChromStarUpdateLog.html");
+                    WebDisplay.Navigate(Properties.Settings.Default.UpdateServer + "UpdateLog/en/ChromStarUpdateLog.html");
                 }
                 StatusPBar.Style = ProgressBarStyle.Continuous;
                 DownloadUpdate();
@@ -368,7 +368,7 @@ namespace ChrUpdate
         // start the update downloading
         private void DownloadUpdate()
         {
-            String Url = "http://updates.example/DownloadChromStarUpdate.php";
+            String Url = Properties.Settings.Default.UpdateServer + "DownloadChromStarUpdate.php";
             Url += "?update=" + _ChromStarLicense.ApplicationVersion;
             try
             {
@@ -419,7 +419,8 @@ namespace ChrUpdate
             try
             {
                 CheckForRunningProgramms();
-                System.Diagnostics.Process.Start(Application.StartupPath + "\\ChrUpdateInstaller.exe");
+                // Path.Combine: the installer finds its folder (and its Update\ zip) from the path it is started with.
+                System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "ChrUpdateInstaller.exe"));
 				ExitProgramm();
             }
             catch (System.Exception e)
@@ -440,9 +441,12 @@ namespace ChrUpdate
 
             for (int i = 0; i < SystemProcesses.Length; ++i)
             {
+                // Mono reads a process's name only now: one that ended since the list was taken is skipped.
+                string ProcessName;
+                try { ProcessName = SystemProcesses[i].ProcessName; } catch (InvalidOperationException) { continue; }
                 for (int e = 0; e < _Versions.Count; ++e)
                 {
-                    if (SystemProcesses[i].ProcessName == Path.GetFileNameWithoutExtension(_Versions[e].FileName))
+                    if (ProcessName == Path.GetFileNameWithoutExtension(_Versions[e].FileName))
                     {
                         if (!bKillIt)
                         {
@@ -486,7 +490,9 @@ namespace ChrUpdate
         // exit if Form is closing
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            ExitProgramm();
+            // Application.Exit closes the form again (Mono raises FormClosing anew): exit only once.
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                ExitProgramm();
         }
 
         /// <summary>

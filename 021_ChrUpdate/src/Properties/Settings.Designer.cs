@@ -14,5 +14,16 @@ namespace ChrUpdate.Properties {
                 return defaultInstance;
             }
         }
+
+        // Address of the update server; ChrUpdate.exe.config points it at this machine.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8780/")]
+        public string UpdateServer
+        {
+            get
+            {
+                return ((string)(this["UpdateServer"]));
+            }
+        }
     }
 }
