@@ -270,6 +270,9 @@ namespace JetStreamV22B
             // Open throws if the COM port is missing or already in use, and the exception reaches
             // the caller of JetStream22B.Open.
             _Port.Open();
+            // Mono's SerialPort never raises DataReceived: there a reader thread hands the answers on.
+            if (Type.GetType("Mono.Runtime") != null)
+                new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start();
 
             //create time-out timer
             _TimeOutTimer = new Timer();
@@ -328,6 +331,20 @@ namespace JetStreamV22B
             }
         }
 
+        private void RaiseDataReceived()
+        {
+            try
+            {
+                while (_Port.IsOpen)
+                {
+                    if (_ProcessingCommand != null && _Port.BytesToRead > 0)
+                        OnSerialDataAavilable(_Port, null);
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            catch (Exception) { }
+        }
+
         /// <summary>
         /// Close
         /// </summary>
@@ -384,7 +401,9 @@ namespace JetStreamV22B
                         // further bytes. Without this, trailing bytes would be added to the next
                         // command's input.
                         System.Threading.Thread.Sleep(100);
-                        _Port.ReadExisting();//clear input
+                        // Mono's ReadExisting waits for data when none is there.
+                        if (_Port.BytesToRead > 0)
+                            _Port.ReadExisting();//clear input
                     }
                     catch (Exception)
                     { }
