@@ -18,7 +18,8 @@ namespace SolbeVo.Peak
 				return 1u;
 			}
 			ReleaseChromData();
-			m_pCurChromData = (byte*)Module1.gs((uint)data.Length);
+			// Peak reads one point past the last (its loop runs to PointCount): that point is a zero.
+			m_pCurChromData = (byte*)Module1.gs((uint)data.Length + 4u);
 			System.Runtime.InteropServices.Marshal.Copy(data, 0, (IntPtr)m_pCurChromData, data.Length);
 			m_pCurSliHead = (SLIHEAD*)m_pCurChromData;
 			m_pCurChromPoints = (float*)(m_pCurChromData + sizeof(SLIHEAD));

@@ -32,6 +32,50 @@ namespace SolbeVo.PeakDataControl
             return Save(FileIOWrapped.PEAKARRAY, Channel, PeakArray, Username);
         }
 
+        /// <summary>
+        /// Integrates every channel whose chromatogram the file holds, as the channel form does for one; 1 when the
+        /// file holds no chromatogram, else the first channel's failure code (0 when all succeed).
+        /// </summary>
+        public uint DoIntegration(PeakIntegrationDefaults ConfigDefaults, string Username)
+        {
+            return ForEachChannel(FileIOWrapped.CHROMATOGRAMM, Channel => DoIntegration(ConfigDefaults, Username, Channel));
+        }
+
+        /// <summary>
+        /// Calculates the amounts of the stored results of every channel again, from the method and the
+        /// configuration as they stand now; 1 when the file holds no results, 2 when the calculation fails, 3 when
+        /// the results cannot be written.
+        /// </summary>
+        public uint DoReCalculation(string Username)
+        {
+            PeakDetection peak = new PeakDetection(null, Filename);
+            return ForEachChannel(FileIOWrapped.RESULT, Channel =>
+            {
+                List<ResultEntry> results = new List<ResultEntry>();
+                if (LoadResults(ref results, Channel) != 0 || peak.Calcul(ref results, 1, false, InstrumentName, Channel, null) != 0)
+                    return 2u;
+                return SaveResult(results, Channel, Username) == 0 ? 0u : 3u;
+            });
+        }
+
+        private uint ForEachChannel(int nTyp, Func<int, uint> Job)
+        {
+            List<uint> channels = new List<uint>();
+            foreach (FileIOWrapped.cstar_history_entry_wr entry in FileIOWrapped.History(Filename, nTyp, false))
+                if (!channels.Contains(entry.unAffiliation))
+                    channels.Add(entry.unAffiliation);
+            if (channels.Count == 0)
+                return 1;
+            uint ret = 0;
+            foreach (uint Channel in channels)
+            {
+                uint result = Job((int)Channel);
+                if (ret == 0)
+                    ret = result;
+            }
+            return ret;
+        }
+
         /// <summary>Position of the newest object of the type for the channel, or -1.</summary>
         private int FindChannel(int nTyp, int Channel)
         {

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using SolbeVo;
+using SolbeVo.Chromatogramm;
+using SolbeVo.Method;
+using SolbeVo.Peak;
+using SolbeVo.PeakDataControl;
+using Xunit;
+
+namespace SolbeVoTests
+{
+    public class ChromatogramTests : IDisposable
+    {
+        readonly string _Dir = Path.Combine(Path.GetTempPath(), "SolbeVoChrom" + Guid.NewGuid().ToString("N"));
+
+        public ChromatogramTests() { Directory.CreateDirectory(_Dir); }
+
+        public void Dispose() { Directory.Delete(_Dir, true); }
+
+        string File(string name) { return Path.Combine(_Dir, name); }
+
+        /// <summary>Ten minutes at 100 ms a point: Gaussian peaks (time in minutes, height), sigma 0.1 min, on a flat baseline of 1.</summary>
+        internal static float[] Peaks(params float[] timeHeight)
+        {
+            float[] data = new float[6000];
+            for (int i = 0; i < data.Length; i++)
+            {
+                double t = i / 600.0;
+                data[i] = 1f;
+                for (int p = 0; p < timeHeight.Length; p += 2)
+                    data[i] += (float)(timeHeight[p + 1] * Math.Exp(-(t - timeHeight[p]) * (t - timeHeight[p]) / (2 * 0.01)));
+            }
+            return data;
+        }
+
+        internal static int Save(string file, int channel, float[] data)
+        {
+            return ChromContainerControl.SaveChromato(100, 0f, 120f, "mV", 254f, 10f, channel, 0f, 1f, 1, 3, "S-17", 1f, 2.5f, 0f, 2, 0, data, data.Length, file, "ann");
+        }
+
+        [Fact]
+        public void ChromatogramSavedLoadsBackWithItsHeaderAndPoints()
+        {
+            string cfd = File("c.cfd");
+            float[] data = Peaks(2f, 100f);
+            Assert.Equal(0, Save(cfd, 1, data));
+            Assert.Equal(0, ChromContainerControl.SetChromHeaderIntensity(cfd, -5f, 150f, 1));
+            Assert.Equal(0, ChromContainerControl.SetChromHeaderSampleData(cfd, "S-18", 3f, 0.5f, 2f, 3));
+
+            Chromatogram back = ChromContainerControl.LoadChromato(cfd, 1);
+            ChromatogramHeader h = back.Header;
+            Assert.Equal(data, back.Data);
+            Assert.Equal(new object[] { 6000u, 100u, 10f, -5f, 150f, "mV", 254f, 10f, 1u, (ushort)3, (ushort)1, "S-18", 2f, 3f, 0.5f, (ushort)3 },
+                new object[] { h.no, h.slirt, h.runtime, h.vmin, h.vmax, h.dimension, h.wavelength, h.InjectionVolume, h.channel, h.Injection_Vial, h.InjetionProVial, h.SampleID, h.Factor, h.Weight, h.Int_Std, h.ConcLevel });
+            float wave = 0f;
+            Assert.Equal(0, ChromContainerControl.GetChromatogramWaveLength(cfd, FileIOWrapped.History(cfd, FileIOWrapped.CHROMATOGRAMM)[0].unPos, ref wave));
+            Assert.Equal(254f, wave);
+            Assert.Null(ChromContainerControl.LoadChromato(cfd, 2));
+            Assert.NotEqual(0, ChromContainerControl.SetChromHeaderIntensity(cfd, 0f, 1f, 2));
+        }
+
+        [Fact]
+        public void IntegrationFindsTwoGaussianPeaksAndSavesResultsThatLoadBack()
+        {
+            string cfd = File("i.cfd");
+            MethodContainer method = new MethodContainer();
+            method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
+            method.ChannelConfig[0].SliceWidth = 100;
+            Assert.Equal(0, method.Save(cfd, true, "ann"));
+            Assert.Equal(0, Save(cfd, 1, Peaks(2f, 100f, 5f, 50f)));
+            PeakIntegrationDefaults defaults = new PeakIntegrationDefaults { SlopeSensitivity = 20f, MaxBaselineLevel = 5f, SkimRatio = 10f, PeakParameter = 7f };
+
+            Assert.Equal(0u, new PeakDataContainer(cfd, File("none.ccf")).DoIntegration(defaults, "ann"));
+
+            List<ResultEntry> results = new List<ResultEntry>();
+            Assert.Equal(0, new PeakDataContainer(cfd, "").LoadResults(ref results, 1));
+            Assert.Equal(2, results.Count);
+            Assert.Equal(2f, results[0].time, 2);
+            Assert.Equal(5f, results[1].time, 2);
+            Assert.InRange(results[0].Area / results[1].Area, 1.96f, 2.04f);
+            Assert.Equal(1u, new PeakDataContainer(File("empty.cfd"), "").DoIntegration(defaults, "ann"));
+        }
+    }
+}
