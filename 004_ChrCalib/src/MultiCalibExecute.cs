@@ -44,7 +44,7 @@ namespace ChrCalib
                 List<AverageCalibResults> OutFiles = null;
                 // Files is passed by ref, so the calibrator and the results view can replace or
                 // update the list.
-                Calibrator.MultiPoint(Methodfile, ref Files, out results, _Username);
+                Calibrator.MultiPoint(Methodfile, ref Files, ref results, _Username);
                 MultiCalibResults m = new MultiCalibResults(results, Methodfile, global::SolbeVo.Method.MethodContainer.CALIBRATION_MULTI, out OutFiles, ref Files);
                 // The method file is printed only when the user confirms the results dialog.
                 if (m.ShowDialog() == DialogResult.OK)

@@ -151,7 +151,7 @@ namespace SolbeVo.Calibration
     /// <summary>
     /// Calibrator
     /// </summary>
-    public class Calibrator
+    public partial class Calibrator
         {
         /// <summary>
         /// OnePoint
