@@ -9,7 +9,7 @@ namespace SolbeVo
         /// Plain data holder for one diode-array file; every field is public and nothing here
         /// validates or fills it.
         /// </summary>
-        public class DADFile
+        public partial class DADFile
         {
 
             public int m_nSpecNo;

@@ -75,7 +75,7 @@ namespace Documentation
         /// <summary>
         /// Holds a documentation container
         /// </summary>
-        public class DocContainerControl
+        public partial class DocContainerControl
         {
             public DocumentationContainer Doc;
             public DocContainerControl()

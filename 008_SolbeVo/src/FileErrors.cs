@@ -12,4 +12,10 @@ namespace SolbeVo
         NO_ERROR = 0,
         ERROR_LOAD_METHOD = 1
     }
+
+    /// <summary>Return values of the container loads and reads (Load, ReStore, Read) as their callers compare them.</summary>
+    public static class ChrFileIOError
+    {
+        public const int ERROR_SUCCESS = 0;
+    }
 }

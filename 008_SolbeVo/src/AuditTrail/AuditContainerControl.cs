@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace SolbeVo.AuditTrail
 {
-    public class AuditContainerControl
+    public partial class AuditContainerControl
     {
 
         public List<AuditTrailEntry> AuditTrialEntrys;

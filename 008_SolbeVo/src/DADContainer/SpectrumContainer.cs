@@ -6,7 +6,7 @@ namespace SolbeVo.DADContainer
     /// Refers to a spectrum by container number and time, with free-text notes and a caller-owned
     /// Tag.
     /// </summary>
-    public class SpectrumContainer
+    public partial class SpectrumContainer
     {
         public int m_nRefContainer;
         public float m_fRefTime;

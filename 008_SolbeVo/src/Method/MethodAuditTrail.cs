@@ -624,6 +624,35 @@ namespace SolbeVo.Method
         }
 
         /// <summary>
+        /// Removes the entries made before the day of CleanTo, keeping the
+        /// "created" entry, and records the clean-up as a "d" entry (p1 the cut-off, t the time, u the user).
+        /// Returns the number of entries removed; Save writes the result.
+        /// </summary>
+        public int CleanUp(DateTime CleanTo, string UserName)
+        {
+            XmlNode Root = _AuditTrail.SelectSingleNode("MethodHistory");
+            if (Root == null)
+                Root = _AuditTrail.AppendChild(_AuditTrail.CreateElement("MethodHistory"));
+            int nCount = 0;
+            foreach (XmlNode Entry in Root.ChildNodes.Cast<XmlNode>().ToList())
+            {
+                if (Entry.Name == "created" || Entry.Attributes == null || Entry.Attributes["t"] == null)
+                    continue;
+                if (DateTime.FromBinary(Int64.Parse(Entry.Attributes["t"].InnerText)).Date < CleanTo.Date)
+                {
+                    Root.RemoveChild(Entry);
+                    nCount++;
+                }
+            }
+            XmlNode Node = Root.AppendChild(_AuditTrail.CreateElement("d"));
+            Node.Attributes.Append(_AuditTrail.CreateAttribute("t")).InnerText = DateTime.Now.Ticks.ToString();
+            Node.Attributes.Append(_AuditTrail.CreateAttribute("p1")).InnerText = CleanTo.Ticks.ToString();
+            Node.Attributes.Append(_AuditTrail.CreateAttribute("u")).InnerText = UserName;
+            return nCount;
+        }
+
+
+        /// <summary>
         /// Reports whether the two methods differ in any setting the trail records. An exception
         /// while comparing, for example from a method with no channels, is reported as "changed"
         /// rather than thrown. Two nulls count as unchanged.

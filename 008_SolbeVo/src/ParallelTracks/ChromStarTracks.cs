@@ -98,7 +98,7 @@ namespace SolbeVo.ParallelTracks
     //* Tracklist ..> Track ..> Data.
     //* Möglich zum zukünftigen Ausbau des Datensystems.
 
-    public class TrackControler
+    public partial class TrackControler
     {
         /// <summary>
         /// Holds the tracks of all injections.

@@ -85,7 +85,7 @@ namespace SolbeVo.PeakPurity
     /// <summary>
     /// Speichert ein Quarttiets Methodenobjektes
     /// </summary>
-    public class PeakPurityContainer
+    public partial class PeakPurityContainer
     {
         /// <summary>
         /// Speichert sämmtliche Peak-Reinheit Infomationen
