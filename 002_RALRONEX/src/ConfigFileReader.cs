@@ -636,7 +636,7 @@ namespace RALRONEX
                     GetPrivateProfileStringA("Sampler", "MaxInj", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
                     m_Sampler.nMaxInj = Int32.Parse(buffer.ToString());
                     // The INI format has no no-vial setting, so it is always Off here.
-                    m_Sampler.NoVialCare = ConfigurationSampler.NoVialHandling.Off;
+                    m_Sampler.NoVialCare = ConfigurationSampler.NoVialHandling.SkipVial;
                     m_Sampler.OptinalPar = GetOptionalParameter("Sampler");
                     nReadProperties |= SAMPLERAVAIBLE;
                 }

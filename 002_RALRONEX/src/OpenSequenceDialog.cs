@@ -393,7 +393,7 @@ namespace RALRONEX
             bool foundStart = false;
             // For any other sequence type the loop is skipped, so the count shows 0 and the
             // duration shows zero, while the start fields keep their last values.
-            if (_CurrentSequence.Typ == SolbeVo.Sequence.SeqenceTyp.AnalysisMethod)
+            if (_CurrentSequence.Typ == SolbeVo.Sequence.SeqenceTyp.Autosampler)
             {
                 for (int i = 0; i < ProgressionList.Items.Count; i++)
                 {

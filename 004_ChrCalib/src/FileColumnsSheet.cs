@@ -83,11 +83,11 @@ namespace ChrCalib
             // Each item carries its FileColumnTyp in Tag, and GetUsedItems casts it back.
             SelectionCtrl.SelectionItems[] providerNames =
             {
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnLineNo"), FileColumnTyp.LineNoColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnFileName"), FileColumnTyp.NameColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnSampleID"), FileColumnTyp.SampleIDColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnVial"), FileColumnTyp.VialColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnInjetion"), FileColumnTyp.InjectionColumn)
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnLineNo"), FileColumnTyp.LineNo),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnFileName"), FileColumnTyp.Filename),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnSampleID"), FileColumnTyp.SampleID),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnVial"), FileColumnTyp.Vial),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnInjetion"), FileColumnTyp.Injection)
                                                 };
             SelCtrl.AvaibleItems = providerNames;
 

@@ -81,12 +81,12 @@ namespace ChrCalib
             // Each item carries its PeakColumnTyp in Tag, and GetUsedItems casts it back.
             SelectionCtrl.SelectionItems[] providerNames =
             {
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnRetTime"), PeakColumnTyp.RetentionTimeColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnArea"), PeakColumnTyp.AreaColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnHeight"), PeakColumnTyp.HeightColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnAmount"), PeakColumnTyp.isAmountColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnPeakName"), PeakColumnTyp.PeakNameColumn),
-                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnAverageAmount"), PeakColumnTyp.AverageAmountColumn)
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnRetTime"), PeakColumnTyp.RetTime),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnArea"), PeakColumnTyp.Area),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnHeight"), PeakColumnTyp.Height),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnAmount"), PeakColumnTyp.Amount),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnPeakName"), PeakColumnTyp.PeakName),
+                                                    CreateAvaibleListItem(rm.GetString("SummeryColumnAverageAmount"), PeakColumnTyp.AverageAmount)
                                                 };
             SelCtrl.AvaibleItems = providerNames;
 

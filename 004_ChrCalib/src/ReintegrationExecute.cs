@@ -92,8 +92,8 @@ namespace ChrCalib
                     }
                     if (Cf.ConfigurationCalculationSettings != null)
                     {
-                        Default.SliceIndependendAreaCalculation =Cf.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependently;
-                        Default.ChromStar6Compliant = Cf.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6compliant;
+                        Default.SliceIndependendAreaCalculation =Cf.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependend;
+                        Default.ChromStar6Compliant = Cf.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6Compatible;
                     }
                     else
                     {

@@ -187,14 +187,14 @@ namespace ChrCalib
             {
                 case SummaryReport.ColumnTyp.Amount:        return rm.GetString("SummeryColumnAmount");
                 case SummaryReport.ColumnTyp.Area:          return rm.GetString("SummeryColumnArea");
-                case SummaryReport.ColumnTyp.FileName:      return rm.GetString("SummeryColumnFileName");
+                case SummaryReport.ColumnTyp.Filename:      return rm.GetString("SummeryColumnFileName");
                 case SummaryReport.ColumnTyp.Height:        return rm.GetString("SummeryColumnHeight");
                 case SummaryReport.ColumnTyp.Injection:     return rm.GetString("SummeryColumnInjetion");
-                case SummaryReport.ColumnTyp.LineNumber:    return rm.GetString("SummeryColumnLineNo");
+                case SummaryReport.ColumnTyp.LineNo:    return rm.GetString("SummeryColumnLineNo");
                 case SummaryReport.ColumnTyp.PeakName:      return rm.GetString("SummeryColumnPeakName");
                 case SummaryReport.ColumnTyp.RelativeAmount:return rm.GetString("SummeryColumnRelAmount");
-                case SummaryReport.ColumnTyp.Rt:            return rm.GetString("SummeryColumnRetTime");
-                case SummaryReport.ColumnTyp.SampleId:      return rm.GetString("SummeryColumnSampleID");
+                case SummaryReport.ColumnTyp.RetTime:            return rm.GetString("SummeryColumnRetTime");
+                case SummaryReport.ColumnTyp.SampleID:      return rm.GetString("SummeryColumnSampleID");
                 case SummaryReport.ColumnTyp.Vial:          return rm.GetString("SummeryColumnVial");
                 case SummaryReport.ColumnTyp.AverageAmount:
                     return rm.GetString("SummeryColumnAverageAmount");

@@ -36,10 +36,10 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.CalibrationMode.Linear:
+					case ConfigurationCalculationSettings.CalibrationMode.Additive:
 						return _rm.GetString("CalibrationModeAdditive"); 
 
-					case ConfigurationCalculationSettings.CalibrationMode.Exclusive:
+					case ConfigurationCalculationSettings.CalibrationMode.Exclusiv:
 						return _rm.GetString("CalibrationModeExclusive"); 
 
 					default:
@@ -63,10 +63,10 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.AlternativePeakTableParameter.PeakParameter0:
+					case ConfigurationCalculationSettings.AlternativePeakTableParameter.Area0:
 						return _rm.GetString("AlternativePeakTableParameterArea0"); 
 
-					case ConfigurationCalculationSettings.AlternativePeakTableParameter.PeakParameter1:
+					case ConfigurationCalculationSettings.AlternativePeakTableParameter.Recovery:
 						return _rm.GetString("AlternativePeakTableParameterRecovery"); 
 
 					default:
@@ -89,19 +89,19 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.PeakWindowCalculation.AllPeaks:
+					case ConfigurationCalculationSettings.PeakWindowCalculation.AllPeaksInWindow:
 						return _rm.GetString("PeakWindowCalculationAllPeaks"); 
 
-					case ConfigurationCalculationSettings.PeakWindowCalculation.FirstPeak:
+					case ConfigurationCalculationSettings.PeakWindowCalculation.FirstPeakInWindow:
 						return _rm.GetString("PeakWindowCalculationFirstPeak"); 
 
-					case ConfigurationCalculationSettings.PeakWindowCalculation.HighestPeak:
+					case ConfigurationCalculationSettings.PeakWindowCalculation.HighestPeakOnly:
 						return _rm.GetString("PeakWindowCalculationHighestPeak"); 
 
-					case ConfigurationCalculationSettings.PeakWindowCalculation.LastPeak:
+					case ConfigurationCalculationSettings.PeakWindowCalculation.LastPeakInWindow:
 						return _rm.GetString("PeakWindowCalculationLastPeak"); 
 
-					case ConfigurationCalculationSettings.PeakWindowCalculation.NextPeak:
+					case ConfigurationCalculationSettings.PeakWindowCalculation.PeakNextToCenter:
 						return _rm.GetString("PeakWindowCalculationPeakNext"); 
 
 					default:
@@ -128,7 +128,7 @@ namespace SytaRio
 					case ConfigurationCalculationSettings.PeakList.All:
 						return _rm.GetString("PeakListAll"); 
 
-					case ConfigurationCalculationSettings.PeakList.Inside:
+					case ConfigurationCalculationSettings.PeakList.InsideWindowOnly:
 						return _rm.GetString("PeakListInsideOnly"); 
 
 					default:
@@ -153,10 +153,10 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.ColumnCalculation.Dependent:
+					case ConfigurationCalculationSettings.ColumnCalculation.Yes:
 						return _rm.GetString("ColumnCalculationNo"); 
 
-					case ConfigurationCalculationSettings.ColumnCalculation.Independent:
+					case ConfigurationCalculationSettings.ColumnCalculation.No:
 						return _rm.GetString("ColumnCalculationYes"); 
 
 					default:
@@ -179,10 +179,10 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.PeakWidthCalculation.FDA:
+					case ConfigurationCalculationSettings.PeakWidthCalculation.FDAComplient:
 						return _rm.GetString("PeakWidthCalculationFDA"); 
 
-					case ConfigurationCalculationSettings.PeakWidthCalculation.Normal:
+					case ConfigurationCalculationSettings.PeakWidthCalculation.Standard:
 						return _rm.GetString("PeakWidthCalculationStd"); 
 
 					default:
@@ -206,13 +206,13 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.PeakAreaCalculation.Dependent:
+					case ConfigurationCalculationSettings.PeakAreaCalculation.SliceDependend:
 						return _rm.GetString("PeakAreaCalculationDependent"); 
 
-					case ConfigurationCalculationSettings.PeakAreaCalculation.Independent:
+					case ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependend:
 						return _rm.GetString("PeakAreaCalculationIndependent"); 
 
-					case ConfigurationCalculationSettings.PeakAreaCalculation.C6:
+					case ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6Compatible:
 						return _rm.GetString("PeakAreaCalculationC6"); 
 
 					default:
@@ -269,10 +269,10 @@ namespace SytaRio
 			{
 				switch (Mode)
 				{
-					case ConfigurationCalculationSettings.PeakDetectionMode.Automatic:
+					case ConfigurationCalculationSettings.PeakDetectionMode.AutomaticDetection:
 						return _rm.GetString("PeakDetectionModeAutomatic");
 
-					case ConfigurationCalculationSettings.PeakDetectionMode.PeakTable:
+					case ConfigurationCalculationSettings.PeakDetectionMode.BasedOnPeakWindow:
 						return _rm.GetString("PeakDetectionModePeakTable");
 		
 				}
@@ -348,37 +348,37 @@ namespace SytaRio
 		private void FillComboBoxes()
 
 		{
-			CalibrationModeCB.Items.Add(new CalibrationModeItem(ConfigurationCalculationSettings.CalibrationMode.Linear, _rm));
-			CalibrationModeCB.Items.Add(new CalibrationModeItem(ConfigurationCalculationSettings.CalibrationMode.Exclusive, _rm));
+			CalibrationModeCB.Items.Add(new CalibrationModeItem(ConfigurationCalculationSettings.CalibrationMode.Additive, _rm));
+			CalibrationModeCB.Items.Add(new CalibrationModeItem(ConfigurationCalculationSettings.CalibrationMode.Exclusiv, _rm));
 
-			PeakTableParameterCB.Items.Add(new AlternativePeakTableParameterItem(ConfigurationCalculationSettings.AlternativePeakTableParameter.PeakParameter0, _rm));
-			PeakTableParameterCB.Items.Add(new AlternativePeakTableParameterItem(ConfigurationCalculationSettings.AlternativePeakTableParameter.PeakParameter1, _rm));
+			PeakTableParameterCB.Items.Add(new AlternativePeakTableParameterItem(ConfigurationCalculationSettings.AlternativePeakTableParameter.Area0, _rm));
+			PeakTableParameterCB.Items.Add(new AlternativePeakTableParameterItem(ConfigurationCalculationSettings.AlternativePeakTableParameter.Recovery, _rm));
 
-			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.AllPeaks, _rm));
-			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.FirstPeak, _rm));
-			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.HighestPeak, _rm));
-			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.LastPeak, _rm));
-			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.NextPeak, _rm));
+			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.AllPeaksInWindow, _rm));
+			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.FirstPeakInWindow, _rm));
+			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.HighestPeakOnly, _rm));
+			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.LastPeakInWindow, _rm));
+			PeakWindowCB.Items.Add(new PeakWindowCalculationItem(ConfigurationCalculationSettings.PeakWindowCalculation.PeakNextToCenter, _rm));
 
 			ListPeaksCB.Items.Add(new PeakListItem(ConfigurationCalculationSettings.PeakList.All, _rm));
-			ListPeaksCB.Items.Add(new PeakListItem(ConfigurationCalculationSettings.PeakList.Inside, _rm));
+			ListPeaksCB.Items.Add(new PeakListItem(ConfigurationCalculationSettings.PeakList.InsideWindowOnly, _rm));
 
-			ColumnCoeffCB.Items.Add(new ColumnCalculationItem(ConfigurationCalculationSettings.ColumnCalculation.Dependent, _rm));
-			ColumnCoeffCB.Items.Add(new ColumnCalculationItem (ConfigurationCalculationSettings.ColumnCalculation.Independent, _rm));
+			ColumnCoeffCB.Items.Add(new ColumnCalculationItem(ConfigurationCalculationSettings.ColumnCalculation.Yes, _rm));
+			ColumnCoeffCB.Items.Add(new ColumnCalculationItem (ConfigurationCalculationSettings.ColumnCalculation.No, _rm));
 
-			PeakWidthCB.Items.Add(new PeakWidthCalculationItem(ConfigurationCalculationSettings.PeakWidthCalculation.FDA, _rm));
-			PeakWidthCB.Items.Add(new PeakWidthCalculationItem(ConfigurationCalculationSettings.PeakWidthCalculation.Normal, _rm));
+			PeakWidthCB.Items.Add(new PeakWidthCalculationItem(ConfigurationCalculationSettings.PeakWidthCalculation.FDAComplient, _rm));
+			PeakWidthCB.Items.Add(new PeakWidthCalculationItem(ConfigurationCalculationSettings.PeakWidthCalculation.Standard, _rm));
 
-			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.Dependent, _rm));
-			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.Independent, _rm));
-			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.C6, _rm));
+			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.SliceDependend, _rm));
+			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependend, _rm));
+			PeakAreaCalculationPropertie.Items.Add(new PeakAreaCalculation(ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6Compatible, _rm));
 
 			MethodDocumentationCB.Items.Add(new MethodDocumentationItem(ConfigurationCalculationSettings.MethodDocumentationMode.None, _rm));
 			MethodDocumentationCB.Items.Add(new MethodDocumentationItem(ConfigurationCalculationSettings.MethodDocumentationMode.Method, _rm));
 			MethodDocumentationCB.Items.Add(new MethodDocumentationItem(ConfigurationCalculationSettings.MethodDocumentationMode.MethodAndCalibration, _rm));
 
-			PeakDetectionModeCB.Items.Add(new PeakDetectionModeItem(ConfigurationCalculationSettings.PeakDetectionMode.Automatic, _rm));
-			PeakDetectionModeCB.Items.Add(new PeakDetectionModeItem(ConfigurationCalculationSettings.PeakDetectionMode.PeakTable, _rm));
+			PeakDetectionModeCB.Items.Add(new PeakDetectionModeItem(ConfigurationCalculationSettings.PeakDetectionMode.AutomaticDetection, _rm));
+			PeakDetectionModeCB.Items.Add(new PeakDetectionModeItem(ConfigurationCalculationSettings.PeakDetectionMode.BasedOnPeakWindow, _rm));
 		
 		}
 		

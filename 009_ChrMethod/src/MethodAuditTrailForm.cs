@@ -504,35 +504,35 @@ namespace ChrMethod
 									{
 											#region DEFAULT ENTRIES
 										//Bool
-										case MethodAuditTrail.MethodAktion.MethodName:
-										case MethodAuditTrail.MethodAktion.MethodDescription:
-										case MethodAuditTrail.MethodAktion.MethodRunTime:
-										case MethodAuditTrail.MethodAktion.MethodReport:
-										case MethodAuditTrail.MethodAktion.MethodAutoPrint:
-										case MethodAuditTrail.MethodAktion.MethodAutoExport:
-										case MethodAuditTrail.MethodAktion.MethodPreRun:
-										case MethodAuditTrail.MethodAktion.MethodPostRun:
-										case MethodAuditTrail.MethodAktion.CalibOnlyOnDemand: 
-										case MethodAuditTrail.MethodAktion.CalibWavelengthSpecific: 
-										case MethodAuditTrail.MethodAktion.CalibrationImportant: 
-										case MethodAuditTrail.MethodAktion.CleanCombination: 
-										case MethodAuditTrail.MethodAktion.CalibrationLevels:
-										case MethodAuditTrail.MethodAktion.CalibrationReplicates:
-										case MethodAuditTrail.MethodAktion.DontStopAnalysisWithError: 
-										case MethodAuditTrail.MethodAktion.MethodIntegration:
-										case MethodAuditTrail.MethodAktion.MethodQuantification:
-										case MethodAuditTrail.MethodAktion.UsePeakTablePeak:
-										case MethodAuditTrail.MethodAktion.IgnoreBaselineDrift: 
-										case MethodAuditTrail.MethodAktion.PeakWidth:
-										case MethodAuditTrail.MethodAktion.PeakThreshold:
-										case MethodAuditTrail.MethodAktion.MinimumArea:
-										case MethodAuditTrail.MethodAktion.MinimumHeight:
-										case MethodAuditTrail.MethodAktion.BaselineCorrection:
-										case MethodAuditTrail.MethodAktion.NoiseLevel:
-										case MethodAuditTrail.MethodAktion.BunchingFactor:
-										case MethodAuditTrail.MethodAktion.MethodDAD:
-										case MethodAuditTrail.MethodAktion.InfoProtocolModified:
-										case MethodAuditTrail.MethodAktion.OnlinePeakTableModified: 
+										case MethodAuditTrail.MethodAktion.AuthorChanged:
+										case MethodAuditTrail.MethodAktion.NotesChanged:
+										case MethodAuditTrail.MethodAktion.AutosamplerUseChanged:
+										case MethodAuditTrail.MethodAktion.TimeTableUseChanged:
+										case MethodAuditTrail.MethodAktion.ReportFileChanged:
+										case MethodAuditTrail.MethodAktion.ResultNameUseChanged:
+										case MethodAuditTrail.MethodAktion.ResultNameChanged:
+										case MethodAuditTrail.MethodAktion.ResultDateChanged:
+										case MethodAuditTrail.MethodAktion.ResultAuthorChanged: 
+										case MethodAuditTrail.MethodAktion.ResultTimeChanged: 
+										case MethodAuditTrail.MethodAktion.ResultSampleIDChanged: 
+										case MethodAuditTrail.MethodAktion.ResultMethodNameChanged: 
+										case MethodAuditTrail.MethodAktion.ResultAutoIncrementChanged:
+										case MethodAuditTrail.MethodAktion.ResultAutosamplerRowChanged:
+										case MethodAuditTrail.MethodAktion.RuntimeChanged: 
+										case MethodAuditTrail.MethodAktion.SliceWidthChanged:
+										case MethodAuditTrail.MethodAktion.ChannelTypChanged:
+										case MethodAuditTrail.MethodAktion.NormalizationChanged:
+										case MethodAuditTrail.MethodAktion.DelayChanged: 
+										case MethodAuditTrail.MethodAktion.MinIntensityChanged:
+										case MethodAuditTrail.MethodAktion.MaxIntensityChanged:
+										case MethodAuditTrail.MethodAktion.WaveLengthChanged:
+										case MethodAuditTrail.MethodAktion.ResoulutionChanged:
+										case MethodAuditTrail.MethodAktion.ColumnLengthChanged:
+										case MethodAuditTrail.MethodAktion.ColumnDeadtimeChanged:
+										case MethodAuditTrail.MethodAktion.MinimalAreaHightChanged:
+										case MethodAuditTrail.MethodAktion.CalculationUnitChanged:
+										case MethodAuditTrail.MethodAktion.ConcentrationLevelChanged:
+										case MethodAuditTrail.MethodAktion.PeakWindowsMove: 
 											// The resource key is "Audit" plus the enum member
 											// name, so renaming a MethodAktion member also needs
 											// the matching string in Strings renamed.
@@ -553,7 +553,7 @@ namespace ChrMethod
 											break;
 
 											#region integration params
-										case MethodAuditTrail.MethodAktion.Integration :
+										case MethodAuditTrail.MethodAktion.IntegrationParameterChanged :
 											t.Text =  rm.GetString("Audit"+a.ToString());
 											XmlNodeList list = n.SelectNodes("i");
 											foreach(XmlNode i in list)
@@ -567,7 +567,7 @@ namespace ChrMethod
 											#endregion
 
 											#region Float
-										case MethodAuditTrail.MethodAktion.IgnoreBaselineDriftSlope: 
+										case MethodAuditTrail.MethodAktion.CalculationBaseChanged: 
 											t.Text = rm.GetString("Audit"+a.ToString());
 											if (n.Attributes[@"p1"]!=null)
 											{
@@ -575,7 +575,7 @@ namespace ChrMethod
 											}
 											break;
 
-										case MethodAuditTrail.MethodAktion.Quantification: 
+										case MethodAuditTrail.MethodAktion.CalculationMethodChanged: 
 											t.Text = rm.GetString("Audit"+a.ToString());
 											if (n.Attributes[@"p1"]!=null)
 											{
@@ -583,8 +583,8 @@ namespace ChrMethod
 											}
 											break;
 
-										case MethodAuditTrail.MethodAktion.UseSignumChannel: 
-										case MethodAuditTrail.MethodAktion.UseSignumChronogram: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowAdd: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowDeleted: 
 											t.Text = rm.GetString("Audit"+a.ToString())+ @" ";
 											if (n.Attributes[@"p1"]!=null)
 											{
@@ -594,14 +594,14 @@ namespace ChrMethod
 											#endregion
 
 											#region String + Float
-										case MethodAuditTrail.MethodAktion.NameOfInternalStandard: 
-										case MethodAuditTrail.MethodAktion.NameOfNormalization: 
-										case MethodAuditTrail.MethodAktion.NameOfSignumChannel: 
-										case MethodAuditTrail.MethodAktion.NameOfSignumChronogram: 
-										case MethodAuditTrail.MethodAktion.NameOfPercent: 
-										case MethodAuditTrail.MethodAktion.NormalizationSum: 
-										case MethodAuditTrail.MethodAktion.InternalStandardSum: 
-										case MethodAuditTrail.MethodAktion.PercentSum: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowStartChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowEndChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowSetValueChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowNegDeviationChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowPosDeviationChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowResponseChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowAreaChanged: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowCodeChanged: 
 											t.Text =  rm.GetString("Audit"+a.ToString())+ @" ";
 											if (n.Attributes[@"p1"]!=null && n.Attributes[@"p2"] != null)
 											{
@@ -610,7 +610,7 @@ namespace ChrMethod
 											}
 											break;
 
-										case MethodAuditTrail.MethodAktion.ConcentrationOfPeakWithLevel: 
+										case MethodAuditTrail.MethodAktion.PeakTableRowAmountInStdChanged: 
 											t.Text =  rm.GetString("Audit"+a.ToString())+ @" ";
 											if (n.Attributes[@"p1"]!=null && n.Attributes[@"p2"] != null && n.Attributes[@"p3"] != null)
 											{
@@ -624,9 +624,9 @@ namespace ChrMethod
 											#endregion
 
 											#region Calibration entries
-										case MethodAuditTrail.MethodAktion.CalibrationMode : 
-										case MethodAuditTrail.MethodAktion.TimeTableEntryAdded :
-										case MethodAuditTrail.MethodAktion.TimeTableEntryRemoved :
+										case MethodAuditTrail.MethodAktion.TimeTableRowChange : 
+										case MethodAuditTrail.MethodAktion.TimeTableRowAdd :
+										case MethodAuditTrail.MethodAktion.TimeTableRowDelete :
 											t.Text = rm.GetString("Audit"+a.ToString());
 											if (n.Attributes[@"p1"] != null)
 											{

@@ -1137,7 +1137,7 @@ namespace LorsaRia
                             {
                                 // Pump, detector and sampler options are checked first, as in
                                 // LCFunctionComboBoxItem.ToString.
-                                if (_Config.GetLCExtension().LCExtension[i].FunctionTyp == nFunction && _Config.GetLCExtension().LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.Numeric && _Config.GetLCExtension().LCExtension[i].Parameters.Count > 2)
+                                if (_Config.GetLCExtension().LCExtension[i].FunctionTyp == nFunction && _Config.GetLCExtension().LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.Single && _Config.GetLCExtension().LCExtension[i].Parameters.Count > 2)
                                 {
                                     return _Config.GetLCExtension().LCExtension[i].Parameters[2];
                                 }
@@ -2648,12 +2648,12 @@ namespace LorsaRia
                             {
                                 switch (_LCMain._Config.GetLCExtension().LCExtension[i].Typ)
                                 {
-                                    case ConfigurationLCFunction.ParameterTyp.Solvents:
+                                    case ConfigurationLCFunction.ParameterTyp.Solvent:
                                         {
                                             _ValueControl = _LCMain._SolventParameter;
                                         }
                                         break;
-                                    case ConfigurationLCFunction.ParameterTyp.Text:
+                                    case ConfigurationLCFunction.ParameterTyp.Double:
                                         {
                                             // Extension functions of type Text or Memory make this
                                             // throw. The exception reaches the RowData setter, the
@@ -2667,18 +2667,18 @@ namespace LorsaRia
                                             _ValueControl = _LCMain._MultiChooseParameter;
                                         }
                                         break;
-                                    case ConfigurationLCFunction.ParameterTyp.Memory:
+                                    case ConfigurationLCFunction.ParameterTyp.Multi:
                                         {
                                             throw new Exception("Unimplemented");
                                         }
-                                    case ConfigurationLCFunction.ParameterTyp.Void:
+                                    case ConfigurationLCFunction.ParameterTyp.NoParameter:
                                         {
                                             _ValueControl = null;
                                         }
                                         // Void leaves no value control and skips the numeric
                                         // fallback below.
                                         return;
-                                    case ConfigurationLCFunction.ParameterTyp.Numeric:
+                                    case ConfigurationLCFunction.ParameterTyp.Single:
                                         {
                                             _ValueControl = _LCMain._SingelParameter;
                                         }
@@ -2694,7 +2694,7 @@ namespace LorsaRia
                                             _ValueControl = _LCMain._DoubleChooseParameter;
                                         }
                                         break;
-                                    case ConfigurationLCFunction.ParameterTyp.Filename:
+                                    case ConfigurationLCFunction.ParameterTyp.FileLoad:
                                         {
                                             _LCMain._FileLoadParameter.SetParamter(_LCMain._Config.GetLCExtension().LCExtension[i].Parameters);
                                             _ValueControl = _LCMain._FileLoadParameter;
@@ -2865,7 +2865,7 @@ namespace LorsaRia
                             {
                                 for (int i = 0; i < cExt.LCExtension.Count; i++)
                                 {
-                                    if (cExt.LCExtension[i].FunctionTyp == _RowData.FunctionType && cExt.LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.Numeric && cExt.LCExtension[i].Parameters.Count > 1)
+                                    if (cExt.LCExtension[i].FunctionTyp == _RowData.FunctionType && cExt.LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.Single && cExt.LCExtension[i].Parameters.Count > 1)
                                     {
                                         try
                                         {
@@ -3060,22 +3060,22 @@ namespace LorsaRia
                         {
                             switch (FoundFunc.Typ)
                             {
-                                case ConfigurationLCFunction.ParameterTyp.Void:
+                                case ConfigurationLCFunction.ParameterTyp.NoParameter:
                                     {
 
                                     }
                                     break;
-                                case ConfigurationLCFunction.ParameterTyp.Solvents:
+                                case ConfigurationLCFunction.ParameterTyp.Solvent:
                                     {
                                         DrawSolvents(g, new Rectangle(_LCMain._TimeWidth + _LCMain._FunctionWidth + 2, Y, _LCMain._ValueWidth, RowHeight));
                                     }
                                     break;
-                                case ConfigurationLCFunction.ParameterTyp.Numeric:
+                                case ConfigurationLCFunction.ParameterTyp.Single:
                                     {
                                         DrawSingelParameter(g, new Rectangle(_LCMain._TimeWidth + _LCMain._FunctionWidth + 2, Y, _LCMain._ValueWidth, RowHeight), FoundFunc.Parameters[0], null);
                                     }
                                     break;
-                                case ConfigurationLCFunction.ParameterTyp.Text:
+                                case ConfigurationLCFunction.ParameterTyp.Double:
                                     {
                                         try
                                         {
@@ -3109,7 +3109,7 @@ namespace LorsaRia
                                         }
                                     }
                                     break;
-                                case ConfigurationLCFunction.ParameterTyp.Filename:
+                                case ConfigurationLCFunction.ParameterTyp.FileLoad:
                                     {
                                         try
                                         {

@@ -695,7 +695,7 @@ namespace LorsaRia
                                         // each value picks one of the configured choices.
                                         // Otherwise each parameter label is followed by its raw
                                         // value.
-                                        if (_Config.GetLCExtension().LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.TypeSelect)
+                                        if (_Config.GetLCExtension().LCExtension[i].Typ == ConfigurationLCFunction.ParameterTyp.MultiChoose)
                                         {
                                             strHTML += "           " + _Config.GetLCExtension().LCExtension[i].Parameters[(int)_Method.LCPrud[nIndex].Value[k]] + "\n";
                                         }

@@ -675,7 +675,7 @@ namespace LorsaRia
 
             if (Instrument.ConfigurationCalculationSettings != null &&
                 Instrument.ConfigurationCalculationSettings.AlternativePeakTableParameterP ==
-                    SolbeVo.Configuration.ConfigurationCalculationSettings.AlternativePeakTableParameter.PressureCompCorrect)
+                    SolbeVo.Configuration.ConfigurationCalculationSettings.AlternativePeakTableParameter.Recovery)
             {
                 CalcPeakArea0.HeaderText = ResourceControl.GetString("RecoveryColumnUpdate");
             }

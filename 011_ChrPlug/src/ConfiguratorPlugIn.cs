@@ -82,7 +82,7 @@ namespace ChrPlug
 
             cf.Parameters.Clear();
             cf.Parameters.Add(ParameterName);
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.SingleParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.Single;
 
             return cf;
         }
@@ -101,7 +101,7 @@ namespace ChrPlug
             cf.Parameters.Add(ParameterName);
             cf.Parameters.Add(Default);
             cf.Parameters.Add(Unit);
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.SingleParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.Single;
 
             return cf;
         }
@@ -115,7 +115,7 @@ namespace ChrPlug
             cf.Parameters.Clear();
             cf.Parameters.Add(ParameterName1);
             cf.Parameters.Add(ParameterName2);
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.DoubleParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.Double;
 
             return cf;
         }
@@ -129,7 +129,7 @@ namespace ChrPlug
             cf.Parameters.Clear();
             cf.Parameters.Add(ParameterName1);
             cf.Parameters.Add(ParameterName2);
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.DoubleChooseParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.DoubleChoose;
 
             return cf;
         }
@@ -146,7 +146,7 @@ namespace ChrPlug
 
             cf.Parameters.Clear();
             cf.Parameters = ChooseItems;
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.MultiChooseParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.MultiChoose;
 
             return cf;
         }        
@@ -162,7 +162,7 @@ namespace ChrPlug
             cf.FunctionTyp = FunctionTyp;
        
             cf.Parameters = Patameter;
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.MultiParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.Multi;
 
             return cf;        
         }
@@ -178,7 +178,7 @@ namespace ChrPlug
             cf.FunctionTyp = FunctionTyp;
 
             cf.Parameters.Clear();
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.SolventParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.Solvent;
 
             return cf;        
         }
@@ -200,7 +200,7 @@ namespace ChrPlug
             cf.Parameters.Add(Extenstion);
             cf.Parameters.Add(bCanOpen.ToString());
             cf.Parameters.Add(bCanCreate.ToString());
-            cf.Typ = ConfigurationLCFunction.ParameterTyp.FileLoadParameter;
+            cf.Typ = ConfigurationLCFunction.ParameterTyp.FileLoad;
 
             return cf;
         }

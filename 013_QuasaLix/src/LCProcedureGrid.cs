@@ -187,10 +187,10 @@ namespace QuasaLix{
 									if(cfg != null && cfg.GetLCExtension() != null){ //Sind Erweiterung vorhanden
 										for(int k=0; k<cfg.GetLCExtension().LCExtension.Count; ++k){ //Alle Durchlaufen
 											if(cfg.GetLCExtension().LCExtension[k].FunctionTyp == m.LCPrud[i].FunctionType){ //Passende Funktion in der Erweiterung gefunden
-												if(cfg.GetLCExtension().LCExtension[k].Typ == SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.LCPARAM_MULTIPLEVALUE){//4 Werte
+												if(cfg.GetLCExtension().LCExtension[k].Typ == SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.Solvent){//4 Werte
 													SetCell(j,i, "A: " + m.LCPrud[i].Value[0] + "%   B: " + m.LCPrud[i].Value[1] + "%   C: " + m.LCPrud[i].Value[2] + "%   D: " + m.LCPrud[i].Value[3] + "%");
 												}
-												else if(cfg.GetLCExtension().LCExtension[k].Typ == SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.LCPARAM_LIST){//Listenauswahl
+												else if(cfg.GetLCExtension().LCExtension[k].Typ == SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.MultiChoose){//Listenauswahl
 													// An index in Value[0] that lies outside Parameters
 													// is swallowed here, so the cell keeps whatever it
 													// held and does not show "Error".
@@ -200,7 +200,7 @@ namespace QuasaLix{
 													catch(Exception){
 													}
 												}
-												else if(cfg.GetLCExtension().LCExtension[k].Typ != SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.LCPARAM_NONE){
+												else if(cfg.GetLCExtension().LCExtension[k].Typ != SolbeVo.Configuration.ConfigurationLCFunction.ParameterTyp.NoParameter){
 													SetCell(j,i, m.LCPrud[i].Value[0].ToString(_ColumnSet[j].Format));
 												}
 												bFound = true;

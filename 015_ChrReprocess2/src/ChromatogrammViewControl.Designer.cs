@@ -501,7 +501,7 @@ namespace ChrReprocess2 {
       SolbeVo.PeakDataControl.PeakDataContainer peak = new SolbeVo.PeakDataControl.PeakDataContainer(Filename,null);
       try {
 							peak.LoadResults(ref CurrentResults,nChannel);
-              if (_Configuration.ConfigurationCalculationSettings != null && _Configuration.ConfigurationCalculationSettings.PeakListP == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakList.WINONLY) {
+              if (_Configuration.ConfigurationCalculationSettings != null && _Configuration.ConfigurationCalculationSettings.PeakListP == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakList.InsideWindowOnly) {
                 for (int i = 0; i < CurrentResults.Count; ) {
                   if (CurrentResults[i].winnumber == 0) {
                     CurrentResults.RemoveAt(i);

@@ -2284,8 +2284,8 @@ namespace ChrReprocess2
                     }
                     if (Cfg.ConfigurationCalculationSettings != null)
                     {
-                        ID.SliceIndependendAreaCalculation = Cfg.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar5_5_Compliant;
-                        ID.ChromStar6Compliant = Cfg.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6_Compliant;
+                        ID.SliceIndependendAreaCalculation = Cfg.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependend;
+                        ID.ChromStar6Compliant = Cfg.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6Compatible;
                     }
                     else
                         ID.SliceIndependendAreaCalculation = false;

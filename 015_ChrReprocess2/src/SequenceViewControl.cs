@@ -38,7 +38,7 @@ namespace ChrReprocess2
                 
                 // Only Manual and Auto sequences get an editor; any other type leaves the control
                 // empty without an error.
-                if (_Sequence.Typ == SeqenceTyp.Manual)
+                if (_Sequence.Typ == SeqenceTyp.ManualInjection)
                 {
                     _ManualEditor = new ManualSequenceEditor();
                     _ManualEditor.BackColor = Color.White;
@@ -47,7 +47,7 @@ namespace ChrReprocess2
                     _ManualEditor.MakeRepocessView();
                     this.Controls.Add(_ManualEditor);
                 }
-                else if (_Sequence.Typ == SeqenceTyp.Auto)
+                else if (_Sequence.Typ == SeqenceTyp.Autosampler)
                 {
                     _AutoEditor = new AutosamplerSequenceEditor();
                     _AutoEditor.BackColor =Color.White;

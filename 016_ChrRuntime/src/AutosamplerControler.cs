@@ -356,7 +356,7 @@ namespace ChrRuntime
                     // skipped, and polling stays stopped.
                     if (HPLC.Configuration.GetSampler() != null)
                     {
-                        if (HPLC.Configuration.GetSampler().NoVialCare == SolbeVo.Configuration.ConfigurationSampler.NoVialHandling.Stop)
+                        if (HPLC.Configuration.GetSampler().NoVialCare == SolbeVo.Configuration.ConfigurationSampler.NoVialHandling.StopMethod)
                         {
                             if (this.OnErrorStop != null)
                                 this.OnErrorStop(AutosamplerErrorReason.NoVial);

@@ -124,7 +124,7 @@ namespace ChrRuntime
 
                     // Audit entries are written only after a successful start.
                     EvtaVan.GeneralAuditTrail.AcquisitionSequenceStarted(LoggedUser.Username, ProcessControl.LoadedSequenceFileName);
-					this.AddSequqnceAuditTrailEntry(SequenceAuditTrail.SequenceChangeGroupType.START_SEQUENCE);
+					this.AddSequqnceAuditTrailEntry(SequenceAuditTrail.SequenceChangeGroupType.SequenceStarted);
                 }
 			}
 			catch (System.Exception ex)

@@ -130,7 +130,7 @@ namespace ChrRuntime
 					bMethodRunning = false;
 
 					GeneralAuditTrail.AcquisitionSequenceStopped(LoggedUser.Username, ProcessControl.LoadedSequenceFileName);
-					AddSequqnceAuditTrailEntry(SolbeVo.Sequence.SequenceAuditTrail.SequenceChangeGroupType.StopSequence);
+					AddSequqnceAuditTrailEntry(SolbeVo.Sequence.SequenceAuditTrail.SequenceChangeGroupType.SequenceStopped);
 				}
 			}
 			catch (Exception e)
@@ -207,9 +207,9 @@ namespace ChrRuntime
 				try
 				{
 					// The second argument says whether the method is documented at all. It is
-					// false only for MethodDocumentationMode.NONE.
+					// false only for MethodDocumentationMode.None.
 					if (!ChromatogrammGenerator.AddMethodToFiles(ProcessControl.CurrentMethodProcess.GetMethod()
-						, InstrumentConfig.ConfigurationCalculationSettings.MethodDocumentation != SolbeVo.Configuration.ConfigurationCalculationSettings.MethodDocumentationMode.NONE))
+						, InstrumentConfig.ConfigurationCalculationSettings.MethodDocumentation != SolbeVo.Configuration.ConfigurationCalculationSettings.MethodDocumentationMode.None))
 						throw new Exception("Save failed");
 
 					// Save MethodeExtensionStorage
@@ -226,7 +226,7 @@ namespace ChrRuntime
 						
 						// In CALIBRATIONDATA mode the calibration data is copied a second time
 						// into the documentation block.
-						if(InstrumentConfig.ConfigurationCalculationSettings.MethodDocumentation == SolbeVo.Configuration.ConfigurationCalculationSettings.MethodDocumentationMode.CALIBRATIONDATA)
+						if(InstrumentConfig.ConfigurationCalculationSettings.MethodDocumentation == SolbeVo.Configuration.ConfigurationCalculationSettings.MethodDocumentationMode.MethodAndCalibration)
 							SolbeVo.Calibration.CalibDataStorer.CopyAffiliation(ProcessControl.CurrentMethodProcess.LoadedFileName, CurrentFile, SolbeVo.FileIOWrapped.CALIBDATA_DOCUMENTATION);
 					}
 				}
@@ -507,9 +507,9 @@ namespace ChrRuntime
 						}
 					if (InstrumentConfig.ConfigurationCalculationSettings != null)
 					{						
-						Defaults.SliceIndependendAreaCalculation = InstrumentConfig.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.SLICEINDPEAKAREAS;
+						Defaults.SliceIndependendAreaCalculation = InstrumentConfig.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.SliceIndependend;
 						// Both flags come from one mode, so at most one of them is true.
-						Defaults.ChromStar6Compliant = InstrumentConfig.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.CHROMSTAR6COMPLIANT;
+						Defaults.ChromStar6Compliant = InstrumentConfig.ConfigurationCalculationSettings.PeakAreaCalculationMode == SolbeVo.Configuration.ConfigurationCalculationSettings.PeakAreaCalculation.ChromStar6Compatible;
 					}
 					else
 					{
@@ -636,7 +636,7 @@ namespace ChrRuntime
 			}
 			catch(Exception){}
 			GeneralAuditTrail.AcquisitionSequenceAborted(LoggedUser.Username, ProcessControl.LoadedSequenceFileName);
-			AddSequqnceAuditTrailEntry(SolbeVo.Sequence.SequenceAuditTrail.SequenceChangeGroupType.AbortSequence);
+			AddSequqnceAuditTrailEntry(SolbeVo.Sequence.SequenceAuditTrail.SequenceChangeGroupType.SequqnceAborted);
 
 			EnableMethodLoading();
 			// In autosampler mode start stays disabled after an abort.
@@ -735,7 +735,7 @@ namespace ChrRuntime
 				NextInjectionForm.Injection = InjectionNoVial + 1;
 			if (NextInjectionForm.ShowDialog(this) == DialogResult.OK)
 			{
-				if (ProcessControl.CurrentSequenceProcess.Typ == SolbeVo.Sequence.SeqenceTyp.MOS_Sequence)
+				if (ProcessControl.CurrentSequenceProcess.Typ == SolbeVo.Sequence.SeqenceTyp.Autosampler)
 				{
 					if (NextInjectionForm.SequenceIndex != ProcessControl.CurrentSequencePart)
                         ProcessControl.CurrentSequencePart = NextInjectionForm.SequenceIndex;

@@ -206,7 +206,7 @@ namespace ChrRuntime
                 ProcessView.Items.Clear();
                 // The per-vial injection column is shown only for this sequence type and is
                 // inserted back at position 1 when missing. Every other type drops it.
-                if (_CurrentSequence.Typ == SolbeVo.Sequence.SeqenceTyp.SampleInAllVials)
+                if (_CurrentSequence.Typ == SolbeVo.Sequence.SeqenceTyp.Autosampler)
                 {
                     if (!ProcessView.Columns.Contains(InjectionPerVialColumn))
                     {

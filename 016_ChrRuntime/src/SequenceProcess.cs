@@ -190,7 +190,7 @@ namespace ChrRuntime
         /// </summary>
         private string GetChromatogramOutputDirectory()
         {
-            if (_Sequence.ChromatogramGeneration == ChromatogramOutput.MethodDirectory)
+            if (_Sequence.ChromatogramGeneration == ChromatogramOutput.ToMethod)
                 return Path.GetDirectoryName(_Sequence.Sequences[_SequenceNo].Method);
             return Path.GetDirectoryName(_LoadedSequenceFile);
         }

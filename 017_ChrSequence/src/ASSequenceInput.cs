@@ -116,7 +116,7 @@ namespace ChrSequence
 			}
 			public override string ToString()
 			{
-				if (_Additional == Additional.Scaterring) return Properties.Resources.AdditionaScattering;
+				if (_Additional == Additional.ScatteringCalculation) return Properties.Resources.AdditionaScattering;
 				return Properties.Resources.AdditionalNothing;
 			}
 		}
@@ -240,8 +240,8 @@ namespace ChrSequence
 			CalibrationModeCB.Items.Add(new CalibrationCBItem(AutosamplerLine.CALCTYP_MULTI));
 			CalibrationModeCB.SelectedIndex = 0;
 
-			AdditionalCB.Items.Add( new AdditionalCBItem(Additional.None));
-			AdditionalCB.Items.Add( new AdditionalCBItem(Additional.Scaterring));
+			AdditionalCB.Items.Add( new AdditionalCBItem(Additional.Nothing));
+			AdditionalCB.Items.Add( new AdditionalCBItem(Additional.ScatteringCalculation));
 			AdditionalCB.SelectedIndex = 0;
 
 			

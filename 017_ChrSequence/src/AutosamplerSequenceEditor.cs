@@ -555,7 +555,7 @@ namespace ChrSequence
                 // missing from what SampleData later returns.
                 for (int i = 0; i < value.Sequences.Count; i++)
                 {
-                    if (value.Sequences[i].Typ == SeqencePartTyp.Autosampler)
+                    if (value.Sequences[i].Typ == SeqencePartTyp.AutosamplerSequencePart)
                     {
                         _Data.Add(GenerateNewSequence());
                         (_Data[_Data.Count - 1] as ASSequenceInput).SequenceData = value.Sequences[i] as AutosamplerSequence;

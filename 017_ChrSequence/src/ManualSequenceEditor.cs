@@ -597,7 +597,7 @@ namespace ChrSequence
                 // are ignored.
                 for (int i = 0; i < value.Sequences.Count; i++)
                 {
-                    if (value.Sequences[i].Typ == SeqencePartTyp.Manual)
+                    if (value.Sequences[i].Typ == SeqencePartTyp.ManualSequencePart)
                     {
                         m = value.Sequences[i] as ManualSequence;
                         break;
@@ -677,7 +677,7 @@ namespace ChrSequence
                 // Commits any edit still in progress, so the cell being typed in is included.
                 SampleTableDGV.EndEdit();
 
-                f.Typ = SeqenceTyp.Location;
+                f.Typ = SeqenceTyp.ManualInjection;
 
                 m.Method = MethodCB.Method;
                 m.Report = (ReportCB.SelectedItem as ASSequenceInput.ReportCBItem).FileName;

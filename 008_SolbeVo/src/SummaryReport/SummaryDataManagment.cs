@@ -57,6 +57,12 @@ namespace SolbeVo.SummaryReport
             return GetSummaryDataByMethod(m, Path.GetDirectoryName(MethodFileName), BaseColumns, PeakColumns, PeakList, nChannel);
         }
 
+        /// <summary>The summary of all channels of the files, with what Mode leaves out left out.</summary>
+        public static SummaryDataColumn[] GetSummaryData(System.Collections.Generic.List<string> Files, System.Collections.Generic.List<FileColumnTyp> BaseColumns, System.Collections.Generic.List<PeakColumnTyp> PeakColumns, System.Collections.Generic.List<PeakIdentifyer> PeakList, ReportMode Mode)
+        {
+            return GetSummaryData(Files, BaseColumns, PeakColumns.FindAll(c => c != PeakColumnTyp.RetTime), PeakList, 0);
+        }
+
         public static SummaryDataColumn[] GetSummaryData(System.Collections.Generic.List<string> Files, System.Collections.Generic.List<FileColumnTyp> BaseColumns, System.Collections.Generic.List<PeakColumnTyp> PeakColumns, System.Collections.Generic.List<PeakIdentifyer> PeakList, int nChannel)
         {
             int nInjNo=0;

@@ -44,5 +44,11 @@ namespace SolbeVo.SummaryReport
         ResultUnit = 14
     }
 
+    /// <summary>What a summary leaves out: NoRetentionTimes leaves out the retention time columns.</summary>
+    public enum ReportMode : byte
+    {
+        NoRetentionTimes = 0
+    }
+
     #endregion 
 }
