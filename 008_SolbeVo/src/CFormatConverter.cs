@@ -14,7 +14,7 @@ namespace SolbeVo
     /// Static converters that export a method container, a chromatogram or a sequence to text, CSV
     /// or HTML files.
     /// </summary>
-    public class CFormatConverter
+    public partial class CFormatConverter
     {
 
 

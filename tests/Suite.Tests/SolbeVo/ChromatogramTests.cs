@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using SolbeVo;
 using SolbeVo.Chromatogramm;
+using SolbeVo.DADContainer;
 using SolbeVo.Method;
 using SolbeVo.Peak;
 using SolbeVo.PeakDataControl;
@@ -80,6 +82,49 @@ namespace SolbeVoTests
             Assert.Equal(5f, results[1].time, 2);
             Assert.InRange(results[0].Area / results[1].Area, 1.96f, 2.04f);
             Assert.Equal(1u, new PeakDataContainer(File("empty.cfd"), "").DoIntegration(defaults, "ann"));
+        }
+        [Fact]
+        public void ChromatogramExportedAsTextHoldsItsPoints()
+        {
+            string cfd = File("t.cfd"), txt = File("t.txt");
+            Save(cfd, 2, new float[] { 0.5f, 1.25f, 3f });
+
+            Assert.Equal(0, CFormatConverter.ChromatogramToText(cfd, 2, txt, "en-US"));
+
+            string[] lines = System.IO.File.ReadAllLines(txt);
+            Assert.Contains("Sample ID: S-17", lines);
+            Assert.Contains("Datapoints: 3", lines);
+            Assert.Equal(new[] { "", "0.5", "1.25", "3" }, lines.Skip(lines.Length - 4));
+            Assert.Throws<Exception>(() => CFormatConverter.ChromatogramToText(cfd, 1, txt, "en-US"));
+        }
+
+        [Fact]
+        public void ChromStar6ChromatogramAndDADFilesImport()
+        {
+            string cfd = File("s.cfd"), sli = File("old.sli"), dad = File("old.dad"), back = File("old.cfd");
+            Save(cfd, 3, new float[] { 1f, 2f, 4f });
+            byte[] slice = null;
+            ValueType affiliation = null;
+            int size = 0;
+            FileIOWrapped.LoadCStarData(cfd, (uint)FileIOWrapped.CHROMATOGRAMM, (int)FileIOWrapped.History(cfd, FileIOWrapped.CHROMATOGRAMM)[0].unPos, ref slice, ref affiliation, ref size);
+            System.IO.File.WriteAllBytes(sli, slice);
+
+            Assert.Equal(0, CFormatConverter.Ch6SLIToChr7(back, sli, "ann"));
+            Chromatogram chrom = ChromContainerControl.LoadChromato(back, 3);
+            Assert.Equal(new float[] { 1f, 2f, 4f }, chrom.Data);
+            Assert.Equal("S-17", chrom.Header.SampleID);
+            System.IO.File.WriteAllBytes(sli, slice.Take(slice.Length - 1).ToArray());
+            Assert.Equal(1, CFormatConverter.Ch6SLIToChr7(back, sli, "ann"));
+
+            BinaryWriter w = new BinaryWriter(System.IO.File.Create(dad));
+            foreach (uint u in new uint[] { 6, 2, 400, 3 }) w.Write(u);
+            foreach (float f in new float[] { 200f, 300f, 1f, 2f, 3f, 4f, 5f, 6f }) w.Write(f);
+            w.Close();
+            Assert.Equal(0, CFormatConverter.Ch6DADToChr7DAD(dad, back));
+            DADFile spectra = new DADFile();
+            Assert.Equal(0, spectra.Read(back));
+            Assert.Equal(new float[2, 3] { { 1f, 2f, 3f }, { 4f, 5f, 6f } }, spectra.m_DADData);
+            Assert.Equal(new object[] { 400, 200f, 300f, 50f }, new object[] { spectra.m_nSlirt, spectra.m_fWStart, spectra.m_fWEnd, spectra.m_fResolution });
         }
     }
 }
