@@ -83,6 +83,7 @@ namespace SolbeVoTests
             Assert.InRange(results[0].Area / results[1].Area, 1.96f, 2.04f);
             Assert.Equal(1u, new PeakDataContainer(File("empty.cfd"), "").DoIntegration(defaults, "ann"));
         }
+
         [Fact]
         public void ChromatogramExportedAsTextHoldsItsPoints()
         {
