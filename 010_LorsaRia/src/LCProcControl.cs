@@ -2655,7 +2655,7 @@ namespace LorsaRia
                                         break;
                                     case ConfigurationLCFunction.ParameterTyp.Double:
                                         {
-                                            // Extension functions of type Text or Memory make this
+                                            // Extension functions of type Double or Multi make this
                                             // throw. The exception reaches the RowData setter, the
                                             // LCRow constructor or FunctionChanged, whichever
                                             // called it.

@@ -645,7 +645,7 @@ namespace QuasaLix
 				}
 
 				i=0;
-				// In AREA peak-list mode, entries with winnumber 0 are dropped. The index only
+				// In InsideWindowOnly peak-list mode, entries with winnumber 0 are dropped. The index only
 				// advances when nothing was removed, so adjacent zero entries are not skipped.
 				if(_Config.ConfigurationCalculationSettings.PeakListP == ConfigurationCalculationSettings.PeakList.InsideWindowOnly)
 				{
