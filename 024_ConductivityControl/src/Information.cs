@@ -27,7 +27,7 @@ namespace ConductivityControl
 
         public override System.Drawing.Image PlugInPicture
         {
-            get { return Properties.Resources.Welratra3115; }
+            get { return Properties.Resources.Sykam3115; }
         }
 
         public override string LicenseIdendification

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using ChrPlug;
-using ChrFile;
 using System.Windows.Forms;
 using System.Collections.Generic;
 

@@ -9,6 +9,7 @@ namespace ConductivityControl.Properties {
     // class via a tool like ResGen or Visual Studio.
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
+    // The images are not in the tree: blank placeholders stand in for them.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -65,7 +66,7 @@ namespace ConductivityControl.Properties {
         internal static System.Drawing.Bitmap Autozero {
             get {
                 object obj = ResourceManager.GetObject("Autozero", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16);
             }
         }
         
@@ -219,7 +220,7 @@ namespace ConductivityControl.Properties {
         internal static System.Drawing.Bitmap Range {
             get {
                 object obj = ResourceManager.GetObject("Range", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16);
             }
         }
         
@@ -238,7 +239,7 @@ namespace ConductivityControl.Properties {
         internal static System.Drawing.Bitmap Reverse {
             get {
                 object obj = ResourceManager.GetObject("Reverse", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16);
             }
         }
         
@@ -266,7 +267,7 @@ namespace ConductivityControl.Properties {
         internal static System.Drawing.Bitmap Sykam3115 {
             get {
                 object obj = ResourceManager.GetObject("Sykam3115", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(64, 64);
             }
         }
         
@@ -276,7 +277,7 @@ namespace ConductivityControl.Properties {
         internal static System.Drawing.Bitmap Temperature {
             get {
                 object obj = ResourceManager.GetObject("Temperature", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16);
             }
         }
         
