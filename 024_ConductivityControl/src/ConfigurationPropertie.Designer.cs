@@ -41,7 +41,6 @@ namespace ConductivityControl
             this.PortNUD.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.PortNUD.Name = "PortNUD";
             this.PortNUD.Size = new System.Drawing.Size(50, 20);
-            this.PortNUD.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.PortNUD.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
             // RangeLBL
@@ -71,7 +70,6 @@ namespace ConductivityControl
             this.TemperatureNUD.Maximum = new decimal(new int[] { 99, 0, 0, 0 });
             this.TemperatureNUD.Name = "TemperatureNUD";
             this.TemperatureNUD.Size = new System.Drawing.Size(50, 20);
-            this.TemperatureNUD.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // AutozeroCheckBox
             // 

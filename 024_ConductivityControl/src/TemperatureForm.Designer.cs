@@ -35,7 +35,6 @@ namespace ConductivityControl
             this.TemperatureNUD.Maximum = new decimal(new int[] { 99, 0, 0, 0 });
             this.TemperatureNUD.Name = "TemperatureNUD";
             this.TemperatureNUD.Size = new System.Drawing.Size(65, 20);
-            this.TemperatureNUD.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // OKButton
             // 
