@@ -62,7 +62,7 @@ namespace GamePortStart
 
 		#region METHODS
 		/// <summary>
-		/// Appends a new GamePortStart element under the root EvviTiaConfiguration node. Nothing
+		/// Appends a new GamePortStart element under the root ChromStarConfiguration node. Nothing
 		/// is written if that root is missing. Any existing GamePortStart element is not removed
 		/// first. Exceptions are swallowed, so a failed save gives no sign.
 		/// </summary>
@@ -70,7 +70,7 @@ namespace GamePortStart
 		{
 			try
 			{
-				XmlNode PlugInsConfig = d.SelectSingleNode("EvviTiaConfiguration");
+				XmlNode PlugInsConfig = d.SelectSingleNode("ChromStarConfiguration");
 				if (PlugInsConfig != null)
 				{
 					XmlNode QPCRConfigNode = d.CreateElement("GamePortStart");
@@ -96,7 +96,7 @@ namespace GamePortStart
 		{
 			bool bDefaultWasAssigned = false;
 			// The // step matches a GamePortStart element at any depth below the root.
-			XmlNode CreateNode = d.SelectSingleNode("EvviTiaConfiguration//GamePortStart");
+			XmlNode CreateNode = d.SelectSingleNode("ChromStarConfiguration//GamePortStart");
 			if (CreateNode != null)
 			{
 				// Each attribute is parsed on its own. A missing or non-numeric attribute resets

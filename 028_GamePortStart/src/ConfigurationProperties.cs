@@ -30,7 +30,7 @@ namespace GamePortStart
 			_JoystickNo.Location = new Point(160, 10);
 			// NumericUpDown keeps its default Maximum of 100, so every setting is capped at 100.
 			_JoystickNo.Minimum = 0;
-			_JoystickNo.Minimum = 1;
+			_JoystickNo.Minimum = 0;
 			Controls.Add(_JoystickNo);
 
 			Label LabelButton = new Label();
