@@ -105,9 +105,10 @@ namespace PumpStopSecurity
             // MinValue lets the first detected stop act at once.
             _LastMethodCall = DateTime.MinValue;
 
-            // Refuses to load into ChrRuntime older than 1.1.7.7. Other hosts are not checked.
+            // Refuses to load into ChrRuntime older than 1.1.7.7. Other hosts, and a host with no entry
+            // assembly (a test runner's domain), are not checked.
             System.Reflection.Assembly myHost = System.Reflection.Assembly.GetEntryAssembly();
-            if (myHost.GetName().Name == "ChrRuntime" && myHost.GetName().Version < new Version(1, 1, 7, 7))
+            if (myHost != null && myHost.GetName().Name == "ChrRuntime" && myHost.GetName().Version < new Version(1, 1, 7, 7))
             {
                 throw new Exception("The Acquisition Modul need to be updated to load this PlugIn");
             }
@@ -131,7 +132,7 @@ namespace PumpStopSecurity
                 _bTimerInUser = true;
                 try
                 {
-                    CallPumpInformation(ref flow, ref info2, ref info3, ref info4, ref info5, ref info6);
+                    CallPumpInformation(out flow, out info2, out info3, out info4, out info5, out info6);
                     // Zero or negative flow, or a status of 2, counts as stopped.
                     if (flow <= 0f || CallIsPumpRunning() == 2)
                     {
