@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using ChrPlug;
+using Xunit;
+
+namespace Suite.Tests.PlugIns
+{
+    /// <summary>
+    /// GamePortStart as ChrRuntime runs it: settings written by its configurator, its runtime
+    /// polling the winmm stand-in (stubs/winmm), which plugs a joystick in only while the test sets
+    /// WINMM_JOY_BUTTONS.
+    /// </summary>
+    public class GamePortStartTests : IDisposable
+    {
+        private int _nStarts;
+        private readonly List<int> _ValvePositions = new List<int>();
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WINMM_JOY_BUTTONS", null);
+        }
+
+        // Joystick 0, button 1, valve 0 (the panel's values), saved and read back by the runtime.
+        private RuntimePlugIn StartRuntime()
+        {
+            ChrPlugIn plugIn = new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location);
+            XmlDocument config = new XmlDocument();
+            config.AppendChild(config.CreateElement("ChromStarConfiguration"));
+            plugIn.ConfiguratorPlugInPart.OnConfiguratorLoad(config);
+            plugIn.ConfiguratorPlugInPart.OnPlugInPropertieUINeededSoon();
+            plugIn.ConfiguratorPlugInPart.OnSetupPropertieUI(new Panel());
+            plugIn.ConfiguratorPlugInPart.OnPropertieOK();
+            plugIn.ConfiguratorPlugInPart.OnConfiguratorSave(config);
+            Assert.Equal("1", config.SelectSingleNode("ChromStarConfiguration/GamePortStart/@ButtonNo").Value);
+
+            RuntimePlugIn runtime = plugIn.RuntimePlugInPart;
+            runtime.OnLoadConfiguration(config);
+            runtime.OnIsMethodLoaded += () => true;
+            runtime.OnIsAcquisitionRunning += () => false;
+            runtime.OnStartAcquisition += () => Interlocked.Increment(ref _nStarts);
+            runtime.OnUpdateVisualizationValve += (valve, position) => { lock (_ValvePositions) _ValvePositions.Add(position); };
+            runtime.OnFirstIdle();
+            return runtime;
+        }
+
+        [Fact]
+        public void EachPressOfTheButtonStartsTheAcquisitionOnce()
+        {
+            RuntimePlugIn runtime = StartRuntime();
+            foreach (string buttons in new[] { "0", "1", "0", "1" })
+            {
+                Environment.SetEnvironmentVariable("WINMM_JOY_BUTTONS", buttons);
+                Thread.Sleep(700);
+            }
+            runtime.OnClose();
+
+            Assert.Equal(2, _nStarts);
+            Assert.Equal(new[] { 1, 0, 1 }, _ValvePositions);
+        }
+
+        [Fact]
+        public void WithoutJoystickNothingStartsAndPollingGoesOnUntilClose()
+        {
+            RuntimePlugIn runtime = StartRuntime();
+            Thread.Sleep(700);
+            runtime.OnClose();
+
+            Assert.Equal(0, _nStarts);
+            Assert.Empty(_ValvePositions);
+        }
+    }
+}
