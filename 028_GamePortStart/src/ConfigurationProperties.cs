@@ -64,6 +64,8 @@ namespace GamePortStart
 			// Scaling is off, so the fixed pixel sizes and positions are used as given.
 			this.AutoScaleDimensions = new System.Drawing.SizeF(95F, 95F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+			// Wide enough for the spin boxes at x 160 (a UserControl is 150 x 150 unless told).
+			Size = new Size(200, 115);
 			ResumeLayout(false);
 		}
 		#endregion
