@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.CodeDom.Compiler;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using ChrPlug;
+using Microsoft.CSharp;
 using Xunit;
 
 namespace Suite.Tests.PlugIns
@@ -81,6 +84,35 @@ namespace Suite.Tests.PlugIns
             Assert.Equal(1, nStops);
             Assert.Equal(new[] { sequence }, loaded);
             Assert.Equal(1, nStarts);
+        }
+
+        // A host named ChrRuntime of the given version, run as the entry assembly of its own
+        // domain, loads the plug-in as ChrRuntime does: 0 loaded, 1 refused for its version.
+        [Theory]
+        [InlineData("1.1.7.6", 1)]
+        [InlineData("1.1.7.7", 0)]
+        public void ChrRuntimeOlderThan1177IsRefused(string version, int expected)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "Host" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string bin = Path.GetDirectoryName(typeof(ChrPlugIn).Assembly.Location);
+            CompilerParameters p = new CompilerParameters(new[] { "System.dll", typeof(ChrPlugIn).Assembly.Location },
+                Path.Combine(dir, "ChrRuntime.exe"), false) { GenerateExecutable = true };
+            CompilerResults r = new CSharpCodeProvider().CompileAssemblyFromSource(p,
+                "[assembly: System.Reflection.AssemblyVersion(\"" + version + "\")] class Host { static int Main(string[] a) { " +
+                "try { new ChrPlug.ChrPlugIn(a[0]); return 0; } catch (System.Exception e) { " +
+                "return e.InnerException != null && e.InnerException.Message.Contains(\"need to be updated\") ? 1 : 2; } } }");
+            Assert.False(r.Errors.HasErrors);
+            AppDomain host = AppDomain.CreateDomain("ChrRuntime", null, new AppDomainSetup { ApplicationBase = bin });
+            try
+            {
+                Assert.Equal(expected, host.ExecuteAssembly(r.PathToAssembly, new[] { typeof(PumpStopSecurity.Information).Assembly.Location }));
+            }
+            finally
+            {
+                AppDomain.Unload(host);
+                Directory.Delete(dir, true);
+            }
         }
     }
 }
