@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using SolbeVo.Chromatogramm;
-using RALRONEX.Documents;
 
 namespace RALRONEX
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Data;
 
-using SolbeVo.Chromatogram;
 using System.Runtime.CompilerServices;
 using SolbeVo.Method;
 

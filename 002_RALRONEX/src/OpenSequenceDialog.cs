@@ -378,6 +378,44 @@ namespace RALRONEX
             ShowVials(filePath);
         }
 
+        /// <summary>
+        /// Lists the sequence's injections between the Start and End markers: each autosampler vial
+        /// once per injection, each manual injection under vial 0, with the sequence line it comes
+        /// from. A file that is no sequence leaves the list empty.
+        /// </summary>
+        private void ShowVials(string filePath)
+        {
+            ProgressionList.Items.Clear();
+            _CurrentSequence = null;
+            try
+            {
+                SolbeVo.Sequence.Sequence seq = new SolbeVo.Sequence.Sequence();
+                seq.Load(filePath);
+                ProgressionList.Items.Add(StatusMarker.Start);
+                for (int line = 0; line < seq.Sequences.Count; line++)
+                {
+                    if (seq.Sequences[line] is SolbeVo.Sequence.AutosamplerSequence)
+                    {
+                        foreach (SolbeVo.Sequence.AutosamplerVial v in ((SolbeVo.Sequence.AutosamplerSequence)seq.Sequences[line]).Vials)
+                            for (int i = 1; i <= v.Injections; i++)
+                                ProgressionList.Items.Add(new DisplayVial(v.VialNo, i, v.SampleID, v.Runtime, line));
+                    }
+                    else if (seq.Sequences[line] is SolbeVo.Sequence.ManualSequence)
+                    {
+                        foreach (SolbeVo.Sequence.ManualInjection m in ((SolbeVo.Sequence.ManualSequence)seq.Sequences[line]).Injections)
+                            ProgressionList.Items.Add(new DisplayVial(0, m.InjectionNumber, m.SampleID, 0, line));
+                    }
+                }
+                ProgressionList.Items.Add(StatusMarker.End);
+                _CurrentSequence = seq;
+            }
+            catch (Exception)
+            {
+                ProgressionList.Items.Clear();
+            }
+            CalculateAnalysisParameter();
+        }
+
         private void CalculateAnalysisParameter()
         {
             int count = 0;

@@ -10,6 +10,7 @@ using SolbeVo.Method;
 using ChrVisual.ZedGraphAccessories;
 using DADView;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace RALRONEX
 {

@@ -2021,7 +2021,7 @@ namespace ChrMethod
                 this.FileWatcher.EnableRaisingEvents=false;
 
                 RALRONEX.OpenChromStarFileDlg Dlg=new OpenChromStarFileDlg();
-                Dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.Chromatogram);
+                Dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.ChromatogramSelection);
 
                 if(Dlg.ShowDialog(this)==DialogResult.OK)
                 {

@@ -983,7 +983,7 @@ namespace LorsaRia
         {
             RALRONEX.OpenChromStarFileDlg dlg = new RALRONEX.OpenChromStarFileDlg();
             dlg.OpenDialog.Multiselect = true;
-            dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.Chromatogramm);
+            dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.ChromatogramSelection);
 
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {

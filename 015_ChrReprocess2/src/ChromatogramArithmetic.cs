@@ -484,7 +484,7 @@ namespace ChrReprocess2
             try
             {
                 OpenChromStarFileDlg opendlg = new OpenChromStarFileDlg();
-                opendlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.Chromatogram);
+                opendlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.ChromatogramSelection);
                 opendlg.OpenDialog.Title = rm.GetString("SelectOperationChromatogram");
 
                 

@@ -55,7 +55,7 @@ namespace ChrReprocess2
 			RALRONEX.OpenChromStarFileDlg dlg = new OpenChromStarFileDlg();
 			((OpenFileDialogEx)dlg).OpenDialog.Multiselect = true;
 			((OpenFileDialogEx)dlg).OpenDialog.Filter += "|JCamp Files (*.dx; *.jdx)|*.dx;*.jdx";
-			dlg.SetOpenTyp(PreviewControl.DisplayTyp.Spectrum);
+			dlg.SetOpenTyp(PreviewControl.DisplayTyp.SpectrumSelection);
 			if(_OpenDlgStartUpPath != null)
 				((OpenFileDialogEx)dlg).OpenDialog.InitialDirectory = _OpenDlgStartUpPath;
 			if(((OpenFileDialogEx)dlg).ShowDialog(this) == DialogResult.OK)

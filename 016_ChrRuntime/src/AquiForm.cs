@@ -801,7 +801,7 @@ namespace ChrRuntime
 		{
 			OpenChromStarFileDlg O = new OpenChromStarFileDlg();
 			O.OpenDialog.Multiselect = false;
-			O.SetOpenTyp(PreviewControl.DisplayTyp.DATA_ACQ);
+			O.SetOpenTyp(PreviewControl.DisplayTyp.ChromatogramSelection);
 			if (O.ShowDialog(this) == DialogResult.OK)
 			{
 				try

@@ -313,7 +313,7 @@ namespace CompareModule
             List<FileIOWrapped.cstar_history_entry_wr> l;
             RALRONEX.OpenChromStarFileDlg s = new RALRONEX.OpenChromStarFileDlg();
             s.OpenDialog.Multiselect = true;
-            s.SetOpenTyp(PreviewControl.DisplayTyp.ChromaStar);
+            s.SetOpenTyp(PreviewControl.DisplayTyp.ChromatogramSelection);
             if (_OpenDlgStartUpPath != null)
                 s.OpenDialog.InitialDirectory = _OpenDlgStartUpPath;
             if (s.ShowDialog(this) == DialogResult.OK)
