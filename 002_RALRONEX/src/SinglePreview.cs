@@ -156,8 +156,16 @@ namespace RALRONEX
             g.GraphPane.XAxis.Title.Text = Units;
             g.GraphPane.XAxis.TitleLocationOffset = -2f;
             g.GraphPane.Legend.IsVisible = false;
-            // Starts hidden. DoLayout shows it only when it has curves.
-            g.Visible = false;
+            // Starts hidden. DoLayout shows it only when it has curves. Under Mono a graph whose
+            // window is made while it is hidden never shows: it is hidden once its window is made.
+            g.HandleCreated += OnGraphHandleCreated;
+        }
+
+        private void OnGraphHandleCreated(object sender, EventArgs e)
+        {
+            ZedGraphControl g = (ZedGraphControl)sender;
+            if (g.GraphPane.CurveList.Count == 0)
+                g.Visible = false;
         }
         /// <summary>
         /// Лайаут вьюхи
@@ -385,7 +393,9 @@ namespace RALRONEX
         /// <param name="e"></param>
         private void SinglePreview_Resize(object sender, EventArgs e)
         {
-            DoLayout();
+            // Under Mono the font scaling in InitializeComponent resizes the view before the graphs exist.
+            if (_Chromatograms != null)
+                DoLayout();
         }
         /// <summary>
         /// Событие отрисовки вьюхи

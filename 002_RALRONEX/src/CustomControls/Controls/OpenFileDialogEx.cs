@@ -100,7 +100,9 @@ namespace CustomControls.Controls
                 StartPosition = FormStartPosition.CenterParent;
                 ShowInTaskbar = false;
                 MinimizeBox = false;
-                Font = SystemFonts.MessageBoxFont;
+                // The add-on panel is placed first, so that the controls anchored right keep their places beside it.
+                ClientSize = new Size(428, 395);
+                PlaceAddon();
 
                 Label folderLabel = new Label();
                 folderLabel.Text = "Look in:";
@@ -150,8 +152,6 @@ namespace CustomControls.Controls
                 CancelButton = _Cancel;
 
                 Controls.AddRange(new Control[] { folderLabel, _Folder, _Up, _Files, nameLabel, _FileName, typeLabel, _Types, _Open, _Cancel });
-                ClientSize = new Size(428, 395);
-                PlaceAddon();
 
                 // The filter is "Text|*.a;*.b|Text|*.c"; FilterIndex counts from 1.
                 string[] filter = (_Dialog.Filter ?? "").Split('|');
