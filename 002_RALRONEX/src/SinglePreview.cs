@@ -156,16 +156,26 @@ namespace RALRONEX
             g.GraphPane.XAxis.Title.Text = Units;
             g.GraphPane.XAxis.TitleLocationOffset = -2f;
             g.GraphPane.Legend.IsVisible = false;
-            // Starts hidden. DoLayout shows it only when it has curves. Under Mono a graph whose
-            // window is made while it is hidden never shows: it is hidden once its window is made.
-            g.HandleCreated += OnGraphHandleCreated;
+            // Starts hidden. DoLayout shows it only when it has curves.
+            g.Visible = false;
+            g.VisibleChanged += OnGraphVisibleChanged;
         }
-
-        private void OnGraphHandleCreated(object sender, EventArgs e)
+        private bool _AddingGraph;
+        /// <summary>
+        /// Under Mono a graph whose window was made while it was hidden stays blank when it is shown;
+        /// added to the view again, it is drawn.
+        /// </summary>
+        private void OnGraphVisibleChanged(object sender, EventArgs e)
         {
-            ZedGraphControl g = (ZedGraphControl)sender;
-            if (g.GraphPane.CurveList.Count == 0)
-                g.Visible = false;
+            Control g = (Control)sender;
+            if (!g.Visible || _AddingGraph)
+                return;
+            _AddingGraph = true;
+            int i = Controls.GetChildIndex(g);
+            Controls.Remove(g);
+            Controls.Add(g);
+            Controls.SetChildIndex(g, i);
+            _AddingGraph = false;
         }
         /// <summary>
         /// Лайаут вьюхи
