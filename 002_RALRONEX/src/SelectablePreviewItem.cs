@@ -176,6 +176,9 @@ namespace RALRONEX
 
         private void OnResize(object sender, EventArgs e)
         {
+            // Under Mono the font scaling in InitializeComponent resizes the item before the graph exists.
+            if (_DataView == null)
+                return;
             DoLayout();
 
             this.Invalidate();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using SolbeVo.Chromatogramm;
@@ -149,19 +150,7 @@ namespace RALRONEX.Tests
             OpenChromStarFileDlg dlg = new OpenChromStarFileDlg();
             dlg.OpenDialog.InitialDirectory = _Dir;
             List<string> listed = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                timer.Stop();
-                Form form = Application.OpenForms.Cast<Form>().Last();
-                ListView files = AllControls(form).OfType<ListView>().Single();
-                listed = files.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
-                files.Items[1].Selected = true;
-                AllControls(form).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            };
-            timer.Start();
-            Assert.Equal(DialogResult.OK, dlg.ShowDialog());
-            timer.Dispose();
+            Assert.Equal(DialogResult.OK, Choose(dlg, 1, files => listed = files.Items.Cast<ListViewItem>().Select(i => i.Text).ToList()));
 
             Assert.Equal(new[] { "sub", "run.cfd" }, listed);
             Assert.Equal(cfd, dlg.OpenDialog.FileName);
@@ -169,6 +158,58 @@ namespace RALRONEX.Tests
             Assert.Equal(data.Length, chromatograms.GraphPane.CurveList.Single().Points.Count);
             Assert.Equal(1.0, chromatograms.GraphPane.XAxis.Scale.Max);
             dlg.Dispose();
+        }
+
+        [Fact]
+        public void TheSelectionDialogGivesTheChannelClickedInItsPreview()
+        {
+            string cfd = File("two.cfd");
+            float[] data = Enumerable.Range(0, 600).Select(i => (float)(i % 50)).ToArray();
+            for (int channel = 1; channel <= 2; channel++)
+                Assert.Equal(0, ChromContainerControl.SaveChromato(100, 0f, 120f, "mV", 254f, 10f, channel, 0f, 1f, 1, 3, "S-17", 1f, 2.5f, 0f, 2, 0, data, data.Length, cfd, "ann"));
+
+            OpenChromStarFileDlg dlg = new OpenChromStarFileDlg();
+            dlg.SetOpenTyp(PreviewControl.DisplayTyp.ChromatogramSelection);
+            dlg.OpenDialog.InitialDirectory = _Dir;
+            int tiles = 0;
+            Assert.Equal(DialogResult.OK, Choose(dlg, 0, delegate
+            {
+                SelectablePreviewItem[] items = AllControls(dlg).OfType<SelectablePreviewItem>().ToArray();
+                tiles = items.Length;
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(items.Single(i => i.Affiliation == 2), new object[] { EventArgs.Empty });
+            }));
+            Assert.Equal(2, tiles);
+            Assert.Equal(2, dlg.SelectedAffiliation);
+            dlg.Dispose();
+        }
+
+        /// <summary>
+        /// Shows the dialog, selects the given entry of its file list, lets look do its work, then presses Open
+        /// (or closes the dialog when something fails, so that the test does not wait).
+        /// </summary>
+        static DialogResult Choose(OpenChromStarFileDlg dlg, int entry, Action<ListView> look)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                Form form = Application.OpenForms.Cast<Form>().Last();
+                try
+                {
+                    ListView files = AllControls(form).OfType<ListView>().Single();
+                    files.Items[entry].Selected = true;
+                    look(files);
+                    AllControls(form).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                }
+                catch (Exception)
+                {
+                    form.Close();
+                }
+            };
+            timer.Start();
+            DialogResult result = dlg.ShowDialog();
+            timer.Dispose();
+            return result;
         }
 
         static IEnumerable<Control> AllControls(Control c)
