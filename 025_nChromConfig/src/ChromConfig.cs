@@ -1070,6 +1070,7 @@ namespace nChromConfig
             // IconList
             // 
             this.IconList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("IconList.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.IconList, 15);
             this.IconList.TransparentColor = System.Drawing.Color.Transparent;
             this.IconList.Images.SetKeyName(0, "DADICO.bmp");
             this.IconList.Images.SetKeyName(1, "RunIco.bmp");
@@ -1143,6 +1144,7 @@ namespace nChromConfig
             // PicList
             // 
             this.PicList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("PicList.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.PicList, 6);
             this.PicList.TransparentColor = System.Drawing.Color.Silver;
             this.PicList.Images.SetKeyName(0, "instru2.bmp");
             this.PicList.Images.SetKeyName(1, "anlagebit.bmp");
@@ -1171,6 +1173,7 @@ namespace nChromConfig
             // Images
             // 
             this.Images.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("Images.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.Images, 1);
             this.Images.TransparentColor = System.Drawing.Color.Transparent;
             this.Images.Images.SetKeyName(0, "instru.bmp");
             // 

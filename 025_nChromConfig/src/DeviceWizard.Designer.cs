@@ -42,6 +42,7 @@ namespace nChromConfig
             // DeviceImage
             // 
             this.DeviceImage.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("DeviceImage.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.DeviceImage, 11);
             this.DeviceImage.TransparentColor = System.Drawing.Color.Silver;
             this.DeviceImage.Images.SetKeyName(0, "quest.bmp");
             this.DeviceImage.Images.SetKeyName(1, "quest.bmp");
@@ -58,6 +59,7 @@ namespace nChromConfig
             // Im32
             // 
             this.Im32.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("Im32.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.Im32, 11);
             this.Im32.TransparentColor = System.Drawing.Color.Silver;
             this.Im32.Images.SetKeyName(0, "Quest.bmp");
             this.Im32.Images.SetKeyName(1, "Quest.bmp");

@@ -47,6 +47,7 @@ namespace nChromConfig
             // imageList1
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            global::nChromConfig.Properties.Resources.FillBlank(this.imageList1, 1);
             this.imageList1.TransparentColor = System.Drawing.Color.Silver;
             this.imageList1.Images.SetKeyName(0, "editor.bmp");
             // 
