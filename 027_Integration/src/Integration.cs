@@ -37,6 +37,9 @@ namespace Integration
             {
                 components.Dispose();
             }
+            // Mono's grid drops its columns before its rows when disposed; the handler reads column 1.
+            if (disposing && this.IntegrationGrid != null)
+                this.IntegrationGrid.RowsRemoved -= new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.IntegrationGrid_RowsRemoved);
             base.Dispose(disposing);
         }
 
@@ -54,12 +57,6 @@ namespace Integration
             this.lblDescription.MouseHover += new System.EventHandler(this.ShowToolTipText);
             this.lblTitle = new System.Windows.Forms.Label();
             this.IntegrationGrid = new System.Windows.Forms.DataGridView();
-            this.IntegrationGrid.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellValueChanged);
-            this.IntegrationGrid.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.IntegrationGrid_RowsRemoved);
-            this.IntegrationGrid.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.IntegrationGrid_RowsAdded);
-            this.IntegrationGrid.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.IntegrationGrid_EditingControlShowing);
-            this.IntegrationGrid.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellEnter);
-            this.IntegrationGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellContentClick);
             this.Time = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.FunctionColumn = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.ValueColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -104,6 +101,14 @@ namespace Integration
                 this.FunctionColumn,
                 this.ValueColumn,
                 this.ColDelete});
+            // The grid's handlers are joined once its four columns stand: Mono's grid adds and
+            // removes its new row as each column comes in, and the handlers reach columns 1 and 3.
+            this.IntegrationGrid.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellValueChanged);
+            this.IntegrationGrid.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.IntegrationGrid_RowsRemoved);
+            this.IntegrationGrid.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.IntegrationGrid_RowsAdded);
+            this.IntegrationGrid.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.IntegrationGrid_EditingControlShowing);
+            this.IntegrationGrid.CellEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellEnter);
+            this.IntegrationGrid.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.IntegrationGrid_CellContentClick);
             gridCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             gridCellStyle.BackColor = System.Drawing.SystemColors.Window;
             gridCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
