@@ -80,7 +80,10 @@ namespace nChromConfig
             // 
             // serialPort
             // 
-            this.serialPort.DiscardNull = true;
+            // Mono's SerialPort has no DiscardNull (it throws NotImplementedException): there the
+            // null bytes stay in what is read, which the search does not look at.
+            if (System.Type.GetType("Mono.Runtime") == null)
+                this.serialPort.DiscardNull = true;
             // 
             // toolStrip1
             // 

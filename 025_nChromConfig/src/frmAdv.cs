@@ -8,7 +8,8 @@ namespace nChromConfig
 {
     /// <summary>
     /// Advanced settings: every entry of an instrument's .chromconfig file as section, key and value,
-    /// including those the main window has no field for. OK writes the values back into the file.
+    /// including those the main window has no field for. OK writes the changed and added values back
+    /// into the file. [Documentation] holds a list, not keys: the documentation editor edits it.
     /// </summary>
     public class frmAdv : Form
     {
@@ -28,8 +29,8 @@ namespace nChromConfig
                 string s = line.Trim();
                 if (s.StartsWith("[") && s.EndsWith("]"))
                     section = s.Substring(1, s.Length - 2);
-                else if (s.Contains("=") && !s.StartsWith(";"))
-                    Entries.Rows.Add(section, s.Substring(0, s.IndexOf('=')), s.Substring(s.IndexOf('=') + 1));
+                else if (s.Contains("=") && !s.StartsWith(";") && section != "Documentation")
+                    Entries.Rows[Entries.Rows.Add(section, s.Substring(0, s.IndexOf('=')), s.Substring(s.IndexOf('=') + 1))].Tag = s;
             }
         }
 
@@ -45,8 +46,9 @@ namespace nChromConfig
             {
                 if (row.IsNewRow || row.Cells[0].Value == null || row.Cells[1].Value == null)
                     continue;
-                ChromConfig.WritePrivateProfileStringA(row.Cells[0].Value.ToString(), row.Cells[1].Value.ToString(),
-                    row.Cells[2].Value == null ? "" : row.Cells[2].Value.ToString(), ConfigFile);
+                string key = row.Cells[1].Value.ToString(), value = row.Cells[2].Value == null ? "" : row.Cells[2].Value.ToString();
+                if ((row.Tag as string) != key + "=" + value)
+                    ChromConfig.WritePrivateProfileStringA(row.Cells[0].Value.ToString(), key, value, ConfigFile);
             }
             DialogResult = DialogResult.OK;
         }
