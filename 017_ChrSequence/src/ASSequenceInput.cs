@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;
 using System.Collections.Generic;
-using AutosamplerSequenceEditor;
+using static ChrSequence.AutosamplerSequenceEditor;
 using System.Runtime.CompilerServices;
 
 using SolbeVo.Sequence;
