@@ -202,7 +202,7 @@ namespace ChrRuntime {
         }
 
         private void SolvButt_Click(object sender, EventArgs e) {
-            this.OpenProgramm("ChrSequence.exe", this._InstrumentFile, this._LoggedUser.Username, this._LoggedUser.Password, this._ConflictSequence);
+            this.OpenProgramm("ChrSequence.exe", this._ConflictSequence, this._LoggedUser.Username, this._LoggedUser.Password, this._InstrumentFile);
         }
 
         private void OpenProgramm(string Program, string p1, string p2, string p3, string p4) {

@@ -976,12 +976,16 @@ namespace ChrSequence
                 }
 
                 // A row is added for every line, including blank ones. A blank line splits into
-                // one empty field, so a mapped vial from column 1 becomes "" and is imported as
-                // vial 1.
+                // one empty field.
                 PreviewDGV.Rows.Add();
 
-                // A vial column number past the end of the line falls back to the generated
-                // number. The other fields leave their cell empty in that case.
+                // A line that lacks a mapped column is marked in the preview and left out of the
+                // import, so no field of it falls back to a made-up value.
+                if (Splitted.Length < MappedColumnCount())
+                {
+                    PreviewDGV.Rows[PreviewDGV.Rows.Count - 1].ErrorText = Resources.CSVColumnMissing + (row + 1).ToString();
+                }
+
                 if (VialCB.Checked &&
                     PreviewDGV.Columns["Vial"] != null &&
                     (int)VialNUD.Value - 1 < Splitted.Length)
@@ -1062,6 +1066,24 @@ namespace ChrSequence
             }
         }
 
+        /// <summary>
+        /// The highest column number that a checked field reads: a line needs that many fields.
+        /// </summary>
+        private int MappedColumnCount()
+        {
+            CheckBox[] Fields = { VialCB, InjectionsCB, VolumneCB, RuntimeCB, SampleIDCB, FactorCB, WeightCB, IntStdCB, ConcLevelCB, InfoCB };
+            NumericUpDown[] Columns = { VialNUD, InjectionsNUD, VolumnNUD, RuntimeNUD, SampleIDNUD, FactorNUD, WeightNUD, IntStdNUD, ConcLevelNUD, InfoNUD };
+            int n = 0;
+            for (int i = 0; i < Fields.Length; i++)
+            {
+                if (Fields[i].Checked)
+                {
+                    n = Math.Max(n, (int)Columns[i].Value);
+                }
+            }
+            return n;
+        }
+
         private void OnSeperatorChanged(object sender, EventArgs e)
         {
             InterpreteData();
@@ -1079,12 +1101,16 @@ namespace ChrSequence
 
             for (int i = 0; i < PreviewDGV.Rows.Count; i++)
             {
+                // Lines marked in the preview for a missing column are not imported.
+                if (!string.IsNullOrEmpty(PreviewDGV.Rows[i].ErrorText))
+                {
+                    continue;
+                }
                 clTemp = new ConvertedLine();
 
                 // Each field is parsed in its own try block, so a bad value only resets that
                 // field. A mapped but unreadable value falls back to 1, not to the default field
-                // value. A mapped column past the end of a line leaves the cell null, and
-                // int.Parse(null) throws, which also lands here.
+                // value.
                 try
                 {
                     if (PreviewDGV.Columns["Vial"] != null)

@@ -34,7 +34,7 @@ namespace ChrSequence.Properties
         internal static string SaveChanges { get { return S("SaveChanges"); } }
         internal static string SequenceFileFilter { get { return S("SequenceFileFilter"); } }
         internal static string NoSequenceLoaded { get { return S("NoSequenceLoaded"); } }
-        internal static string CSVLinesSkipped { get { return S("CSVLinesSkipped"); } }
+        internal static string CSVColumnMissing { get { return S("CSVColumnMissing"); } }
 
         internal static Bitmap AddAutosamplerSeq { get { return new Bitmap(32, 32); } }
         internal static Bitmap Delete { get { return new Bitmap(16, 16); } }
