@@ -44,7 +44,6 @@ namespace ChrSequence
             this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
             this.UndoTSButton = new System.Windows.Forms.ToolStripButton();
             this.RedoTSButton = new System.Windows.Forms.ToolStripButton();
-            this.EditorPanel = new System.Windows.Forms.Panel();
             this.MainMenu.SuspendLayout();
             this.MainToolStrip.SuspendLayout();
             this.SuspendLayout();
@@ -215,16 +214,10 @@ namespace ChrSequence
             this.RedoTSButton.Text = "Redo";
             this.RedoTSButton.Click += new System.EventHandler(this.OnRedo);
             // 
-            // EditorPanel
-            // 
-            this.EditorPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.EditorPanel.Name = "EditorPanel";
-            // 
             // MainForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(860, 600);
-            this.Controls.Add(this.EditorPanel);
             this.Controls.Add(this.MainToolStrip);
             this.Controls.Add(this.MainMenu);
             this.MainMenuStrip = this.MainMenu;
@@ -269,6 +262,5 @@ namespace ChrSequence
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripButton UndoTSButton;
         private System.Windows.Forms.ToolStripButton RedoTSButton;
-        private System.Windows.Forms.Panel EditorPanel;
     }
 }

@@ -109,15 +109,19 @@ namespace ChrSequence
             }
             Editor.Dock = DockStyle.Fill;
 
-            EditorPanel.SuspendLayout();
+            // The editor sits on the form itself: the editors follow the form's moves with their
+            // floating info editor through their parent (form). In front, it fills what menu and
+            // tool bar leave.
+            this.SuspendLayout();
             if (_Editor != null)
             {
-                EditorPanel.Controls.Remove(_Editor);
+                this.Controls.Remove(_Editor);
                 _Editor.Dispose();
             }
             _Editor = Editor;
-            EditorPanel.Controls.Add(_Editor);
-            EditorPanel.ResumeLayout();
+            this.Controls.Add(_Editor);
+            _Editor.BringToFront();
+            this.ResumeLayout();
 
             if (s != null)
             {
@@ -206,6 +210,8 @@ namespace ChrSequence
             }
             catch (Exception e)
             {
+                // Reading the editor's sequence cleared its changed flag; nothing was saved.
+                (_Editor as ISeqence).Changed = true;
                 MessageBox.Show(this, "The sequence could not be saved: " + e.Message, Properties.Resources.GenerelMessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
@@ -485,7 +491,11 @@ namespace ChrSequence
         #region Print
         private void OnPrint(object sender, EventArgs e)
         {
-            UserPrintSequence(this, _FileName, (_Editor as ISeqence).SampleData);
+            // Reading the editor's sequence clears its changed flag, which printing must not do.
+            bool bChanged = (_Editor as ISeqence).Changed;
+            Sequence s = (_Editor as ISeqence).SampleData;
+            (_Editor as ISeqence).Changed = bChanged;
+            UserPrintSequence(this, _FileName, s);
         }
 
         /// <summary>
