@@ -10,7 +10,7 @@ namespace ChrRuntime
     using System.Collections.Generic;
     using SolbeVo;
     using ChrRemote;
-    using ChrRuntime.DeviceControl.BaseMultComDLLDevice;
+    using static ChrRuntime.DeviceControl.BaseMultComDLLDevice;
     using EvtaVan;
     using RALRONEX;
     using DADView;

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.IO.Ports;
 using RALRONEX;
 using System.Security.Cryptography;
-using ChrRuntime.Utilitys;
 
 namespace ChrRuntime.DeviceControl
 {

@@ -16,11 +16,17 @@ namespace ChrRuntime.DeviceControl
                 CommConnection = new SerialPort("COM" + sPort.ToString(), 9600, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
                 // A threshold of 1 raises DataReceived for every byte, so text may arrive split
                 // across several DataAvailable calls.
-                CommConnection.ReceivedBytesThreshold = 1;
+                // Mono has no threshold (the setter throws) and raises no DataReceived: there a
+                // reader thread hands the answers on.
+                bool bMono = Type.GetType("Mono.Runtime") != null;
+                if (!bMono)
+                    CommConnection.ReceivedBytesThreshold = 1;
                 CommConnection.Open();
                 // Subscribed only after Open succeeds, so a failed open leaves no handler
                 // attached. The handler runs on a thread-pool thread, not the caller's thread.
                 CommConnection.DataReceived += new SerialDataReceivedEventHandler(OnRs23D2ataAvaible);
+                if (bMono)
+                    new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start();
                 bIsWorking = true;
             }
             catch (Exception ex)
@@ -30,6 +36,20 @@ namespace ChrRuntime.DeviceControl
                 // port.
                 throw (ex);
             }
+        }
+
+        private void RaiseDataReceived()
+        {
+            try
+            {
+                while (CommConnection.IsOpen)
+                {
+                    if (CommConnection.BytesToRead > 0)
+                        OnRs23D2ataAvaible(CommConnection, null);
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            catch (Exception) { }
         }
 
         private void OnRs23D2ataAvaible(object sender, EventArgs e)
