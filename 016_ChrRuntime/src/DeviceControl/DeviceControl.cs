@@ -290,7 +290,6 @@ namespace ChrRuntime.DeviceControl
         public bool SetAutosamplerRepeat(int nRepeat) { return _Sampler != null && _Sampler.SetAutosamplerRepeat(nRepeat); }
         public bool SetAutosamplerVolume(float fVolume) { return _Sampler != null && _Sampler.SetAutosamplerVolume(fVolume); }
         public bool SetAutosamplerTime(int nTime) { return _Sampler != null && _Sampler.SetAutosamplerTime(nTime); }
-        public bool AutosamplerInject() { return _Sampler != null && _Sampler.AutosamplerInject(); }
         public bool AutosamplerProg() { return _Sampler != null && _Sampler.AutosamplerProg(); }
         public bool AutosamplerStart() { return _Sampler != null && _Sampler.AutosamplerStart(); }
         public bool AutosamplerInjection() { return _Sampler != null && _Sampler.AutosamplerInjection(); }

@@ -180,8 +180,11 @@ namespace Suite.Tests.ChrRuntimeDevices
             Assert.True(Wait(() => InitReady, 10));
             Assert.True(Control.AutosamplerAvailable());
 
-            Assert.True(Control.SetAutosamplerVial(3));
-            Assert.True(Control.AutosamplerInject());
+            // The autosampler controller's way: program the line (vials 3 to 3, one injection), start, inject.
+            Assert.True(Control.SetAutosamplerVial(3) && Control.SetAutosamplerLast(3) && Control.SetAutosamplerRepeat(0)
+                && Control.SetAutosamplerVolume(10) && Control.SetAutosamplerTime(10) && Control.AutosamplerProg());
+            Assert.True(Control.AutosamplerStart());
+            Assert.True(Control.AutosamplerInjection());
             BaseDevice.AutosamplerStatusAnwser injected = null;
             Assert.True(Wait(() =>
             {
