@@ -24,10 +24,9 @@ namespace Amino {
                 // each build one, but both load the same resources, so the last assignment is
                 // harmless.
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    // "Amino.Images" must match the embedded resource name. If the project
-                    // namespace or file name changes, every bitmap getter here throws
-                    // MissingManifestResourceException.
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Amino.Images", typeof(Images).Assembly);
+                    // The art of "Amino.Images" is not in the tree: BlankImages hands out blank
+                    // placeholders for every name.
+                    global::System.Resources.ResourceManager temp = new BlankImages("Amino.Images", typeof(Images).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
