@@ -15,7 +15,7 @@ namespace Amino
             ResourceManager rm = new ResourceManager("Amino.LocalStrings.Strings", Assembly.GetExecutingAssembly());
             this.Name = "ReactorNotReadyUI";
             this.Controls["TitleLBL"].Text = rm.GetString("ReactorNotReadyTitle");
-            this.Controls["label1"].Text = rm.GetString("FormTitleReactor") + ":";
+            this.Controls["label1"].Text = rm.GetString("ReactorNotReadyLabel");
             ((PictureBox)this.Controls["IconPB"]).Image = Images.ReactorWarning;
         }
     }
