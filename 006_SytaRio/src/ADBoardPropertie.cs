@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using SolbeVo.Configuration;
 using ChrPlug;
-using ChrPlug.Datasources;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Resources;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using SolbeVo.Configuration;
-using ChrPlug.Datasources;
 
 
 namespace SytaRio

@@ -5,7 +5,7 @@ namespace SytaRio
     using System.Runtime.InteropServices;
     using System.IO.Ports;
     using System.Collections.Generic;
-    using MultComDeviceExploerer;
+    using static SytaRio.MultComDeviceExploerer;
 
     public class MultComDLLExplorer
     {
