@@ -34,25 +34,25 @@ namespace SytaRio
         public GenerellDevicePropertie()
         {
             BackColor = Color.Transparent;
-            Size = new Size(400, 77);
-            PortNUD = new NumericUpDown { Location = new Point(50, 2), Size = new Size(50, 20), Minimum = 1, Maximum = 255, Value = 1 };
-            AdressNUD = new NumericUpDown { Location = new Point(160, 2), Size = new Size(50, 20), Minimum = 0, Maximum = 255 };
-            PortSettingsButt = new Button { Text = "Settings...", Location = new Point(220, 1), Size = new Size(80, 23) };
+            Size = new Size(240, 77);
+            PortNUD = new NumericUpDown { Location = new Point(34, 2), Size = new Size(46, 20), Minimum = 1, Maximum = 255, Value = 1 };
+            AdressNUD = new NumericUpDown { Location = new Point(118, 2), Size = new Size(46, 20), Minimum = 0, Maximum = 255 };
+            PortSettingsButt = new Button { Text = "Serial...", Location = new Point(168, 1), Size = new Size(70, 23) };
             PortSettingsButt.Click += OnPortSettings;
-            DataSourceLBL = new Label { Text = "(data source)", Location = new Point(305, 5), Size = new Size(90, 18), Visible = false };
-            DriverEB = new TextBox { Location = new Point(50, 27), Size = new Size(250, 20) };
-            DriverButt = new Button { Text = "...", Location = new Point(305, 26), Size = new Size(30, 23) };
+            DataSourceLBL = new Label { Text = "data source", Location = new Point(168, 5), Size = new Size(70, 18), Visible = false };
+            DriverEB = new TextBox { Location = new Point(42, 27), Size = new Size(166, 20) };
+            DriverButt = new Button { Text = "...", Location = new Point(212, 26), Size = new Size(26, 23) };
             DriverButt.Click += OnSelectDriver;
-            NetworkCB = new CheckBox { Text = "Network", Location = new Point(3, 52), Size = new Size(75, 20) };
+            NetworkCB = new CheckBox { Text = "Net", Location = new Point(0, 52), Size = new Size(46, 20) };
             NetworkCB.CheckedChanged += delegate { UpdateEnabled(); };
-            NetworkAdressEB = new TextBox { Location = new Point(80, 52), Size = new Size(120, 20) };
-            NetworkPortNUD = new NumericUpDown { Location = new Point(205, 52), Size = new Size(60, 20), Minimum = 0, Maximum = 65535, Value = 100 };
-            NetChannelCB = new CheckBox { Text = "Net channel", Location = new Point(275, 52), Size = new Size(110, 20) };
+            NetworkAdressEB = new TextBox { Location = new Point(48, 52), Size = new Size(96, 20) };
+            NetworkPortNUD = new NumericUpDown { Location = new Point(148, 52), Size = new Size(50, 20), Minimum = 0, Maximum = 65535, Value = 100 };
+            NetChannelCB = new CheckBox { Text = "Ch.", Location = new Point(200, 52), Size = new Size(40, 20) };
             Controls.AddRange(new Control[] {
-                new Label { Text = "Port:", Location = new Point(3, 5), Size = new Size(45, 18) }, PortNUD,
-                new Label { Text = "Address:", Location = new Point(105, 5), Size = new Size(55, 18) }, AdressNUD,
+                new Label { Text = "Port:", Location = new Point(0, 5), Size = new Size(34, 18) }, PortNUD,
+                new Label { Text = "Adr.:", Location = new Point(84, 5), Size = new Size(34, 18) }, AdressNUD,
                 PortSettingsButt, DataSourceLBL,
-                new Label { Text = "Driver:", Location = new Point(3, 30), Size = new Size(45, 18) }, DriverEB, DriverButt,
+                new Label { Text = "Driver:", Location = new Point(0, 30), Size = new Size(42, 18) }, DriverEB, DriverButt,
                 NetworkCB, NetworkAdressEB, NetworkPortNUD, NetChannelCB });
             UpdateEnabled();
         }
@@ -67,6 +67,7 @@ namespace SytaRio
             NetworkCB.Enabled = NetChannelCB.Enabled = !_bReprocessView;
             NetworkAdressEB.Enabled = NetworkPortNUD.Enabled = !_bReprocessView && NetworkCB.Checked;
             DataSourceLBL.Visible = _bIsDetectorDataSorce;
+            PortSettingsButt.Visible = !_bIsDetectorDataSorce;
         }
 
         private void OnPortSettings(object sender, EventArgs e)
