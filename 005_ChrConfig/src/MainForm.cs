@@ -27,7 +27,7 @@ namespace ChrConfig
             BackColor = Color.White;
 
             _View = new SytaRio.ConfigurationView { Dock = DockStyle.Fill };
-            _Menu = new ConfigFileMenu(user, bIsGLP) { Dock = DockStyle.Left, Width = 175 };
+            _Menu = new ConfigFileMenu(user, bIsGLP) { Dock = DockStyle.Left, Width = 185 };
             Controls.Add(_View);
             Controls.Add(_Menu);
             _View.Hide();

@@ -142,7 +142,7 @@ namespace SytaRio
                 rb.Add(new KeyValuePair<string, ButtonClicked>("COM|Search devices on the serial ports", Open(() => new MultComWizard(cfg))));
                 rb.Add(new KeyValuePair<string, ButtonClicked>("+Plg|Add a plug-in", Open(() => new PlugInAdder(cfg))));
                 if (cfg.ADCSource == null)
-                    rb.Add(new KeyValuePair<string, ButtonClicked>("+AD|Add the AD board", Add(() => cfg.ADCSource = new ConfigurationADCSource())));
+                    rb.Add(new KeyValuePair<string, ButtonClicked>("+AD|Add the AD board", Add(() => { cfg.ADCSource = new ConfigurationADCSource(); AddChannel(cfg); })));
                 if (cfg.Pump == null)
                     rb.Add(new KeyValuePair<string, ButtonClicked>("+P|Add a pump", Add(() => cfg.Pump = new ConfigurationPump())));
                 if (cfg.Detector == null)
@@ -174,8 +174,11 @@ namespace SytaRio
                         int n = i;
                         b.Add(new KeyValuePair<string, ButtonClicked>("S" + (i + 1) + "|Data-source channel " + (i + 1), Open(() => new ChannelPropertie(cfg, n, true))));
                     }
+                if (edit && cfg.ADCSource.Channels.Count < 4)
+                    b.Add(new KeyValuePair<string, ButtonClicked>("+Ch|Add a channel", Add(() => AddChannel(cfg))));
+                b.Add(new KeyValuePair<string, ButtonClicked>("X|Remove the " + (net ? "net box" : "AD board"), edit ? Add(() => cfg.ADCSource = null) : null));
                 devices.Add(d);
-                d.Tag = b;
+                d.Tag = new object[] { d.Tag, b };
             }
             if (cfg.Pump != null)
                 devices.Add(DeviceWith("Pump", null, "P|Pump", Open(() => new PumpPropertie(cfg)), edit ? Add(() => cfg.Pump = null) : null));
@@ -203,8 +206,10 @@ namespace SytaRio
             {
                 double a = Math.PI * 2 * i / devices.Count - Math.PI / 2 + 0.3;
                 Point p = new Point(c.X + (int)(radius * 1.25 * Math.Cos(a)), c.Y + (int)(radius * 0.85 * Math.Sin(a)));
-                List<KeyValuePair<string, ButtonClicked>> b = (List<KeyValuePair<string, ButtonClicked>>)devices[i].Tag;
+                object[] tag = (object[])devices[i].Tag;
+                List<KeyValuePair<string, ButtonClicked>> b = (List<KeyValuePair<string, ButtonClicked>>)tag[1];
                 ConfigurationEllipseElement d = new ConfigurationEllipseElement(p, 62, 18);
+                d.Tag = tag[0];
                 d.Face = devices[i].Face;
                 for (int j = 0; j < b.Count; j++)
                     if (b[j].Value != null)
@@ -218,13 +223,19 @@ namespace SytaRio
             AddElement(root);
         }
 
+        private static void AddChannel(ConfigurationFile cfg)
+        {
+            int n = cfg.ADCSource.Channels.Count + 1;
+            cfg.ADCSource.Channels.Add(new ConfigurationChannel("Channel " + n, n, "mV", 0, 1));
+        }
+
         private ConfigurationEllipseElement DeviceWith(string name, Image picture, string open, ButtonClicked show, ButtonClicked remove)
         {
             ConfigurationEllipseElement d = Device(Point.Empty, name, picture);
             List<KeyValuePair<string, ButtonClicked>> b = new List<KeyValuePair<string, ButtonClicked>>();
             b.Add(new KeyValuePair<string, ButtonClicked>(open, show));
             b.Add(new KeyValuePair<string, ButtonClicked>("X|Remove " + name, remove));
-            d.Tag = b;
+            d.Tag = new object[] { d.Tag, b };
             return d;
         }
         #endregion

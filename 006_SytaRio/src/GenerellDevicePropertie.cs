@@ -35,7 +35,7 @@ namespace SytaRio
         {
             BackColor = Color.Transparent;
             Size = new Size(240, 77);
-            PortNUD = new NumericUpDown { Location = new Point(34, 2), Size = new Size(46, 20), Minimum = 1, Maximum = 255, Value = 1 };
+            PortNUD = new NumericUpDown { Location = new Point(34, 2), Size = new Size(46, 20), Minimum = 0, Maximum = 255, Value = 1 };
             AdressNUD = new NumericUpDown { Location = new Point(118, 2), Size = new Size(46, 20), Minimum = 0, Maximum = 255 };
             PortSettingsButt = new Button { Text = "Serial...", Location = new Point(168, 1), Size = new Size(70, 23) };
             PortSettingsButt.Click += OnPortSettings;

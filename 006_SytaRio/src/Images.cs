@@ -64,7 +64,7 @@ namespace SytaRio
         {
             Bitmap b = new Bitmap(28, 28);
             using (Graphics g = Graphics.FromImage(b))
-            using (Font f = new Font(FontFamily.GenericSansSerif, sign.Length > 1 ? 7.5f : 10f, FontStyle.Bold))
+            using (Font f = new Font(FontFamily.GenericSansSerif, sign.Length > 3 ? 6f : sign.Length > 1 ? 7.5f : 10f, FontStyle.Bold))
             using (Brush br = new SolidBrush(c))
             using (StringFormat sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
             {
