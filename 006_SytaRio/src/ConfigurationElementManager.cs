@@ -78,12 +78,12 @@ namespace SytaRio
         {
             Bitmap b = new Bitmap(80, 80);
             using (Graphics g = Graphics.FromImage(b))
-            using (Font f = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold))
+            using (Font f = new Font(FontFamily.GenericSansSerif, name.Length > 12 ? 6.5f : 8f, FontStyle.Bold))
             using (StringFormat sf = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
             {
                 if (picture != null)
-                    g.DrawImage(ConfigurationView.GetScaledInstrumentImage(picture, new Size(56, 48)), 12, 4);
-                g.DrawString(name, f, Brushes.Black, new RectangleF(0, picture != null ? 52 : 0, 80, picture != null ? 28 : 80), sf);
+                    g.DrawImage(ConfigurationView.GetScaledInstrumentImage(picture, new Size(56, 40)), 12, 4);
+                g.DrawString(name, f, Brushes.Black, new RectangleF(0, picture != null ? 44 : 0, 80, picture != null ? 36 : 80), sf);
             }
             return b;
         }
@@ -111,6 +111,7 @@ namespace SytaRio
         {
             _Elements.Clear();
             _Drawables.Clear();
+            _HoverText = null;
             if (_Config == null)
                 return;
             ConfigurationFile cfg = _Config;

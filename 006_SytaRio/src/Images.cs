@@ -58,6 +58,14 @@ namespace SytaRio
         }
 
         /// <summary>
+        /// The device search's tree icons: pump, detector, sampler, oven, collector, unknown, port.
+        /// </summary>
+        internal static Image[] DeviceImages
+        {
+            get { return new Image[] { Face("P", Color.Navy), Face("D", Color.Navy), Face("S", Color.Navy), Face("O", Color.Navy), Face("C", Color.Navy), Face("?", Color.Gray), Face("RS", Color.DarkGreen) }; }
+        }
+
+        /// <summary>
         /// A ring button's face: the short sign of what the button opens.
         /// </summary>
         internal static Bitmap Face(string sign, Color c)

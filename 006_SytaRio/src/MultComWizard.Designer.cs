@@ -47,6 +47,7 @@ namespace SytaRio
             // 
             this.DeviceImage.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("DeviceImage.ImageStream")));
             this.DeviceImage.TransparentColor = System.Drawing.Color.Silver;
+            this.DeviceImage.Images.AddRange(Images.DeviceImages);
             this.DeviceImage.Images.SetKeyName(0, "Pump.bmp");
             this.DeviceImage.Images.SetKeyName(1, "Detector.bmp");
             this.DeviceImage.Images.SetKeyName(2, "Sampler.bmp");

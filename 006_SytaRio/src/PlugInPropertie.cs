@@ -8,10 +8,11 @@ using SolbeVo.Configuration;
 namespace SytaRio
 {
     /// <summary>
-    /// The page of a plug-in's configurator part: the part sizes this panel and adds its own
-    /// controls (OnSetupPropertieUI), names it (OnSetupPropertieTitle), fills them before each
-    /// show (OnPlugInPropertieUINeededSoon) and takes them on OK (OnPropertieOK). The part reaches
-    /// the edited configuration through OnEditConfiguration.
+    /// The page of a plug-in's configurator part, made each time it opens: the part prepares and
+    /// fills its controls (OnPlugInPropertieUINeededSoon, which the parts need first), sizes this
+    /// panel and adds them (OnSetupPropertieUI), names it (OnSetupPropertieTitle) and takes their
+    /// values on OK (OnPropertieOK). The part reaches the edited configuration through
+    /// OnEditConfiguration.
     /// </summary>
     public class PlugInPropertie : UserControl, ConfigurationPropertieControl
     {
@@ -28,6 +29,7 @@ namespace SytaRio
             BackColor = Color.Transparent;
             Size = new Size(270, 300);
             _Part.OnEditConfiguration += GetConfiguration;
+            _Part.OnPlugInPropertieUINeededSoon();
             _Part.OnSetupPropertieUI(this);
             string title = _Part.OnSetupPropertieTitle() ?? plugIn.PlugInInformation.PlugInName;
             Height += 30;
@@ -70,7 +72,6 @@ namespace SytaRio
 
         public void BeforShow(bool bReprocessView)
         {
-            _Part.OnPlugInPropertieUINeededSoon();
             foreach (Control c in Controls)
                 if (!(c is ExitButton))
                     c.Enabled = !bReprocessView;
