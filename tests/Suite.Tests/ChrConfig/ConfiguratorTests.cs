@@ -28,7 +28,6 @@ namespace Suite.Tests.ChrConfigTests
         private readonly string Name = "Test" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly List<string> Files = new List<string>();
         private readonly Timer Answerer = new Timer { Interval = 100 };
-        private readonly Form Host = new Form { ClientSize = new Size(900, 650) };
 
         public ConfiguratorTests()
         {
@@ -50,7 +49,6 @@ namespace Suite.Tests.ChrConfigTests
         public void Dispose()
         {
             Answerer.Dispose();
-            Host.Dispose();
             foreach (string f in Files.Concat(new[] { Path.Combine(Dir, Name + ".ccf") }))
                 if (File.Exists(f)) File.Delete(f);
         }
