@@ -3,13 +3,7 @@ using System.Windows.Forms;
 using System.Resources;
 using SolbeVo;
 using SolbeVo.IO;
-using SolbeVo.SequneceList;
 using SolbeVo.Method;
-using SolbeVo.NotSaved;
-using SolbeVo.NotSaved.Hardware;
-using SolbeVo.LimitTable;
-using SolbeVo.Result;
-using SolbeVo.Result.LookUp;
 using RALRONEX;
 
 namespace QuasaLix{
@@ -47,15 +41,15 @@ namespace QuasaLix{
 		/// Löst ein Array von DataColumn für die aktuelle Grid aus
 		/// </summary>
 		/// <returns>Die ausgelösten DataColumn: Zeit, Funktion, Parameter</returns>
-		public override RALRONEX.SaveableColumnGrid.DataColumn[] GetBaseColumns(){
-			RALRONEX.SaveableColumnGrid.DataColumn[] cDefCol = new RALRONEX.SaveableColumnGrid.DataColumn[3];
+		public override SaveableColumnGrid.DataColumn[] GetBaseColumns(){
+			SaveableColumnGrid.DataColumn[] cDefCol = new SaveableColumnGrid.DataColumn[3];
 			//-------------------------------------------------Columns:
 			//Time
-			cDefCol[0] = new RALRONEX.SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnTime"),15, 0);
+			cDefCol[0] = new SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnTime"),15, 0);
 			//LCFunction
-			cDefCol[1] = new RALRONEX.SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnFunction"),40, 1);
+			cDefCol[1] = new SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnFunction"),40, 1);
 			//LCParameter
-			cDefCol[2] = new RALRONEX.SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnParameter"),100, 2);
+			cDefCol[2] = new SaveableColumnGrid.DataColumn(GetResourceString("LCProcedureColumnParameter"),100, 2);
 			//-------------------------------------------------END/Columns:
 			return cDefCol;
 		}

@@ -21,5 +21,10 @@ namespace QuasaLix
             get;
         }
 
+        PointF Location
+        {
+            get;
+        }
+
     }
 }

@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using SolbeVo.Chromatogram;
+using SolbeVo.Chromatogramm;
 using SolbeVo.DADContainer;
 
 using DADView;

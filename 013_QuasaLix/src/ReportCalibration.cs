@@ -8,8 +8,6 @@ using System.Drawing.Drawing2D;
 
 using RALRONEX;
 
-using ChrView;
-using DAD;
 using ZedGraph;
 using SolbeVo.Method;
 

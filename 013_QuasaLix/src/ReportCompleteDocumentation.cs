@@ -10,7 +10,7 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using SolbeVo.Method;
-using SolbeVo.Chromatogram;
+using SolbeVo.Chromatogramm;
 using QuasaLix;
 
 namespace QuasaLix

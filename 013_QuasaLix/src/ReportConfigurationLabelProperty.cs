@@ -60,9 +60,9 @@ namespace QuasaLix
             {
                 // The resource string must hold a {0} placeholder for the option number;
                 // string.Format throws on null.
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOPName + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPName"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOPParameter + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPParameter"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOPUnit + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPUnit"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOptionalParamterName + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPName"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOptionalParamterParameter + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPParameter"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.PumpOptionalParamterUnit + i, string.Format(_rm.GetString("ConfigurationDockValuePumpOPUnit"), i + 1)));
             }
 
             DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerLoopVolume, _rm.GetString("ConfigurationDockValueAutosamplerLoopVolume")));
@@ -72,9 +72,9 @@ namespace QuasaLix
 
             for (int i = 0; i < 5; i++)
             {
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOPName + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPName"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOPParameter + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPParameter"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOPUnit + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPUnit"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOptionalParameterName + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPName"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOptionalParameterParameter + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPParameter"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.AutosamplerOptionalParameterUnit + i, string.Format(_rm.GetString("ConfigurationDockValueAutosamplerOPUnit"), i + 1)));
             }
 
             DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorWaveLength, _rm.GetString("ConfigurationDockValueDetectorWaveLength")));
@@ -83,9 +83,9 @@ namespace QuasaLix
             
             for (int i = 0; i < 5; i++)
             {
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOPName + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPName"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOPParameter + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPParameter"), i + 1)));
-                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOPUnit + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPUnit"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOptionalParameterName + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPName"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOptionalParameterParameter + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPParameter"), i + 1)));
+                DockValueCB.Items.Add(new ComboBoxDockItem(ConfigurationDockValue.DetectorOptionalParameterUnit + i, string.Format(_rm.GetString("ConfigurationDockValueDetectorOPUnit"), i + 1)));
             }
 
             // A selection is set so the SelectedDockValue getter has an item to read before any

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SolbeVo;
-using SolbeVo.IOFileClass;
 using SolbeVo.Documentation;
 using SolbeVo.AuditTrail;
 

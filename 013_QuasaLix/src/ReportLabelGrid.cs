@@ -170,7 +170,7 @@ namespace QuasaLix
             // the border by its full height. Any other style leaves the rows at the top.
             if (_CaptionPosition == CaptionStyle.Intern)
                 TitleOffset = TextBounds.Height / 2;
-            else if (_CaptionPosition == CaptionStyle.OverBorder)
+            else if (_CaptionPosition == CaptionStyle.Extern)
                 TitleOffset = TextBounds.Height;
 
             // This guards calls that arrive while the row list is still unassigned.

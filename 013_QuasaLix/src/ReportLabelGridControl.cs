@@ -1,5 +1,4 @@
 using RALRONEX;
-using SolbeVo.Result;
 using DADView;
 using System;
 using System.Drawing;

@@ -5,17 +5,10 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using RALRONEX;
-using SolbeVo.Channels;
-using SolbeVo.Common;
 using SolbeVo.Configuration;
-using SolbeVo.Exceptions;
 using SolbeVo.Method;
-using SolbeVo.MethodControl;
 using SolbeVo.Peak;
 using SolbeVo.PeakDataControl;
-using SolbeVo.Report;
-using SolbeVo.SampleTable;
-using SolbeVo.Samplevariables;
 namespace QuasaLix
 {
 	/// <summary>

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using SolbeVo.Method;
-using SolbeVo.SampleTable;
 using RALRONEX;
 
 namespace QuasaLix

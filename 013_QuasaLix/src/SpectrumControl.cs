@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace QuasaLix
 {

@@ -3,9 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using SolbeVo;
-using SolbeVo.Chromatogram;
-using SolbeVo.CalibrationCore;
-using SolbeVo.Definitions;
+using SolbeVo.Chromatogramm;
 using SolbeVo.DADContainer;
 
 using DADView;

@@ -1,0 +1,45 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace QuasaLix
+{
+    /// <summary>
+    /// A box whose caption names one DockableLabelValue and whose content is a label showing it.
+    /// The value label is built here and not saved; DockOnValue is.
+    /// </summary>
+    public class ReportValueBox : ReportBox
+    {
+        private ReportLabel _ValueLabel;
+
+        public ReportValueBox()
+        {
+            _ValueLabel = new ReportLabel();
+            _ValueLabel.IsSaveable = false;
+            _ValueLabel.IsSelectable = false;
+            _ValueLabel.Size = new SizeF(Size.Width, 6);
+            _ValueLabel.Location = new PointF(Location.X, Location.Y + _CaptionText.Size.Height);
+            _Size = new SizeF(60, _CaptionText.Size.Height + _ValueLabel.Size.Height);
+            CalculateRect();
+            AddReport(_ValueLabel);
+        }
+
+        public DockableLabelValue DockOnValue
+        {
+            get { return _ValueLabel.DockableValue; }
+            set { _ValueLabel.DockableValue = value; }
+        }
+
+        [XmlIgnore]
+        public ReportLabel ValueLabel
+        {
+            get { return _ValueLabel; }
+        }
+
+        public override void OnReSize(float fDeltaW, float fDeltaH)
+        {
+            base.OnReSize(fDeltaW, fDeltaH);
+            if (_ValueLabel != null)
+                _ValueLabel.Size = new SizeF(Size.Width, _ValueLabel.Size.Height);
+        }
+    }
+}
