@@ -43,10 +43,10 @@ namespace DADView
 		private GraphicsPath _SpectrumLegend;
 
 		//スペクトルレジェンド部にピークの名前を表示する
-		private ResolvedPeakInfo _CurrentPeakInfo;
-		public event ResolvePeakTime  OnResolvePeakTime;
+		private DADView.ResolvedPeakInfo _CurrentPeakInfo;
+		public event DADView.ResolvePeakTime  OnResolvePeakTime;
 
-		public event CursorChanged OnViewCursorChanged;
+		public event DADView.CursorChanged OnViewCursorChanged;
 
 		protected override void Dispose( bool disposing )
 		{
@@ -292,6 +292,9 @@ namespace DADView
 
 		private void OnResize( object sender, System.EventArgs e )
 		{
+			// InitializeComponent's auto-scaling (on a display whose font is not 6 x 13) resizes the
+			// control before the constructor has made the panes.
+			if( _Chromatogram == null ) return;
 			DoLayout();
 			Invalidate();
 		}
