@@ -484,6 +484,9 @@ namespace QuasaLix
 
                 DemoBrush.Dispose();
                 DemoFont.Dispose();
+                // Mono prints a whole document on one Graphics, so the turn must not reach the
+                // next page.
+                g.ResetTransform();
             }
         }
         #endregion

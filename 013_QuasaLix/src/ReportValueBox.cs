@@ -29,8 +29,11 @@ namespace QuasaLix
             set { _ValueLabel.DockableValue = value; }
         }
 
+        /// <summary>
+        /// The label that shows the value (the designer names the box after it).
+        /// </summary>
         [XmlIgnore]
-        public ReportLabel ValueLabel
+        public ReportLabel Text
         {
             get { return _ValueLabel; }
         }

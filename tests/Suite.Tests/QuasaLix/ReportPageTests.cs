@@ -36,6 +36,7 @@ namespace QuasaLixTests
             label.Location = new PointF(10, 5);
             page.ReportBodyItems.Add(label);
             ReportBox box = new ReportBox();
+            box.EnableResizeEvents();
             box.Location = new PointF(10, 20);
             ResultGrid grid = new ResultGrid();
             grid.Location = new PointF(10, 30);
