@@ -36,6 +36,8 @@ namespace QuasaLix
 
         public ReportGridPropertie()
         {
+            // The size is set before the anchored controls are placed, so they keep their bounds.
+            ClientSize = new Size(460, 416);
             MainTab = new TabControl();
             GeneralPage = new TabPage();
             ItemHeighLBL = new Label();
@@ -96,7 +98,6 @@ namespace QuasaLix
             Controls.Add(CancelButt);
             AcceptButton = OKButt;
             CancelButton = CancelButt;
-            ClientSize = new Size(460, 416);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

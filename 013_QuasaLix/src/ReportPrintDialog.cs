@@ -152,6 +152,8 @@ namespace QuasaLix
 
         private void InitializeComponent()
         {
+            // The size is set before the anchored controls are placed, so they keep their bounds.
+            ClientSize = new Size(336, 288);
             TemplateLBL = new Label();
             TemplateLB = new ListBox();
             PrinterLBL = new Label();
@@ -183,7 +185,6 @@ namespace QuasaLix
             Controls.AddRange(new Control[] { TemplateLBL, TemplateLB, PrinterLBL, PrinterCB, OKButt, CancelButt });
             AcceptButton = OKButt;
             CancelButton = CancelButt;
-            ClientSize = new Size(336, 288);
             MinimizeBox = false;
             MaximizeBox = false;
             ShowInTaskbar = false;

@@ -28,6 +28,8 @@ namespace QuasaLix
 
         public RoundedRectangleProeprtie()
         {
+            // The size is set before the anchored controls are placed, so they keep their bounds.
+            ClientSize = new Size(460, 416);
             PropertieTab = new TabControl();
             PropertieTabPage = new TabPage();
             CornerRadiusNUD = new NumericUpDown();
@@ -70,7 +72,6 @@ namespace QuasaLix
             Controls.Add(CancelButt);
             AcceptButton = OKButt;
             CancelButton = CancelButt;
-            ClientSize = new Size(460, 416);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
