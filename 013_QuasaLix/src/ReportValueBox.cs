@@ -7,7 +7,7 @@ namespace QuasaLix
     /// A box whose caption names one DockableLabelValue and whose content is a label showing it.
     /// The value label is built here and not saved; DockOnValue is.
     /// </summary>
-    public class ReportValueBox : ReportBox
+    public class ReportValueBox : ReportBox, PositionSizeEventListener
     {
         private ReportLabel _ValueLabel;
 
@@ -36,6 +36,22 @@ namespace QuasaLix
         public ReportLabel Text
         {
             get { return _ValueLabel; }
+        }
+
+        /// <summary>
+        /// The value label is not saved, so while a loaded box is placed (before its resize events
+        /// are on) the label is moved with it here.
+        /// </summary>
+        void PositionSizeEventListener.OnReLocating(float fDeltaX, float fDeltaY)
+        {
+            if (!_bEnableResizeEvents && _ValueLabel != null)
+                _ValueLabel.Location = new PointF(_ValueLabel.Location.X + fDeltaX, _ValueLabel.Location.Y + fDeltaY);
+            OnReLocating(fDeltaX, fDeltaY);
+        }
+
+        void PositionSizeEventListener.OnReSize(float fDeltaW, float fDeltaH)
+        {
+            OnReSize(fDeltaW, fDeltaH);
         }
 
         public override void OnReSize(float fDeltaW, float fDeltaH)
