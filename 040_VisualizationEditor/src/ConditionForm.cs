@@ -157,9 +157,9 @@ namespace VisualizationEditor
          FillTermBox(Term1CB, true);
          FillTermBox(Term2CB, false);
          // fill the conjunction combo box
-         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.SMALLER, "Smaler"));
-         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.EQUAL, "Equal"));
-         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.GREATER, "Greater"));
+         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.Smaler, "Smaler"));
+         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.Equal, "Equal"));
+         ConjuntionCB.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.Conjunction.Greater, "Greater"));
          // create the two input controls for additional parameters
          _InputParam.Add(CreateInputControl());
          _InputParam.Add(CreateInputControl());
@@ -302,12 +302,12 @@ namespace VisualizationEditor
          try
          {
             _CurrentCondition.LeftCondition = (Visualization.DrawCondition.ConditionValue)((Term1CB.SelectedItem as TermComboBoxItem).Term);
-            if (_CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.ValPos ||
+            if (_CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.ValvePosition ||
               _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.PumpFlow ||
-              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.PumpPres ||
-              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AsVial ||
-              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AsStatus ||
-              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AsInjectingStatus)
+              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.PumpPressure ||
+              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AutosamplerVial ||
+              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AutosamplerInjection ||
+              _CurrentCondition.LeftCondition == Visualization.DrawCondition.ConditionValue.AutosamplerInjecting)
             {
                // The ID from the number box is added to the base member, so Valve Position with ID
                // 2 is stored as ValPos + 2. The check above runs on the base member, before the
@@ -348,11 +348,11 @@ namespace VisualizationEditor
                   _InputParam[InputIndex].Show();
                }
                else if (ConditionValue == Visualization.DrawCondition.ConditionValue.PumpFlow ||
-                 ConditionValue == Visualization.DrawCondition.ConditionValue.PumpPres||
-                 ConditionValue == Visualization.DrawCondition.ConditionValue.ValPos ||
-                 ConditionValue == Visualization.DrawCondition.ConditionValue.AsStatus ||
-                 ConditionValue == Visualization.DrawCondition.ConditionValue.AsInjectingStatus ||
-                 ConditionValue == Visualization.DrawCondition.ConditionValue.AsVial)
+                 ConditionValue == Visualization.DrawCondition.ConditionValue.PumpPressure||
+                 ConditionValue == Visualization.DrawCondition.ConditionValue.ValvePosition ||
+                 ConditionValue == Visualization.DrawCondition.ConditionValue.AutosamplerInjection ||
+                 ConditionValue == Visualization.DrawCondition.ConditionValue.AutosamplerInjecting ||
+                 ConditionValue == Visualization.DrawCondition.ConditionValue.AutosamplerVial)
                {
                   _InputParam[InputIndex].Controls[0].Text = "ID:";
                   try
@@ -385,12 +385,12 @@ namespace VisualizationEditor
          try
          {
             _CurrentCondition.RightCondition = (Visualization.DrawCondition.ConditionValue)((Term2CB.SelectedItem as TermComboBoxItem).Term);
-            if (_CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.ValPos ||
+            if (_CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.ValvePosition ||
               _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.PumpFlow ||
-              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.PumpPres ||
-              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AsVial ||
-              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AsStatus ||
-              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AsInjectingStatus)
+              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.PumpPressure ||
+              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AutosamplerVial ||
+              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AutosamplerInjection ||
+              _CurrentCondition.RightCondition == Visualization.DrawCondition.ConditionValue.AutosamplerInjecting)
             {
                // Same offset as on the left side: Pump Flow with ID 5 becomes PumpFlow + 5.
                _CurrentCondition.RightCondition += (int)(Term2CB.SelectedItem as TermComboBoxItem).Value;
@@ -419,24 +419,24 @@ namespace VisualizationEditor
 
       private void FillTermBox(ComboBox cb, bool bLeft)
       {
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.Acquisition_running, "Acquistion running"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.IsMO, "Mouse Over"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.IsMD, "Mouse Down"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolA, "Solvent A"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolB, "Solvent B"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolC, "Solvent C"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolD, "Solvent D"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.Run, "Flowing"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AcquisitionRunning, "Acquistion running"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.MouseOver, "Mouse Over"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.MouseDown, "Mouse Down"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolvA, "Solvent A"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolvB, "Solvent B"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolvC, "Solvent C"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.SolvD, "Solvent D"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.Flowing, "Flowing"));
          if (bLeft == true)
-            cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.None, "Always"));
+            cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.Always, "Always"));
          if (bLeft == false)
             cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.Value, "Value"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.ValPos, "Valve Position"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.ValvePosition, "Valve Position"));
          cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.PumpFlow, "Pump Flow"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.PumpPres, "Pump Pressure"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AsInjectingStatus, "Autosampler Injecting"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AsVial, "Autosampler Vial"));
-         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AsInjectingStatus, "Autosampler Injection"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.PumpPressure, "Pump Pressure"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AutosamplerInjecting, "Autosampler Injecting"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AutosamplerVial, "Autosampler Vial"));
+         cb.Items.Add(new TermComboBoxItem(Visualization.DrawCondition.ConditionValue.AutosamplerInjection, "Autosampler Injection"));
       }
 
       private void OnAddCurrentCondition(object sender, EventArgs e)
@@ -518,7 +518,7 @@ namespace VisualizationEditor
             // The getter never returns an empty list. With no entries it returns one None EQUAL
             // None entry joined by AND.
             if (Condition.Conditions.Count == 0)
-               Condition.Conditions.Add(new Visualization.DrawCondition.ConditionConjuntion(new Visualization.DrawCondition.Condition(Visualization.DrawCondition.ConditionValue.None, Visualization.DrawCondition.Conjunction.EQUAL, Visualization.DrawCondition.ConditionValue.None), Visualization.DrawCondition.ConditionConjunction.AND));
+               Condition.Conditions.Add(new Visualization.DrawCondition.ConditionConjuntion(new Visualization.DrawCondition.Condition(Visualization.DrawCondition.ConditionValue.Always, Visualization.DrawCondition.Conjunction.Equal, Visualization.DrawCondition.ConditionValue.Always), Visualization.DrawCondition.ConditionConjunction.And));
             return Condition;
          }
       }

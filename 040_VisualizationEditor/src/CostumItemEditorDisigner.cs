@@ -7,7 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using Visualization;
-using CostumItemDisigner;
+using static VisualizationEditor.CostumItemDisigner;
 using VisualizationEditor;
 
 namespace VisualizationEditor

@@ -6,25 +6,6 @@ using System.Collections.Generic;
 namespace VisualizationEditor
 {
 	/// <summary>
-	/// Sammelt alle Daten zu einem im Import befindlichem Grafikobjekt.
-	/// </summary>
-	public struct ImportData
-	{
-		/// <summary>
-		/// Name im OriginalXml
-		/// </summary>
-		public string OriginalName;
-		/// <summary>
-		/// Import ja oder nein
-		/// </summary>
-		public bool Import;
-		/// <summary>
-		/// Name bei dem sie importiert werden sollen
-		/// </summary>
-		public string ImportName;
-	}
-
-	/// <summary>
 	/// Modal dialog for choosing which graphic objects to import and under which names. Edits go
 	/// back into the ImportData array, which the caller reads after DialogResult.OK.
 	/// </summary>

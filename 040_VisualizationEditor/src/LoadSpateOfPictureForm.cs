@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
-using CostumItemDisigner;
+using static VisualizationEditor.CostumItemDisigner;
 using Visualization;
 
 namespace VisualizationEditor
