@@ -10,6 +10,7 @@ using SolbeVo.Method;
 using ChrVisual.ZedGraphAccessories;
 using DADView;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace RALRONEX
 {
@@ -157,6 +158,24 @@ namespace RALRONEX
             g.GraphPane.Legend.IsVisible = false;
             // Starts hidden. DoLayout shows it only when it has curves.
             g.Visible = false;
+            g.VisibleChanged += OnGraphVisibleChanged;
+        }
+        private bool _AddingGraph;
+        /// <summary>
+        /// Under Mono a graph whose window was made while it was hidden stays blank when it is shown;
+        /// added to the view again, it is drawn.
+        /// </summary>
+        private void OnGraphVisibleChanged(object sender, EventArgs e)
+        {
+            Control g = (Control)sender;
+            if (!g.Visible || _AddingGraph)
+                return;
+            _AddingGraph = true;
+            int i = Controls.GetChildIndex(g);
+            Controls.Remove(g);
+            Controls.Add(g);
+            Controls.SetChildIndex(g, i);
+            _AddingGraph = false;
         }
         /// <summary>
         /// Лайаут вьюхи
@@ -384,7 +403,9 @@ namespace RALRONEX
         /// <param name="e"></param>
         private void SinglePreview_Resize(object sender, EventArgs e)
         {
-            DoLayout();
+            // Under Mono the font scaling in InitializeComponent resizes the view before the graphs exist.
+            if (_Chromatograms != null)
+                DoLayout();
         }
         /// <summary>
         /// Событие отрисовки вьюхи

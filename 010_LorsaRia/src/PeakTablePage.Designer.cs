@@ -675,7 +675,7 @@ namespace LorsaRia
 
             if (Instrument.ConfigurationCalculationSettings != null &&
                 Instrument.ConfigurationCalculationSettings.AlternativePeakTableParameterP ==
-                    SolbeVo.Configuration.ConfigurationCalculationSettings.AlternativePeakTableParameter.PressureCompCorrect)
+                    SolbeVo.Configuration.ConfigurationCalculationSettings.AlternativePeakTableParameter.Recovery)
             {
                 CalcPeakArea0.HeaderText = ResourceControl.GetString("RecoveryColumnUpdate");
             }
@@ -983,7 +983,7 @@ namespace LorsaRia
         {
             RALRONEX.OpenChromStarFileDlg dlg = new RALRONEX.OpenChromStarFileDlg();
             dlg.OpenDialog.Multiselect = true;
-            dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.Chromatogramm);
+            dlg.SetOpenTyp(RALRONEX.PreviewControl.DisplayTyp.ChromatogramSelection);
 
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using ChrVisual;
 using RALRONEX;
 using SolbeVo.Channels;
 using SolbeVo.Common;
@@ -645,9 +644,9 @@ namespace QuasaLix
 				}
 
 				i=0;
-				// In AREA peak-list mode, entries with winnumber 0 are dropped. The index only
+				// In InsideWindowOnly peak-list mode, entries with winnumber 0 are dropped. The index only
 				// advances when nothing was removed, so adjacent zero entries are not skipped.
-				if(_Config.ConfigurationCalculationSettings.PeakListP == ConfigurationCalculationSettings.PeakList.AREA)
+				if(_Config.ConfigurationCalculationSettings.PeakListP == ConfigurationCalculationSettings.PeakList.InsideWindowOnly)
 				{
 					while(i < ResultTable.Count)
 					{

@@ -1,3 +1,5 @@
+using LicensData;
+
 namespace ChrReprocess2
 {
     public partial class MainForm : System.Windows.Forms.Form
@@ -138,7 +140,7 @@ namespace ChrReprocess2
                             }
                             return;
                         }
-                    case DADView.View._3DView:
+                    case DADView.View.View3D:
                         ChrReprocess2.SetIntensityForm3D setIntensityForm1 = new ChrReprocess2.SetIntensityForm3D(dADViewControl1.ActiveScaleXMin, dADViewControl1.ActiveScaleXMax, dADViewControl1.ActiveScaleZMin, dADViewControl1.ActiveScaleZMax, dADViewControl1.ActiveScaleYMin, dADViewControl1.ActiveScaleYMax);
                         if (setIntensityForm1.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                         {
@@ -148,7 +150,7 @@ namespace ChrReprocess2
                             activeControl1.DADContainerView.SetupScaling(setIntensityForm1.fNewScaleMinX, setIntensityForm1.fNewScaleMaxX, setIntensityForm1.fNewScaleMinY, setIntensityForm1.fNewScaleMaxY, setIntensityForm1.fNewScaleMinZ, setIntensityForm1.fNewScaleMaxZ);
                         }
                         return;
-                    case DADView.View.Plot:
+                    case DADView.View.ViewPlan:
                         ChrReprocess2.SetIntensityForm2D setIntensityForm2D = new ChrReprocess2.SetIntensityForm2D(dADViewControl1.DADPlotView.XMin, dADViewControl1.DADPlotView.XMax, dADViewControl1.DADPlotView.YMin, dADViewControl1.DADPlotView.YMax, dADViewControl1.DADPlotView.PlotIntensityMin, dADViewControl1.DADPlotView.PlotIntensityMax, dADViewControl1.DADPlotView.SpectrumIntensityMin, dADViewControl1.DADPlotView.SpectrumIntensityMax, dADViewControl1.DADPlotView.ChromatogramIntensityMin, dADViewControl1.DADPlotView.ChromatogramIntensityMax);
                         if (setIntensityForm2D.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                         {
@@ -269,7 +271,7 @@ namespace ChrReprocess2
                         integrationToolBar.StopParameterEdit();
                     // Loading is told whether the licence is not Lite. Afterwards the prev/next
                     // menu entries and the status label are refreshed for the newly loaded file.
-                    activeControl1.LoadPrevFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Lite);
+                    activeControl1.LoadPrevFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Light);
                     SetPrevFileAvailable();
                     SetNextFileAvailable();
                     SetInjectionVialSampledIDStatusLabel();
@@ -355,7 +357,7 @@ namespace ChrReprocess2
                 {
                     if (integrationToolBar.IsVisualParameterEditing)
                         integrationToolBar.StopParameterEdit();
-                    activeControl1.LoadNextFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Lite);
+                    activeControl1.LoadNextFile(_Licens.Version != LicensData.Licens.ChromStar7Version.Light);
                     SetPrevFileAvailable();
                     SetNextFileAvailable();
                     SetInjectionVialSampledIDStatusLabel();
@@ -408,7 +410,7 @@ namespace ChrReprocess2
         {
             // The save prompt appears only for changed files outside the Lite licence. In Lite, or
             // when nothing changed, the file is destroyed and disposed with no question asked.
-            if (FileCtrl.MarkedAsChanged && _Licens.Version != LicensData.Licens.ChromStar7Version.Lite)
+            if (FileCtrl.MarkedAsChanged && _Licens.Version != LicensData.Licens.ChromStar7Version.Light)
             {
                 string text1 = resourceManager.GetString("MsgSaveFilePart1") + " " + System.IO.Path.GetFileName(FileCtrl.BaseFileName) + resourceManager.GetString("MsgSaveFilePart2");
                 // Yes saves and then closes, No closes without saving, and Cancel leaves
@@ -669,13 +671,13 @@ namespace ChrReprocess2
 
                     switch (FileViewS.DADViewStyle)
                     {
-                        case DADView.View.Plot:
+                        case DADView.View.ViewPlan:
                             DADViewPlanTSMenuItem.Checked = true;
                             break;
                         case DADView.View.Split:
                             DADViewSplitTSMenuItem.Checked = true;
                             break;
-                        case DADView.View._3DView:
+                        case DADView.View.View3D:
                             DADView3DTSMenuItem.Checked = true;
                             break;
                     }
@@ -735,7 +737,7 @@ namespace ChrReprocess2
                     FileViewS.bPinScale = SCKeepScalingTSMenuItem.Checked;
                     if (DADViewPlanTSMenuItem.Checked)
                     {
-                        FileViewS.DADViewStyle = DADView.View.Plot;
+                        FileViewS.DADViewStyle = DADView.View.ViewPlan;
                     }
                     else if (DADViewSplitTSMenuItem.Checked)
                     {
@@ -743,7 +745,7 @@ namespace ChrReprocess2
                     }
                     else if (DADView3DTSMenuItem.Checked)
                     {
-                        FileViewS.DADViewStyle = DADView.View._3DView;
+                        FileViewS.DADViewStyle = DADView.View.View3D;
                     }
                 }
             }
@@ -838,7 +840,7 @@ namespace ChrReprocess2
                 if (reportPrintDialog1.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                 {
                     // Under the Lite licence a demo overlay is always printed on the report.
-                    if (LicensData.Licens.ChromStar7Version.Lite == _Licens.Version)
+                    if (LicensData.Licens.ChromStar7Version.Light == _Licens.Version)
                     {
                         reportPrintDialog1.ReportPage.PrintDemoOverlay = true;
                     }

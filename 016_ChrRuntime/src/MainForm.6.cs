@@ -15,7 +15,6 @@ using SolbeVo.Method;
 using SolbeVo.Instrument;
 using SolbeVo.Sequence;
 
-using ChrVisual;
 using ChrPlug;
 
 using ChrRemoteUi;
@@ -31,7 +30,6 @@ using Visualization;
 
 using ViewLib;
 
-using ChrReflect;
 
 using CFRUserManagment;
 
@@ -124,7 +122,7 @@ namespace ChrRuntime
 
                     // Audit entries are written only after a successful start.
                     EvtaVan.GeneralAuditTrail.AcquisitionSequenceStarted(LoggedUser.Username, ProcessControl.LoadedSequenceFileName);
-					this.AddSequqnceAuditTrailEntry(SequenceAuditTrail.SequenceChangeGroupType.START_SEQUENCE);
+					this.AddSequqnceAuditTrailEntry(SequenceAuditTrail.SequenceChangeGroupType.SequenceStarted);
                 }
 			}
 			catch (System.Exception ex)

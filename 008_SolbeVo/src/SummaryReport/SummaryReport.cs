@@ -39,7 +39,15 @@ namespace SolbeVo.SummaryReport
         Amount = (byte)(PeakColumnTyp.Amount),
         AverageAmount = (byte)(PeakColumnTyp.AverageAmount),
         Area = (byte)(PeakColumnTyp.Area),
-        Height = (byte)(PeakColumnTyp.Height)
+        Height = (byte)(PeakColumnTyp.Height),
+        Method = 13,
+        ResultUnit = 14
+    }
+
+    /// <summary>What a summary leaves out: NoRetentionTimes leaves out the retention time columns.</summary>
+    public enum ReportMode : byte
+    {
+        NoRetentionTimes = 0
     }
 
     #endregion 

@@ -45,7 +45,7 @@ namespace ChrVisual.ZedGraphAccessories
             // supplies a brush.
             _Background.IsVisible = false; _ChartBackground.IsVisible = false;
 
-            _DisplayFilter = Line.FilterMode.NoFilter;
+            _DisplayFilter = LineFilterMode.NoFilter;
 
 
             _XAxe._AxisColor = Color.Black; _XAxe._bMajorGridVisible = true; 
@@ -127,7 +127,7 @@ namespace ChrVisual.ZedGraphAccessories
         public float[] _ChromatogramWidth;
         public bool _ChromatogramCurve;
         public bool _AntiAliasChromatogram;
-        public Line.FilterMode _DisplayFilter;
+        public LineFilterMode _DisplayFilter;
 
         public Color _BaselineColor;
         public Color _ManuellBaselineColor;
@@ -457,6 +457,9 @@ namespace ChrVisual.ZedGraphAccessories
 
             try
             {
+                // Save writes no ChartBackground for a chart without a brush: it must not inherit
+                // the background brush read above.
+                b = null;
                 LoadBrush(node, "ChartBackground", ref b, ref fRotation);
                 this._ChartBackground = new Fill(b);
                 this._ChartBackground.GradientSerialAngle = fRotation;
@@ -513,8 +516,8 @@ namespace ChrVisual.ZedGraphAccessories
             this._ManuellBaselineColor = GetColorFromString(node["ManuellBaselineColor"].InnerText);
 
             // An unreadable filter value falls back to NoFilter instead of aborting the load.
-            try { this._DisplayFilter = (Line.FilterMode)int.Parse(node["DisplayFilter"].InnerText); }
-            catch (Exception) { this._DisplayFilter = Line.FilterMode.NoFilter; }
+            try { this._DisplayFilter = (LineFilterMode)int.Parse(node["DisplayFilter"].InnerText); }
+            catch (Exception) { this._DisplayFilter = LineFilterMode.NoFilter; }
 
             try
             {
