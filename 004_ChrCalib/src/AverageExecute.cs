@@ -44,7 +44,7 @@ namespace ChrCalib
                 List<MultiCalibPeakResult>[] results = null;
                 List<MultiCalibFile> Out = null;
                 Calibrator.Average(Methodfile, ref Files, ref results, _Username);
-                MultiCalibResults m = new MultiCalibResults(results, Methodfile, global::SolbeVo.Method.MethodContainer.CALIBRATION_AVERAGE, ref Files, out Out);
+                MultiCalibResults m = new MultiCalibResults(results, Methodfile, global::SolbeVo.Method.MethodContainer.CALIBRATION_AVERAGE, ref Files, ref Out);
                 // Printing of the method happens only after the dialog is confirmed with OK.
                 if (m.ShowDialog() == DialogResult.OK)
                 {

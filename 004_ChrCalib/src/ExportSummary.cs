@@ -1,4 +1,5 @@
 using System;
+using SummaryReport = SolbeVo.SummaryReport;
 using SolbeVo.SummaryReport;
 using System.IO;
 

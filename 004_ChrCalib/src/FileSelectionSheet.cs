@@ -582,6 +582,7 @@ namespace ChrCalib
 			// ItemImages
 			// 
 			this.ItemImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("ItemImages.ImageStream")));
+			global::ChrCalib.Properties.Resources.FillBlank(this.ItemImages, 1);
 			this.ItemImages.TransparentColor = System.Drawing.Color.Transparent;
 			this.ItemImages.Images.SetKeyName(0, "CFD.ico");
 			// 

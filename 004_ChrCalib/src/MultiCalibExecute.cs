@@ -45,7 +45,7 @@ namespace ChrCalib
                 // Files is passed by ref, so the calibrator and the results view can replace or
                 // update the list.
                 Calibrator.MultiPoint(Methodfile, ref Files, ref results, _Username);
-                MultiCalibResults m = new MultiCalibResults(results, Methodfile, global::SolbeVo.Method.MethodContainer.CALIBRATION_MULTI, out OutFiles, ref Files);
+                MultiCalibResults m = new MultiCalibResults(results, Methodfile, global::SolbeVo.Method.MethodContainer.CALIBRATION_MULTI, ref OutFiles, ref Files);
                 // The method file is printed only when the user confirms the results dialog.
                 if (m.ShowDialog() == DialogResult.OK)
                 {

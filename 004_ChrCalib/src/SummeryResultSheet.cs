@@ -1,4 +1,5 @@
 using System;
+using SummaryReport = SolbeVo.SummaryReport;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
