@@ -45,18 +45,14 @@ namespace ChrCalib
             PeakDGV.Columns.Add("StartTime", rm.GetString("PeakIdentificationStart"));
             PeakDGV.Columns.Add("EndTime", rm.GetString("PeakIdentificationEnd"));
             PeakDGV.Columns[0].Width = 200;
-            Size = new Size(500, 220);
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Size = new Size(520, 220);
             BackColor = Color.Transparent;
             Controls.Add(CaptionLabel);
             Controls.Add(PeakDGV);
             Name = "PeakIdentificationSheet";
             ResumeLayout(false);
-        }
-
-        /// <summary>Adds a row to the list (a name, or null and a time window).</summary>
-        public void AddPeak(string Name, float StartTime, float EndTime)
-        {
-            PeakDGV.Rows.Add(Name, Name == null ? StartTime.ToString(CultureInfo.InvariantCulture) : null, Name == null ? EndTime.ToString(CultureInfo.InvariantCulture) : null);
         }
 
         /// <summary>
