@@ -10,31 +10,22 @@ using System.Resources;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 
-using Visualization.ToolProviderService;
 using RALRONEX;
 using QuasaLix;
 using SolbeVo;
 using ChrRuntime.Properties;
 using ChrPlug;
 
-using ChromStar_Remote;
-using CustomStarDataTables;
 
 using ZedGraph;
 
-using CustomControls.Controls.DADViewHelper;
 
 using LorsaRia;
-using LorsaRia.MethodPageHelpers;
-using LorsaRia.PagesHolder;
 
 using EvtaVan;
 using System.Xml.Schema;
 using SolbeVo.Chromatogramm;
-using RALRONEX.ChartDrawInteraction;
-using ChrPlug.Device.ChromatographReport;
 using ChrVisual.ZedGraphAccessories;
-using CustomControls.Controls.GUI;
 
 namespace ChrRuntime
 {
@@ -388,6 +379,13 @@ namespace ChrRuntime
 		#endregion
 
 		#region " Baseline and chromatogram style "
+
+		/// <summary>The tooltip of a point under the mouse: curve, time and intensity.</summary>
+		private string _TrackView_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+		{
+			PointPair p = curve.Points[iPt];
+			return curve.Label.Text + ": " + p.X.ToString("F3") + " min, " + p.Y.ToString("F3");
+		}
 
 		private void _TrackView_ZoomEvent(ZedGraphControl sender, ZoomState oldState, ZoomState newState)
 		{

@@ -176,7 +176,7 @@ namespace ChrRuntime {
             }
         }
 
-        public DADContainer.DADFile DADData { get { return View.ActiveDADFile; } }
+        public SolbeVo.DADContainer.DADFile DADData { get { return View.ActiveDADFile; } }
         public DADView.DADView ActiveView { get { return View; } }
 
         private void OnClickIntColorSetup(object sender, EventArgs e) {		

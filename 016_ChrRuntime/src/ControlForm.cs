@@ -466,7 +466,7 @@ public class ControlForm : System.Windows.Forms.Form
       {
         // The object is created for its effect. The outcome comes back through
         // HandleEventCallback.
-        new DeviceControl.EventControl((short)EventID, bState ? DeviceControl.EventControl.EventStat.On : DeviceControl.EventControl.EventStat.Off, new DeviceControl.EventControl.EventSetCallback(this.HandleEventCallback));
+        new DeviceControl.EventControl((short)EventID, bState ? DeviceControl.EventControl.EventStat.ON : DeviceControl.EventControl.EventStat.OFF, new DeviceControl.EventControl.EventSetCallback(this.HandleEventCallback));
       }
       catch (Exception)
       {
@@ -477,7 +477,7 @@ public class ControlForm : System.Windows.Forms.Form
     {
       SetVisualizationEventDelegate d = new SetVisualizationEventDelegate(SetVisualizationEvent);
       // The callback's state is turned into a bool and applied on the UI thread.
-      this.BeginInvoke(d, nEvent, s == DeviceControl.EventControl.EventStat.On ? true : false);
+      this.BeginInvoke(d, nEvent, s == DeviceControl.EventControl.EventStat.ON ? true : false);
     }
 
     public delegate void SetVisualizationEventDelegate(int nEvent, bool bState);

@@ -5,28 +5,18 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using ACE.Error;
-using ACE.Resources;
 using RALRONEX;
-using ChrDevice;
 
 using SolbeVo;
-using ChrIOLib;
 using LorsaRia;
 using ChrPlug;
 using QuasaLix;
 using EvtaVan;
-using DADPrj;
 using DADView;
 using Visualization;
-using ChrCalibration;
 using System.Text;
 using System.Drawing.Printing;
 using Microsoft.Win32;
-using DialogLib;
-using ChrLcControlLib;
-using PrintLib;
-using ACE.ManualInjection;
 
 namespace ChrRuntime
 {

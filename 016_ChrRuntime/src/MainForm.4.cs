@@ -14,11 +14,9 @@ using EvtaVan;
 using QuasaLix;
 using ChrRemote;
 using LorsaRia;
-using ChrDADSpec;
 using RALRONEX;
 using ChrRuntime.Properties;
 using ChrRuntime.DeviceControl;
-using Instrument.API;
 using ChrPlug;
 using ChannelConfiguration = SolbeVo.Method.ChannelConfiguration;
 

@@ -6,20 +6,14 @@ using System.Windows.Forms;
 
 using RALRONEX;
 
-using ChrCommonGUI;
-using ChrCommonClasses;
 
 using SolbeVo;
-using SolbeVo.Common;
 using SolbeVo.Method;
-using SolbeVo.Instrument;
 using SolbeVo.Sequence;
 
 using ChrPlug;
 
-using ChrRemoteUi;
 
-using DADView.DADData;
 using DADView;
 
 using LorsaRia;
@@ -28,12 +22,9 @@ using QuasaLix;
 
 using Visualization;
 
-using ViewLib;
 
 
-using CFRUserManagment;
 
-using EventLogger;
 
 using LicensData;
 using System.Threading;

@@ -14,7 +14,6 @@ namespace ChrRuntime
     using EvtaVan;
     using RALRONEX;
     using DADView;
-    using RALRONEX.DataBase;
     using LicensData;
     using LorsaRia;
     using QuasaLix;
@@ -89,7 +88,6 @@ namespace ChrRuntime
         private bool bIsStopping;
         private bool bStopMethodTrigger;
         private bool bDisplayInjectionFormTrigger;
-        private bool bOnInjectionTrigger;
         private bool bShowNextASInjectionLabel;
         private string OpenFileDlgStartUpPath;
         private MdiLayout CurrentLayout;

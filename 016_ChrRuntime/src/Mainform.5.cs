@@ -8,17 +8,9 @@ using System.Threading;
 using RALRONEX;
 using SolbeVo;
 using SolbeVo.Method;
-using ADCDriver;
-using AnimatedBar;
-using InstrumentControl;
-using ResourceLib;
-using PlugInControlLib;
-using RemoteLib;
 using EvtaVan;
 using QuasaLix;
 using LicensData;
-using QuasaLix.AutoReport;
-using ChrStatisticLib;
 
 namespace ChrRuntime
 {
@@ -498,7 +490,7 @@ namespace ChrRuntime
         /// </summary>
         private unsafe void LoadDarkData()
         {
-            fixed (float* Data = &(SpecData.f_darkdata.FixedElementField))
+            fixed (float* Data = SpecData.f_darkdata)
             {
                 for (int i = 0; i < InstrumentConfig.GetDAD().nDiodes && i < 2048; i++)
                 {

@@ -342,6 +342,48 @@ namespace ChrRuntime
         }
 
         /// <summary>
+        /// Adds a row for each injection of the sequence from line nSequenceNo, vial (or manual
+        /// injection) nInjectionVial, injection nInjectionPerVial on, that has no row yet.
+        /// </summary>
+        private void LoadItems(int nSequenceNo, int nInjectionVial, int nInjectionPerVial)
+        {
+            if (_CurrentSequence == null)
+                return;
+            for (int s = Math.Max(0, nSequenceNo); s < _CurrentSequence.Sequences.Count; s++)
+            {
+                SolbeVo.Sequence.AutosamplerSequence AS = _CurrentSequence.Sequences[s] as SolbeVo.Sequence.AutosamplerSequence;
+                SolbeVo.Sequence.ManualSequence MS = _CurrentSequence.Sequences[s] as SolbeVo.Sequence.ManualSequence;
+                if (AS != null)
+                {
+                    foreach (SolbeVo.Sequence.AutosamplerVial vial in AS.Vials)
+                        for (int j = 0; j < vial.Injections; j++)
+                            AddItem(s, vial.VialNo, j, vial.SampleID, nSequenceNo, nInjectionVial, nInjectionPerVial);
+                }
+                else if (MS != null)
+                {
+                    for (int k = 0; k < MS.Injections.Count; k++)
+                        AddItem(s, MS.Injections[k].InjectionNumber > 0 ? MS.Injections[k].InjectionNumber : k + 1, 0,
+                            MS.Injections[k].SampleID, nSequenceNo, nInjectionVial, nInjectionPerVial);
+                }
+            }
+        }
+
+        private void AddItem(int s, int nVial, int nInj, string SampleID, int nFromSeq, int nFromVial, int nFromInj)
+        {
+            if (s == nFromSeq && (nVial < nFromVial || (nVial == nFromVial && nInj < nFromInj)))
+                return;
+            if (GetLineIndex(s, nVial, nInj) >= 0)
+                return;
+            ListViewItem item = new ListViewItem(nVial.ToString());
+            if (ProcessView.Columns.Contains(InjectionPerVialColumn))
+                item.SubItems.Add((nInj + 1).ToString());
+            item.SubItems.Add(SampleID ?? "");
+            item.SubItems.Add("");
+            item.Tag = new ListTag(s, nVial, nInj);
+            ProcessView.Items.Add(item);
+        }
+
+        /// <summary>
         /// Grundfarbe für abgearbeitete Sequenz setzen
         /// </summary>
         /// <param name="iFrom"></param>

@@ -276,7 +276,7 @@ namespace ChrRuntime
         void _Autosampler_OnAutosamplerErrorStop(RuntimePlugIn.AutosamplerErrorReason Reason)
         {
             if (OnErrorStop != null)
-                OnErrorStop( Reason);
+                OnErrorStop((BaseAutosamplerControl.AutosamplerErrorReason)Reason);
         }
 
 
