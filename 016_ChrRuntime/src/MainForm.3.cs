@@ -277,8 +277,12 @@ namespace ChrRuntime
             if (_Licens.Version == LicensData.Licens.ChromStar7Version.DemoVersion)
             {
                 if (InstrumentConfig.GetADC() != null)
+                {
+                    // The demo version reads no board: every configured channel is fed by the emulator.
+                    DemoInitAdcDevice();
                     if (ChannelSet.Count != 0)
                         _ADCEmulator = new ADCEmulator(InstrumentConfig.GetADC().nSlicewidth);
+                }
             }
 
             // Version_2 and Version_3 licences never initialise the diode-array detector, so

@@ -143,8 +143,11 @@ namespace ChrRuntime
             //In ProcessDisplay.DisplayForm() wird das Fenster an die letzte Position gesetzt.
             //Wenn die Anzeige ausgeschaltet wird (ProcessDisplay.Visible = false), merkt sich ProcessDisplay die letzte Fensterposition und Fenstergröße,
             //damit beim nächsten Anzeigen diese Fensterposition und Fenstergröße (ShowLastBounds) verwendet werden kann.
-            Location = _ShowLastBounds.Location;
-            Size = _ShowLastBounds.Size;
+            if (_ShowLastBounds != Rectangle.Empty)
+            {
+                Location = _ShowLastBounds.Location;
+                Size = _ShowLastBounds.Size;
+            }
             
             _bIsSettingWindowPosition = false;
 
