@@ -1,0 +1,236 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ChrRuntime;
+using EvtaVan;
+using RALRONEX;
+using SolbeVo;
+using SolbeVo.Configuration;
+using SolbeVo.Method;
+using SolbeVo.Sequence;
+using Xunit;
+
+namespace Suite.Tests.ChrRuntimeProgram
+{
+    /// <summary>
+    /// The acquisition program (016) as it runs unlicensed: the demo version, where ADCEmulator
+    /// replays the Simulation.cfd shipped beside the program instead of the A/D board. Each test
+    /// writes an instrument configuration, methods and a sequence into a temporary folder, opens
+    /// MainForm on them and works it through its toolbar; message boxes are answered Yes/OK.
+    /// </summary>
+    [Collection("Windows Forms")]
+    public class RuntimeTests : IDisposable
+    {
+        private readonly string Folder = Path.Combine(Path.GetTempPath(), "runtime-" + Guid.NewGuid().ToString("N"));
+        private readonly string Simulation = Path.Combine(Application.StartupPath, ADCEmulator._SOOLING_FILE);
+        private readonly List<string> Messages = new List<string>();
+        private readonly System.Windows.Forms.Timer Answer = new System.Windows.Forms.Timer();
+        private Action<Form> OnDialog;
+        private MainForm Form;
+
+        public RuntimeTests()
+        {
+            Directory.CreateDirectory(Folder);
+            // The file that the build writes into out/ (016_ChrRuntime/ChrRuntime.csproj).
+            string shipped = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "out", ADCEmulator._SOOLING_FILE));
+            File.Copy(shipped, Simulation, true);
+            // A timer ticks in modal loops too: it answers the message boxes and dialogs.
+            Answer.Interval = 100;
+            Answer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!(f.Modal || f is UnModalMessageBox) || !f.Visible)
+                        continue;
+                    // Mono's message box draws its text: it is kept in a field.
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Messages.Add(text != null ? (string)text.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    if (OnDialog != null)
+                        OnDialog(f);
+                    if (f.Visible && f.Modal)
+                        f.DialogResult = DialogResult.Yes;
+                    else if (f.Visible)
+                        f.Close();
+                }
+            };
+            Answer.Start();
+        }
+
+        public void Dispose()
+        {
+            if (Form != null && !Form.IsDisposed)
+            {
+                Form.Close();
+                Pump(1);
+            }
+            Answer.Stop();
+            File.Delete(Simulation);
+            Directory.Delete(Folder, true);
+        }
+
+        private static void Pump(double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        private static bool Wait(Func<bool> done, double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        private T Field<T>(string name) => (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Form);
+
+        private string Configuration(Action<ConfigurationFile> more = null)
+        {
+            ConfigurationFile cfg = new ConfigurationFile();
+            cfg.ADCSource = new ConfigurationADCSource();
+            cfg.ADCSource.Slicewidth = 100;
+            cfg.CalculationSettings = new ConfigurationCalculationSettings();
+            cfg.ADCSource.Channels.Add(new ConfigurationChannel("Detector", 1, "mV", 0f, 1f));
+            if (more != null)
+                more(cfg);
+            string file = Path.Combine(Folder, "Instrument.ccf");
+            cfg.Save(file);
+            return file;
+        }
+
+        private string Method(string name, float minutes)
+        {
+            MethodContainer m = new MethodContainer();
+            m.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
+            m.ChannelConfig[0].SliceWidth = 100;
+            m.ChannelConfig[0].RunTime = minutes;
+            m.ChannelConfig[0].MaxIntensity = 130;
+            m.Info.DisplayFilenameSampleID = true;
+            m.Info.DisplayFilenameAutoInc = true;
+            string file = Path.Combine(Folder, name + ".met");
+            Assert.Equal(0, m.Save(file, true, "Tester"));
+            return file;
+        }
+
+        // A manual-injection sequence as ChrSequence writes it: one part, an injection line a sample.
+        private string ManualSequence(string method, params string[] samples)
+        {
+            Sequence s = new Sequence();
+            ManualSequence ms = new ManualSequence();
+            ms.Method = method;
+            for (int i = 0; i < samples.Length; i++)
+                ms.Injections.Add(new ManualInjection { InjectionNumber = i + 1, SampleID = samples[i] });
+            s.Sequences.Add(ms);
+            string file = Path.Combine(Folder, "Run.csq");
+            s.Save(file, false);
+            return file;
+        }
+
+        private void Open(string cfg, string sequence)
+        {
+            ChromUser user = new ChromUser { Username = "Tester" };
+            user.UserLevel.bCanRecord = true;
+            Form = new MainForm(cfg, user, null, sequence, false, true);
+            Form.Show();
+            Assert.True(Wait(() => Field<ToolStripButton>("toolStripStartMethod").Enabled, 30), "sequence loaded: " + string.Join(" | ", Messages));
+        }
+
+        // Starts a run from the toolbar and waits for its end (the method's run time).
+        private void Run()
+        {
+            Field<ToolStripButton>("toolStripStartMethod").PerformClick();
+            Assert.True(Wait(() => Form.IsCollecting, 10), "started: " + string.Join(" | ", Messages));
+            Assert.True(Wait(() => !Form.IsCollecting && Field<ToolStripButton>("toolStripStartMethod").Enabled, 60), "ended: " + string.Join(" | ", Messages));
+        }
+
+        [Fact]
+        public void AcquisitionWithTheEmulatorWritesChromatogramMethodConfigurationAndResults()
+        {
+            Method("Peaks", 0.2f);
+            Open(Configuration(), ManualSequence("Peaks.met", "S1"));
+            Run();
+
+            string cfd = Directory.GetFiles(Folder, "*.cfd").Single();
+            StringAssert(Path.GetFileName(cfd), "S1");
+            // The chromatogram: 0.2 min at 100 ms, with the first peak of Simulation.cfd (0.1 min, 40 mV).
+            SolbeVo.Chromatogramm.Chromatogram c = SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(cfd, 1);
+            Assert.InRange(c.Data.Length, 100, 130);
+            Assert.InRange(c.Data.Max(), 30f, 45f);
+            // The method, the configuration and the integration results beside it.
+            MethodContainer m = new MethodContainer();
+            Assert.Equal(0, m.Load(cfd));
+            Assert.Equal(0.2f, m.ChannelConfig[0].RunTime);
+            string restored = Path.Combine(Folder, "Restored.ccf");
+            Assert.Equal(0, SolbeVo.ConfigFileContainer.ConfigFileStoreControl.ReStore(cfd, restored));
+            Assert.Contains("Detector", File.ReadAllText(restored));
+            List<SolbeVo.Peak.ResultEntry> results = new List<SolbeVo.Peak.ResultEntry>();
+            Assert.Equal(0u, (uint)new SolbeVo.PeakDataControl.PeakDataContainer(cfd, Path.Combine(Folder, "Instrument.ccf")).LoadResults(ref results, 1));
+            Assert.NotEmpty(results);
+        }
+
+        private static void StringAssert(string text, string part) => Assert.Contains(part, text);
+
+        [Fact]
+        public void TwoLineManualSequenceRunsBothLinesIntoFilesWithTheirSampleIDs()
+        {
+            Method("Short", 0.05f);
+            Open(Configuration(), ManualSequence("Short.met", "First", "Second"));
+            Run();
+            Run();
+
+            string[] files = Directory.GetFiles(Folder, "*.cfd").Select(Path.GetFileName).OrderBy(f => f).ToArray();
+            Assert.Equal(2, files.Length);
+            Assert.StartsWith("First", files[0]);
+            Assert.StartsWith("Second", files[1]);
+            Assert.Equal("Second", SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(Path.Combine(Folder, files[1]), 1).Header.SampleID);
+        }
+
+        [Fact]
+        public void PlugInWhoseLicenceIdIsNotListedIsNotLoaded()
+        {
+            string licensed = Compile("Licensed", "\"NotInTheLicence\"");
+            string free = Compile("Free", "null");
+            ConfigFileReader cfg = new ConfigFileReader(Configuration(c =>
+            {
+                c.PlugInManager = new ConfigurationPlugInManager();
+                c.PlugInManager.PlugIns.Add(new ConfigurationPlugIn(licensed));
+                c.PlugInManager.PlugIns.Add(new ConfigurationPlugIn(free));
+            }));
+            cfg.ReadFile();
+
+            RuntimePlugInControler plugins = new RuntimePlugInControler(cfg, new LicensData.Licens());
+
+            Assert.Contains(Messages, m => m.Contains("Licensed"));
+            Assert.DoesNotContain(Messages, m => m.Contains("Free"));
+            List<ChrPlug.ChrPlugIn> loaded = (List<ChrPlug.ChrPlugIn>)typeof(RuntimePlugInControler).GetField("_PlugIns", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(plugins);
+            Assert.Equal(new[] { "Free" }, loaded.Select(l => l.PlugInInformation.PlugInName));
+        }
+
+        // A plug-in assembly with a PlugInInformation (licence id as given) and a RuntimePlugIn.
+        private string Compile(string name, string licence)
+        {
+            string file = Path.Combine(Folder, name + ".dll");
+            CompilerParameters p = new CompilerParameters(new[] { "System.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll", typeof(ChrPlug.RuntimePlugIn).Assembly.Location }, file);
+            CompilerResults r = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(p,
+                "public class Info : ChrPlug.PlugInInformation { public override string PlugInName { get { return \"" + name + "\"; } } " +
+                "public override string LicenseIdendification { get { return " + licence + "; } } }\n" +
+                "public class Part : ChrPlug.RuntimePlugIn { }");
+            Assert.False(r.Errors.HasErrors, string.Join("\n", r.Errors.Cast<CompilerError>().Select(e => e.ToString())));
+            return file;
+        }
+    }
+}
