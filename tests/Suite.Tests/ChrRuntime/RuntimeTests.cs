@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -32,6 +33,8 @@ namespace Suite.Tests.ChrRuntimeProgram
         private readonly System.Windows.Forms.Timer Answer = new System.Windows.Forms.Timer();
         private Action<Form> OnDialog;
         private MainForm Form;
+        private readonly string OldFolder = Environment.CurrentDirectory;
+        private Process Line;
 
         public RuntimeTests()
         {
@@ -65,10 +68,19 @@ namespace Suite.Tests.ChrRuntimeProgram
         {
             if (Form != null && !Form.IsDisposed)
             {
+                // The runtime's read timer is no component of the form: it ends with the
+                // program's message loop, which goes on here for the next tests.
+                Field<System.Windows.Forms.Timer>("ReadIntervall").Stop();
                 Form.Close();
                 Pump(1);
             }
             Answer.Stop();
+            if (Line != null)
+            {
+                Line.Kill();
+                Line.WaitForExit();
+            }
+            Environment.CurrentDirectory = OldFolder;
             File.Delete(Simulation);
             Directory.Delete(Folder, true);
         }
@@ -197,6 +209,41 @@ namespace Suite.Tests.ChrRuntimeProgram
             Assert.StartsWith("First", files[0]);
             Assert.StartsWith("Second", files[1]);
             Assert.Equal("Second", SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(Path.Combine(Folder, files[1]), 1).Header.SampleID);
+        }
+
+        [Fact]
+        public void TimeTableOfTheMethodSetsTheStandInPumpsFlowAtItsTime()
+        {
+            // The stand-in pump (stubs/MultComStandIn) on COM7 of the working folder.
+            Environment.CurrentDirectory = Folder;
+            Line = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM7 \"EXEC:mono " +
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MultComStandIn.exe") + " pump=1\"") { UseShellExecute = false });
+            Assert.True(Wait(() => File.Exists("COM7"), 5));
+            string method = Method("Gradient", 0.15f);
+            MethodContainer m = new MethodContainer();
+            m.Load(method);
+            m.Info.LCFlag = true;
+            m.LCPrud.Add(new LCProcedure { Time = 0f, FunctionType = 3, Value = new List<float> { 1f }, IsLineUsed = true });
+            m.LCPrud.Add(new LCProcedure { Time = 0.08f, FunctionType = 3, Value = new List<float> { 2f }, IsLineUsed = true });
+            Assert.Equal(0, m.Save(method, false, "Tester"));
+            Open(Configuration(c => c.Pump = new ConfigurationPump { Port = 7, Adr = 1, Max = 400, DriverDLL = "" }), ManualSequence("Gradient.met", "G"));
+
+            ControlForm panel = Form.GetMyDeviceControlForm();
+            Label flow = (Label)typeof(ControlForm).GetField("FlowDisplay", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            ToolStripStatusLabel state = (ToolStripStatusLabel)typeof(ControlForm).GetField("DeviceStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            // Once the devices are ready, the runtime loads the sequence again (MainForm.OnDeviceInitReady).
+            Assert.True(Wait(() => state.Text == "Devices ready", 15), state.Text);
+            Pump(1);
+            Field<ToolStripButton>("toolStripStartMethod").PerformClick();
+            DateTime start = DateTime.Now;
+            Assert.True(Wait(() => flow.Text.StartsWith("1.00"), 5), "flow " + flow.Text);
+            Assert.True(Wait(() => flow.Text.StartsWith("2.00"), 15), "flow " + flow.Text);
+            // The second step comes at 0.08 min (4.8 s) after the start, give or take the status polling.
+            Assert.InRange(DateTime.Now.Subtract(start).TotalSeconds, 3.5, 9);
+            Assert.True(Wait(() => !Form.IsCollecting, 15));
+            // The pump is stopped from the panel before the runtime closes.
+            ((ToolStripButton)typeof(ControlForm).GetField("toolStripPStop", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).PerformClick();
+            Assert.True(Wait(() => !panel.IsPumpRunning(), 10));
         }
 
         [Fact]
