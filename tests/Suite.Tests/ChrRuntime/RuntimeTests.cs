@@ -158,6 +158,8 @@ namespace Suite.Tests.ChrRuntimeProgram
             user.UserLevel.bCanRecord = true;
             Form = new MainForm(cfg, user, null, sequence, false, true);
             Form.Show();
+            if (sequence == null)
+                return;
             Assert.True(Wait(() => Field<ToolStripButton>("toolStripStartMethod").Enabled, 30), "sequence loaded: " + string.Join(" | ", Messages));
         }
 
@@ -244,6 +246,33 @@ namespace Suite.Tests.ChrRuntimeProgram
             // The pump is stopped from the panel before the runtime closes.
             ((ToolStripButton)typeof(ControlForm).GetField("toolStripPStop", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel)).PerformClick();
             Assert.True(Wait(() => !panel.IsPumpRunning(), 10));
+        }
+
+        [Fact]
+        public void SequenceHandedOverByASecondStartIsLoaded()
+        {
+            Method("Peaks", 0.2f);
+            Open(Configuration(), null);
+            Pump(1);
+            string sequence = ManualSequence("Peaks.met", "H1");
+            // What Program.Main of a second start for this configuration sends to the first one's window.
+            Type copy = typeof(MainForm).Assembly.GetType("ChrRuntime.Program+COPYDATASTRUCT");
+            object cd = Activator.CreateInstance(copy);
+            copy.GetField("dwData").SetValue(cd, 42u);
+            copy.GetField("cbData").SetValue(cd, sequence.Length);
+            copy.GetField("lpData").SetValue(cd, sequence);
+            IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(copy));
+            try
+            {
+                System.Runtime.InteropServices.Marshal.StructureToPtr(cd, data, false);
+                object[] message = { Message.Create(Form.Handle, 0x4A, IntPtr.Zero, data) };
+                typeof(MainForm).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, message);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(data);
+            }
+            Assert.True(Wait(() => Field<SequenceProcess>("ProcessControl").LoadedSequenceFileName == sequence, 10), string.Join(" | ", Messages));
         }
 
         [Fact]
