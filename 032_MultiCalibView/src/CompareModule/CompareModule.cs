@@ -487,6 +487,14 @@ namespace CompareModule
             catch (Exception) { }
             return null;
         }
+        /// <summary>
+        /// The tool tip of a point under the mouse: the curve's file name, time and signal.
+        /// </summary>
+        private string _Graph_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair p = curve[iPt];
+            return curve.Label.Text + "\n" + p.X.ToString("F3") + " min, " + p.Y.ToString("F3");
+        }
         private double GetMaxXScaling()
         {
             // With no curves this returns 0. Offsets are not included, so shifted curves can

@@ -7,7 +7,7 @@ using SolbeVo.Calibration;
 
 namespace MultiCalibView
 {
-    public class AverageCalibView : MultiCalibView.CalibView
+    public class AverageCalibView : CalibView
     {
         private int nBarWidth;
         private int nSpaceBetweenYAxeAndBar;

@@ -50,11 +50,11 @@ namespace MultiCalibView.CompareView
             {
                 try
                 {
-                    PeakDataControl.PeakDataContainer PeakData = new PeakDataControl.PeakDataContainer(LoadedFileList[0], null);
-                    List<Peak.ResultEntry> Results = new List<Peak.ResultEntry>();
+                    SolbeVo.PeakDataControl.PeakDataContainer PeakData = new SolbeVo.PeakDataControl.PeakDataContainer(LoadedFileList[0], null);
+                    List<SolbeVo.Peak.ResultEntry> Results = new List<SolbeVo.Peak.ResultEntry>();
                     PeakData.LoadResults(ref Results, LoadedChannels[0]);
-                    Chromatogramm.Chromatogram Chrom = Chromatogramm.ChromContainerControl.LoadChromato(LoadedFileList[0], LoadedChannels[0]);
-                    foreach (Peak.ResultEntry res in Results)
+                    SolbeVo.Chromatogramm.Chromatogram Chrom = SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(LoadedFileList[0], LoadedChannels[0]);
+                    foreach (SolbeVo.Peak.ResultEntry res in Results)
                     {
                         // Only results carrying a non-empty name get a label; the label's height
                         // is the stored sample nearest the retention time, indexed as res.time *
