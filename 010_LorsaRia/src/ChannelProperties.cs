@@ -1511,7 +1511,7 @@ namespace LorsaRia
             {
                 if (_bCalibration == SolbeVo.Method.MethodContainer.CALIBRATION_MULTI || _bCalibration == SolbeVo.Method.MethodContainer.CALIBRATION_AVERAGE)
                 {
-                    MultiCalibView.MultiCalibViewForm Form = new MultiCalibView.MultiCalibViewForm(MultiCalibPeakResults, _LoadedMethod, _LoggedUser, _bCalibration, _nMyChannel, Calculation.CalcBase, Calculation.CalcMethod);
+                    MultiCalibViewForm Form = new MultiCalibViewForm(MultiCalibPeakResults, _LoadedMethod, _LoggedUser, _bCalibration, _nMyChannel, Calculation.CalcBase, Calculation.CalcMethod);
                     Form.Show(this);
                 }
             }

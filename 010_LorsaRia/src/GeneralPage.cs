@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Collections.Generic ;
 
 using SolbeVo.Method;
-using SolbeVo.MethodHelper;
 
 namespace LorsaRia
 {	

@@ -26,6 +26,9 @@ namespace LorsaRia
             // 
             this.TabPictures.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("TabPictures.ImageStream")));
             this.TabPictures.TransparentColor = System.Drawing.Color.Fuchsia;
+            // The seven .bmp images are not in the tree: blank placeholders stand in for them.
+            for (int i = this.TabPictures.Images.Count; i < 7; i++)
+                this.TabPictures.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.TabPictures.Images.SetKeyName(0, "AS.bmp");
             this.TabPictures.Images.SetKeyName(1, "Chromatogramm.bmp");
             this.TabPictures.Images.SetKeyName(2, "doku.bmp");

@@ -5,9 +5,7 @@ using SolbeVo.Method;
 using SolbeVo.Configuration;
 
 using EvtaVan;
-using ChromatoGraphy;
 
-using ChromatoPlugIn.Properties;
 
 using RALRONEX;
 

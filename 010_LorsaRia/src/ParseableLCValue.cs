@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RALRONEX;
 using SolbeVo;
-using iRDB_EV_DataSet;
 
 namespace LorsaRia {
     /// <summary>

@@ -13,9 +13,11 @@ using ZedGraph;
 using RALRONEX;
 
 using SolbeVo;
-using SolbeVo.Header;
 using SolbeVo.Method;
 using SolbeVo.Chromatogramm;
+// ChrSequence's toolbar; the copy in ChrRuntime is the same.
+using CustomDrawToolStrip = ChrSequence.CustomDrawToolStrip;
+using Label = System.Windows.Forms.Label;
 
 
 namespace LorsaRia
@@ -1172,7 +1174,9 @@ namespace LorsaRia
              
         private void OnPeakTableRowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < this._InternalPeakWindowAdder.PeakWnds.Count)
+            // Mono's grid enters its new row while InitializeComponent still fills the code
+            // column, before the peak window adder exists.
+            if (this._InternalPeakWindowAdder != null && e.RowIndex < this._InternalPeakWindowAdder.PeakWnds.Count)
             {
                 this._InternalPeakWindowAdder.Selection = e.RowIndex;
                 MarkTableLibe(e.RowIndex);

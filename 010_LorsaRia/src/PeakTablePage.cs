@@ -3,7 +3,6 @@ using ZedGraph;
 using RALRONEX;
 
 using SolbeVo;
-using SolbeVo.Header;
 using SolbeVo.Method;
 using SolbeVo.Chromatogramm;
 
