@@ -621,7 +621,8 @@ namespace LorsaRia
                 // While _bIsLoading is set, the LCRow constructor and ValueChanged return early.
                 // Loading n rows therefore pushes no undo states and raises no change event.
                 _bIsLoading = true;
-                // Loading starts a new history. Nothing is pushed for the loaded state itself.
+                // Loading starts a new history, whose first state is the loaded table (pushed
+                // below), so the first change can be undone.
                 _UndoStack = new Stack<List<LCRow>>();
                 _RedoStack = new Stack<List<LCRow>>();
                 _Rows.Clear();
@@ -633,6 +634,7 @@ namespace LorsaRia
                     _Rows[_Rows.Count - 1].RowData = value[i];
                 }
                 _bIsLoading = false;
+                PushUndo();
                 _ScrollOffset = 0;
                 _VScroll.Value = 0;
                  
@@ -743,6 +745,25 @@ namespace LorsaRia
         }
 
         /// <summary>
+        /// True when the rows differ from the shown rows in count, time, function or a value.
+        /// </summary>
+        private bool DiffersFromShown(List<LCRow> r)
+        {
+            if (r.Count != _Rows.Count)
+                return true;
+            for (int i = 0; i < r.Count; i++)
+            {
+                if (_Rows[i].RowData.Time != r[i].RowData.Time || _Rows[i].RowData.FunctionType != r[i].RowData.FunctionType
+                    || _Rows[i].RowData.Value.Count != r[i].RowData.Value.Count)
+                    return true;
+                for (int j = 0; j < r[i].RowData.Value.Count; j++)
+                    if (_Rows[i].RowData.Value[j] != r[i].RowData.Value[j])
+                        return true;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Speichert den aktuellen Zustand in der Redo-Liste
         /// </summary>
         public void PushRedo()
@@ -767,6 +788,10 @@ namespace LorsaRia
                 // hidden before the swap.
                 HideAllInputControls();
                 PushRedo();
+                // Each change pushes the state after it, so the top is the state shown now and
+                // the state before the change lies below it.
+                if (_UndoStack.Count > 1 && !DiffersFromShown(_UndoStack.Peek()))
+                    _UndoStack.Pop();
                 // The popped list becomes the live list as it is. No change event is raised and
                 // neither SortRows nor SetupLayout runs here.
                 _Rows = _UndoStack.Pop();
