@@ -87,7 +87,8 @@ namespace CompareModule
             #region build graph
             _Graph = new ZedGraphControl();
             _Graph.Location = new Point( 25, 25 );
-            // The 200 pixels left free on the right hold the button column at x=745, which is
+            // The 200 pixels left free on the right hold the button column at the graph's right
+            // edge (x=745 unless the form was auto-scaled, as Mono does in InitializeComponent),
             // spaced in 40-pixel steps to match the button height.
             _Graph.Size = new Size( Width - 200, Height - 75 );
             _Graph.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -100,12 +101,12 @@ namespace CompareModule
             _ColorButton = new CompareModuleButton(_rm.GetString("CompareColorButtonText"), MultiCalibView.CompareView.Resources.Colors);
             _PrintButton = new CompareModuleButton(_rm.GetString("ComparePrintButtonText"), MultiCalibView.CompareView.Resources.Print);
             _ScalingButton = new CompareModuleButton(_rm.GetString("CompareScalingButtonText"), MultiCalibView.CompareView.Resources.Scaling);
-            _AddButton.Location = new Point( 745, 50);
-            _ResetButton.Location = new Point( 745, 90 );
-            _OffsetButton.Location = new Point( 745, 130 );
-            _ColorButton.Location = new Point( 745, 170 );
-            _PrintButton.Location = new Point( 745, 210 );
-            _ScalingButton.Location = new Point(745, 250);
+            _AddButton.Location = new Point( _Graph.Right, 50);
+            _ResetButton.Location = new Point( _Graph.Right, 90 );
+            _OffsetButton.Location = new Point( _Graph.Right, 130 );
+            _ColorButton.Location = new Point( _Graph.Right, 170 );
+            _PrintButton.Location = new Point( _Graph.Right, 210 );
+            _ScalingButton.Location = new Point(_Graph.Right, 250);
             _AddButton.Click += new EventHandler( OnAddButtonClicked );
             _ResetButton.Click += new EventHandler( OnResetClicked );
             _OffsetButton.Click += new EventHandler( OnOffsetClicked );
@@ -199,7 +200,7 @@ namespace CompareModule
             // This button takes the Add button's slot at y=50, and the six others move down one
             // 40-pixel button height to make room.
             _InsertMeButton = new CompareModuleButton( _rm.GetString("CompareInsertMerButtonText") , MultiCalibView.CompareView.Resources.InsertMe );
-            _InsertMeButton.Location = new Point( 745, 50 );
+            _InsertMeButton.Location = new Point( _Graph.Right, 50 );
             _InsertMeButton.Click += new EventHandler(OnInsertMeButtonClick);
             _InsertMeButton.Tag = new InsertMeButtonTag() { DisplayFileName = DisplayName, Location = MyLocation };
             MoveButtonDown( _AddButton , 40 );
