@@ -23,11 +23,8 @@ namespace Suite.Tests.AminoTests
     /// temporary working folder. The runtime's timers run while the test pumps messages.
     /// </summary>
     [Collection("Windows Forms")]
-    public class AminoTests : IDisposable
+    public class AminoTests : StandInFolder
     {
-        private readonly string OldFolder = Environment.CurrentDirectory;
-        private readonly string Folder = Path.Combine(Path.GetTempPath(), "amino-" + Guid.NewGuid().ToString("N"));
-        private readonly List<Process> Processes = new List<Process>();
         private readonly ConcurrentDictionary<int, string> Labels = new ConcurrentDictionary<int, string>();
         private readonly ConcurrentQueue<string> Errors = new ConcurrentQueue<string>();
         private readonly ConcurrentQueue<string> Output = new ConcurrentQueue<string>();
@@ -36,27 +33,16 @@ namespace Suite.Tests.AminoTests
         private volatile string LoadedMethod;
         private RuntimePlugIn Runtime;
 
-        public AminoTests()
+        public AminoTests() : base("amino")
         {
-            Directory.CreateDirectory(Folder);
-            Environment.CurrentDirectory = Folder;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (Runtime != null)
                 Runtime.OnClose();
-            // The stand-in module ends when socat closes its input.
-            foreach (Process p in Processes)
-            {
-                p.Kill();
-                p.WaitForExit();
-            }
-            Environment.CurrentDirectory = OldFolder;
-            Directory.Delete(Folder, true);
+            base.Dispose();
         }
-
-        private static string Out(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
 
         private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
@@ -87,9 +73,7 @@ namespace Suite.Tests.AminoTests
         // host events, device initialization (status, stop, clear) until the plug-in reports it done.
         private void Start(ConfigurationData data)
         {
-            Processes.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM7 \"EXEC:mono " + Out("AminoModule.exe") + "\"") { UseShellExecute = false }));
-            for (int i = 0; i < 50 && !File.Exists("COM7"); i++)
-                Thread.Sleep(100);
+            SerialLine("COM7", StandIn("AminoModule.exe"));
 
             Runtime = new ChrPlugIn(Out("Amino.dll")).RuntimePlugInPart;
             Runtime.OnLoadConfiguration(Configuration(data));

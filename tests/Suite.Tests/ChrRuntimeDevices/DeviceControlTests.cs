@@ -20,50 +20,30 @@ namespace Suite.Tests.ChrRuntimeDevices
     /// working folder or to a loopback TCP port, and the stand-in valve driver (stubs/ValveStandIn).
     /// </summary>
     [Collection("Windows Forms")]
-    public class DeviceControlTests : IDisposable
+    public class DeviceControlTests : StandInFolder
     {
-        private readonly string OldFolder = Environment.CurrentDirectory;
-        private readonly string Folder = Path.Combine(Path.GetTempPath(), "devices-" + Guid.NewGuid().ToString("N"));
-        private readonly List<Process> Processes = new List<Process>();
         private readonly ConcurrentQueue<KeyValuePair<BaseDevice.CommandTyp, object>> Answers = new ConcurrentQueue<KeyValuePair<BaseDevice.CommandTyp, object>>();
         private readonly ConcurrentQueue<KeyValuePair<object, BaseDevice.ErrorCode>> Errors = new ConcurrentQueue<KeyValuePair<object, BaseDevice.ErrorCode>>();
         private DeviceControl Control;
         private bool InitReady;
 
-        public DeviceControlTests()
+        public DeviceControlTests() : base("devices")
         {
-            Directory.CreateDirectory(Folder);
-            Environment.CurrentDirectory = Folder;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (Control != null)
                 Control.Dispose();
-            // The stand-in ends when socat closes its input.
-            foreach (Process p in Processes)
-            {
-                p.Kill();
-                p.WaitForExit();
-            }
-            Environment.CurrentDirectory = OldFolder;
-            Directory.Delete(Folder, true);
+            base.Dispose();
         }
 
-        private static string Out(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
-
-        private static string StandIn => "\"EXEC:mono " + Out("MultComStandIn.exe") + " pump=1 sampler=2\"";
-
-        private void Socat(string arguments)
-        {
-            Processes.Add(Process.Start(new ProcessStartInfo("socat", arguments) { UseShellExecute = false }));
-        }
+        private static string Devices => StandIn("MultComStandIn.exe", "pump=1 sampler=2");
 
         // device null: nothing answers on the line.
         private void SerialLine(string device)
         {
-            Socat("pty,raw,echo=0,link=COM7 " + (device ?? "pty,raw,echo=0"));
-            Assert.True(Wait(() => File.Exists("COM7"), 5));
+            Assert.True(SerialLine("COM7", device));
         }
 
         private int TcpLine()
@@ -72,7 +52,7 @@ namespace Suite.Tests.ChrRuntimeDevices
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Socat("TCP-LISTEN:" + port + ",bind=127.0.0.1,reuseaddr,fork " + StandIn);
+            Socat("TCP-LISTEN:" + port + ",bind=127.0.0.1,reuseaddr,fork " + Devices);
             Assert.True(Wait(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 5));
             return port;
         }
@@ -127,7 +107,7 @@ namespace Suite.Tests.ChrRuntimeDevices
                 pump.NetworkPort = TcpLine();
             }
             else
-                SerialLine(StandIn);
+                SerialLine(Devices);
             Start(c => c.Pump = pump);
 
             Assert.True(Control.DeviceInit(), string.Join(",", Errors.Select(e => e.Key + " " + e.Value)));
@@ -141,7 +121,7 @@ namespace Suite.Tests.ChrRuntimeDevices
         [Fact]
         public void PumpGradientRunsItsTimeTablePointsInOrder()
         {
-            SerialLine(StandIn);
+            SerialLine(Devices);
             Start(c => c.Pump = SerialPump(1));
             Assert.True(Control.DeviceInit());
             Assert.True(Wait(() => InitReady, 10));
@@ -174,7 +154,7 @@ namespace Suite.Tests.ChrRuntimeDevices
         [Fact]
         public void AutosamplerInjectsAVialAndReportsTheInjection()
         {
-            SerialLine(StandIn);
+            SerialLine(Devices);
             Start(c => { c.Pump = SerialPump(1); c.Sampler = new ConfigurationSampler { Port = 7, Adr = 2, DriverDLL = "" }; });
             Assert.True(Control.DeviceInit());
             Assert.True(Wait(() => InitReady, 10));

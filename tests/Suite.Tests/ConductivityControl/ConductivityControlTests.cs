@@ -20,37 +20,16 @@ namespace Suite.Tests.ConductivityControl
     /// working folder (the test host opens it through the ptyserial LD_PRELOAD).
     /// </summary>
     [Collection("WorkingFolder")]
-    public class ConductivityControlTests : IDisposable
+    public class ConductivityControlTests : StandInFolder
     {
-        private readonly string OldFolder = Environment.CurrentDirectory;
-        private readonly string Folder = Path.Combine(Path.GetTempPath(), "conduct-" + Guid.NewGuid().ToString("N"));
-        private Process Socat;
-
-        public ConductivityControlTests()
+        public ConductivityControlTests() : base("conduct")
         {
-            Directory.CreateDirectory(Folder);
-            Environment.CurrentDirectory = Folder;
-        }
-
-        public void Dispose()
-        {
-            if (Socat != null)
-            {
-                // The stand-in ends when socat closes its input.
-                Socat.Kill();
-                Socat.WaitForExit();
-            }
-            Environment.CurrentDirectory = OldFolder;
-            Directory.Delete(Folder, true);
         }
 
         // COMn in the working folder; the detector stand-in on its other end, or nobody.
         private void StartPort(int port, bool detector)
         {
-            string device = detector ? "EXEC:\"mono " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ConductivityDetector.exe") + "\"" : "pty,raw,echo=0";
-            Socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM" + port + " " + device) { UseShellExecute = false, WorkingDirectory = Folder });
-            for (int i = 0; i < 50 && !File.Exists("COM" + port); i++)
-                Thread.Sleep(100);
+            SerialLine("COM" + port, detector ? StandIn("ConductivityDetector.exe") : null);
         }
 
         private static void WaitFor(Func<bool> condition, int seconds)

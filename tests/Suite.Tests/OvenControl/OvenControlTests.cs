@@ -23,44 +23,27 @@ namespace Suite.Tests.OvenControlTests
     /// the Runtime part loads. The drivers' timers run while the test pumps messages.
     /// </summary>
     [Collection("Windows Forms")]
-    public class OvenControlTests : IDisposable
+    public class OvenControlTests : StandInFolder
     {
-        private readonly string OldFolder = Environment.CurrentDirectory;
-        private readonly string Folder = Path.Combine(Path.GetTempPath(), "oven-" + Guid.NewGuid().ToString("N"));
-        private readonly List<Process> Processes = new List<Process>();
         private readonly ConcurrentDictionary<int, string> Labels = new ConcurrentDictionary<int, string>();
         private readonly ConcurrentQueue<string> Errors = new ConcurrentQueue<string>();
         private RuntimePlugIn Runtime;
 
-        public OvenControlTests()
+        public OvenControlTests() : base("oven")
         {
-            Directory.CreateDirectory(Folder);
-            Environment.CurrentDirectory = Folder;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (Runtime != null)
                 Runtime.OnClose();
-            // The stand-in oven ends when socat closes its input.
-            foreach (Process p in Processes)
-            {
-                p.Kill();
-                p.WaitForExit();
-            }
-            Environment.CurrentDirectory = OldFolder;
-            Directory.Delete(Folder, true);
+            base.Dispose();
         }
-
-        private static string Out(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
 
         // oven null: nothing answers on the port.
         private void Oven(string oven)
         {
-            string device = oven == null ? "pty,raw,echo=0" : "\"EXEC:mono " + Out("OvenStandIn.exe") + " " + oven + "\"";
-            Processes.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM7 " + device) { UseShellExecute = false }));
-            for (int i = 0; i < 50 && !File.Exists("COM7"); i++)
-                Thread.Sleep(100);
+            SerialLine("COM7", oven == null ? null : StandIn("OvenStandIn.exe", oven));
         }
 
         private void Start(string driver, float initTemperature)
