@@ -134,6 +134,8 @@ namespace SolreZo
             // UserListImages
             // 
             this.UserListImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("UserListImages.ImageStream")));
+            // The list's art is missing: its one image is the blank placeholder of Properties.Resources.
+            this.UserListImages.Images.Add(global::SolreZo.Properties.Resources.user);
             this.UserListImages.TransparentColor = System.Drawing.Color.Fuchsia;
             this.UserListImages.Images.SetKeyName(0, "ChromUser.bmp");
             // 
