@@ -4,7 +4,6 @@ using System.Linq;
 using RALRONEX;
 using SolbeVo.Configuration;
 using System.Windows.Forms;
-using SolbeVo.Exceptions;
 
 namespace JalmeLin
 {
@@ -32,12 +31,10 @@ namespace JalmeLin
             {
                 cf.ADCSource = new ConfigurationADCSource();
                 cf.ADCSource.Board1Serial = cfr.GetADC().Board1;
-                // Both board serials are taken from Board1.
-                cf.ADCSource.Board2Serial = cfr.GetADC().Board1;
+                cf.ADCSource.Board2Serial = cfr.GetADC().Board2;
                 cf.ADCSource.ExternalStop = cfr.GetADC().ExternalStop;
                 cf.ADCSource.Filter = cfr.GetADC().nFilter;
-                // Max is taken from fMin, the same as Min.
-                cf.ADCSource.Max = cfr.GetADC().fMin;
+                cf.ADCSource.Max = cfr.GetADC().fMax;
                 cf.ADCSource.Maxbase = cfr.GetADC().nMaxbase;
                 cf.ADCSource.Min = cfr.GetADC().fMin;
                 cf.ADCSource.Skimratio = cfr.GetADC().nSkimratio;

@@ -18,7 +18,8 @@ namespace JalmeLin
     public enum DisplayStyle
     {
         Group,
-        Item
+        Item,
+        Folder = Group
     }
 
    
