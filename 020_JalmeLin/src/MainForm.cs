@@ -37,6 +37,7 @@ namespace JalmeLin
         private VisualElementMenuNode _PressedNode;
         private Point _PressedAt;
         private ContextMenuStrip _TileMenu;
+        private Pen _SelectedPen = new Pen(Color.Orange, 4);
 
         public MainForm(ChromUser User, bool bIsGLP)
         {
@@ -455,7 +456,7 @@ namespace JalmeLin
             g.DrawString(_rm.GetString("RecentFiles"), Font, Brushes.White, 10, ClientSize.Height - 218);
             foreach (ConfigFileDisplay tile in _Tiles)
             {
-                ItemDragger.DrawRoundedRectangle(g, tile.Bounds.X, tile.Bounds.Y, tile.Bounds.Width, tile.Bounds.Height, 25, Brushes.AliceBlue, null);
+                ItemDragger.DrawRoundedRectangle(g, tile.Bounds.X, tile.Bounds.Y, tile.Bounds.Width, tile.Bounds.Height, 25, Brushes.AliceBlue, tile.Enabled ? _SelectedPen : null);
                 tile.Draw(g);
             }
             _Recent.Draw(g);

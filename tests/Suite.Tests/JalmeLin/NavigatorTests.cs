@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using EvtaVan;
 using JalmeLin;
+using Microsoft.Win32;
 using RALRONEX;
 using Xunit;
 
@@ -39,7 +40,7 @@ namespace Suite.Tests.JalmeLinTests
 
             public void Mouse(string what, PointF p)
             {
-                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int)p.X, (int)p.Y, 0);
+                MouseEventArgs e = new MouseEventArgs(what == "right" ? MouseButtons.Right : MouseButtons.Left, 1, (int)p.X, (int)p.Y, 0);
                 if (what == "down") OnMouseDown(e);
                 else if (what == "move") OnMouseMove(e);
                 else OnMouseUp(e);
@@ -110,6 +111,35 @@ namespace Suite.Tests.JalmeLinTests
                 VisualElementMenuNode folder = nav.Menu.Nodes.Single(n => ((FileData)n.Tag).FileName == _Dir);
                 string listed = string.Join(";", folder.SubNodes.Select(n => n.Text + "=" + MainForm.KindOf(((FileData)n.Tag).FileName)).OrderBy(s => s));
                 Assert.Equal("a.cfd=Chromatogram;b.met=Method;c.csq=Sequence;d.cps=ReportShape;sub=Directory", listed);
+            }
+        }
+
+        [Fact]
+        public void TheSortModeChosenOnTheTreeSortsItAndGoesToTheRegistryForChrReprocess2()
+        {
+            foreach (string f in new[] { "b.met", "a.csq", "c.cfd" })
+                File.WriteAllText(Path.Combine(_Dir, f), "");
+            const string Key = @"HKEY_CURRENT_USER\Software\BRIDEDEX GmbH\JalmeLin";
+            object before = Registry.GetValue(Key, "SortMode", null);
+            try
+            {
+                using (Navigator nav = new Navigator())
+                {
+                    nav.Show();
+                    nav.AddFolder(_Dir);
+                    VisualElementMenuNode folder = nav.Menu.Nodes.Single(n => ((FileData)n.Tag).FileName == _Dir);
+                    nav.Mouse("move", Centre(folder));
+                    nav.Mouse("right", Centre(folder));
+                    ContextMenuStrip menu = (ContextMenuStrip)typeof(VisualElementMenu).GetField("_ContextMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(nav.Menu);
+                    menu.Items[3].PerformClick();   // by name, descending
+                    menu.Close();
+                    Assert.Equal(3, Registry.GetValue(Key, "SortMode", null));
+                    Assert.Equal("c.cfd;b.met;a.csq", string.Join(";", folder.SubNodes.Select(n => n.Text)));
+                }
+            }
+            finally
+            {
+                Registry.SetValue(Key, "SortMode", before ?? 0);
             }
         }
 
