@@ -270,10 +270,11 @@ namespace JalmeLin
             }
         }
 
+        /// <summary>A click on a file (not on an empty folder) opens it with the first program for its kind.</summary>
         private void OpenFile(string FileName)
         {
             ProgrammShortCut.Typ[] p = ProgramsFor(KindOf(FileName));
-            if (p.Length > 0)
+            if (p.Length > 0 && File.Exists(FileName))
                 StartProgram(p[0], FileName);
         }
 
