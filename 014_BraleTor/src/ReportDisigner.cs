@@ -2151,109 +2151,109 @@ namespace BraleTor
                         // Only labels of no listed subtype are named by their dock value.
                         switch((DockableLabelValue)((ReportLabel)br).DockableValue)
                         {
-                            case DockableLabelValue.dlChannelNr:
+                            case DockableLabelValue.ChromatogramChannel:
                                 return _rm.GetString("ReportItemChromChannel"); 
-                            case DockableLabelValue.dlInjectionVialRun:
+                            case DockableLabelValue.ChromatogramInjectionsPerVial:
                                 return _rm.GetString("ReportItemChromInjectionPerVial"); 
-                            case DockableLabelValue.dlInjVial:
+                            case DockableLabelValue.ChromatogramInjectionVial:
                                 return _rm.GetString("ReportItemChromInjectionVial"); 
-                            case DockableLabelValue.dlPointNo:
+                            case DockableLabelValue.ChromatogramPointNo:
                                 return _rm.GetString("ReportItemChromPointNo"); 
-                            case DockableLabelValue.dlRecordFactor:
+                            case DockableLabelValue.ChromatogramRecordFactor:
                                 return _rm.GetString("ReportItemChromRecotdFactor"); 
-                            case DockableLabelValue.dlRecordOffset:
+                            case DockableLabelValue.ChromatogramRecordOffset:
                                 return _rm.GetString("ReportItemChromRecordOffset"); 
-                            case DockableLabelValue.dlRunTime:
+                            case DockableLabelValue.ChromatogramRuntime:
                                 return _rm.GetString("ReportItemChromRuntime"); 
-                            case DockableLabelValue.dlSampleFactor:
+                            case DockableLabelValue.ChromatogramSampleFactor:
                                 return _rm.GetString("ReportItemChromSampleFactor"); 
-                            case DockableLabelValue.dlSampleId:
+                            case DockableLabelValue.ChromatogramSampleID:
                                 return _rm.GetString("ReportItemChromSampleID"); 
-                            case DockableLabelValue.dlSampleIntStd:
+                            case DockableLabelValue.ChromatogramSampleIntStd:
                                 return _rm.GetString("ReportItemChromSampleIntStd"); 
-                            case DockableLabelValue.dlSampleLevel:
+                            case DockableLabelValue.ChromatogramSampleLvl:
                                 return _rm.GetString("ReportItemChromSampleLevel"); 
-                            case DockableLabelValue.dlSampleWeigth:
+                            case DockableLabelValue.ChromatogramSampleWeight:
                                 return _rm.GetString("ReportItemChromSampleWeight"); 
-                            case DockableLabelValue.dlVersion:
+                            case DockableLabelValue.ChromatogramVersion:
                                 return _rm.GetString("ReportItemChromVersion"); 
-                            case DockableLabelValue.dlWaveLength:
+                            case DockableLabelValue.ChromatogramWaveLength:
                                 return _rm.GetString("ReportItemChromWaveLength"); 
-                            case DockableLabelValue.dlSampleInfo:
+                            case DockableLabelValue.ChromatogramSampleInfo:
                                 return _rm.GetString("ReportItemChromSampleInfo"); 
-                            case DockableLabelValue.dlInjVol:
+                            case DockableLabelValue.ChromatogramInjectionVolume:
                                 return _rm.GetString("ReportItemChromInjectionVolumen");
-                            case DockableLabelValue.dlPrintDate:
+                            case DockableLabelValue.CurrentDate:
                                 return _rm.GetString("ReportItemPrintDate");
-                            case DockableLabelValue.dlPrintFilename:
+                            case DockableLabelValue.CurrentFileName:
                                 return _rm.GetString("ReportItemPrintFileName");
-                            case DockableLabelValue.dlPrintFilnameFull:
+                            case DockableLabelValue.CurrentFullFileName:
                                 return _rm.GetString("ReportItemFullPrintFileName");
-                            case DockableLabelValue.dlPrintFilenameShape:
+                            case DockableLabelValue.CurrentPrintShapeFilename:
                                 return _rm.GetString("ReportItemPrintShapeFileName");
-                            case DockableLabelValue.dlPrintFilnameFullShape:
+                            case DockableLabelValue.CurrentPrintShapeFilenameFull:
                                 return _rm.GetString("ReportItemFullPrintShapeFileName");
-                            case DockableLabelValue.dlCurPage:
+                            case DockableLabelValue.CurrentPageCount:
                                 return _rm.GetString("ReportItemCurrentPage");
-                            case DockableLabelValue.dlSampleNameReadOnly:
+                            case DockableLabelValue.CurrentSampleID:
                                 return _rm.GetString("ReportItemChromSampleID");
-                            case DockableLabelValue.dlPrintTime:
+                            case DockableLabelValue.CurrentTime:
                                 return _rm.GetString("ReportItemPrintTime");
-                            case DockableLabelValue.dlMethodAuthor:
+                            case DockableLabelValue.MethodAutor:
                                 return _rm.GetString("ReportItemMethodAuthor");
-                            case DockableLabelValue.dlMethodAsAvailable:
+                            case DockableLabelValue.MethodASAvailable:
                                 return _rm.GetString("ReportItemMethodASAvailable");
-                            case DockableLabelValue.dlMethodLCAvailable:
+                            case DockableLabelValue.MethodLCAvailable:
                                 return _rm.GetString("ReportItemMethodLCAvailable");
-                            case DockableLabelValue.dlMethodNameGenerator:
+                            case DockableLabelValue.MethodNameGenerator:
                                 return _rm.GetString("ReportItemMethodNameGenerator");
-                            case DockableLabelValue.dlMethodCalcBackOn:
+                            case DockableLabelValue.MethodChannelCalcBase:
                                 return _rm.GetString("ReportItemMethodCalculationBase");
-                            case DockableLabelValue.dlMethodCalcMethod:
+                            case DockableLabelValue.MethodChannelClacMethod:
                                 return _rm.GetString("ReportItemMethodCalculationMethod");
-                            case DockableLabelValue.dlMethodColumnDeadTime:
+                            case DockableLabelValue.MethodChannelColumnDeatTime:
                                 return _rm.GetString("ReportItemMethodColumnDeadTime");
-                            case DockableLabelValue.dlMethodColumnLength:
+                            case DockableLabelValue.MethodChannelColumnLength:
                                 return _rm.GetString("ReportItemMethodColumnLength");
-                            case DockableLabelValue.dlMethodDetType:
+                            case DockableLabelValue.MethodChannelTyp:
                                 return _rm.GetString("ReportItemMethodChannelTyp");
-                            case DockableLabelValue.dlMethodSensitivity:
+                            case DockableLabelValue.MethodChannelSensitivity:
                                 return _rm.GetString("ReportItemMethodSensitivity");
-                            case DockableLabelValue.dlMethodWaveLength:
+                            case DockableLabelValue.MethodChannelWaveLength:
                                 return _rm.GetString("ReportItemMethodWaveLength");
-                            case DockableLabelValue.dlMethodSpectraResolution:
+                            case DockableLabelValue.MethodChannelResolution:
                                 return _rm.GetString("ReportItemMethodResolution");
-                            case DockableLabelValue.dlMethodCalcConcLevel:
+                            case DockableLabelValue.MethodChannelConcentrationLevel:
                                 return _rm.GetString("ReportItemMethodCalculationConcLevel");
-                            case DockableLabelValue.dlMethodCalcConcUnit:
+                            case DockableLabelValue.MethodChannelCalculationUnit:
                                 return _rm.GetString("ReportItemMethodCalculationUnit");
-                            case DockableLabelValue.dlMethodDate:
+                            case DockableLabelValue.MethodCreatingDate:
                                 return _rm.GetString("ReportItemMethodDate");
-                            case DockableLabelValue.dlMethodDocu:
+                            case DockableLabelValue.MethodDocumentation:
                                 return _rm.GetString("ReportItemMethodDocumentation");
-                            case DockableLabelValue.dlMethodNotes:
+                            case DockableLabelValue.MethodNotes:
                                 return _rm.GetString("ReportItemMethodNotes");
-                            case DockableLabelValue.dlMethodRunTime:
+                            case DockableLabelValue.MethodRuntime:
                                 return _rm.GetString("ReportItemMethodRuntime");
-                            case DockableLabelValue.dlMethodSliceWidth:
+                            case DockableLabelValue.MethodSlirt:
                                 return _rm.GetString("ReportItemMethodSliceWidth");
-                            case DockableLabelValue.dlMethodFileName:
+                            case DockableLabelValue.MethodFilename:
                                 return _rm.GetString("ReportItemMethodFileName");
-                            case DockableLabelValue.dlMethodFileNameFull:
+                            case DockableLabelValue.MethodFullFilename:
                                 return _rm.GetString("ReportItemMethodFileNameFull");
-                            case DockableLabelValue.dlPageCount:
+                            case DockableLabelValue.PageCount:
                                 return _rm.GetString("ReportItemPageCount");
-                            case DockableLabelValue.dlCurrentUserName:
+                            case DockableLabelValue.CurrentUser:
                                 return _rm.GetString("ReportItemCurrentUser");
-                            case DockableLabelValue.dlSampeNaneReadonly:
+                            case DockableLabelValue.UserText:
                                 return _rm.GetString("ReportItemUserTextLabel");
-                            case DockableLabelValue.dlOriginalRuntime:
+                            case DockableLabelValue.PumpStartPressure:
                                 return _rm.GetString("ReportItemRuntimeParameter");
-                            case DockableLabelValue.dlOriginalTime:
+                            case DockableLabelValue.ChromatogramStartTime:
                                 return _rm.GetString("ReportItemChromatogramStartTime");
-                            case DockableLabelValue.dlOriginalDate:
+                            case DockableLabelValue.ChromatogramStartDate:
                                 return _rm.GetString("ReportItemChromatogramStartDate");
-                            case DockableLabelValue.dlInstrumentName:
+                            case DockableLabelValue.ChannelName:
                                 return _rm.GetString("ReportItemInstrumentChannelname");
                         } 
                     }

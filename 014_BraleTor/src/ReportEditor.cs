@@ -227,53 +227,53 @@ namespace BraleTor
       grp.AddItem(GetResourceString("ReportItemChromatogram"), null,
         new ToolBoxItemTag(typeof(ReportChromatogram), null));
       grp.AddItem(GetResourceString("ReportItemChromVersion"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromVersion));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramVersion));
       grp.AddItem(GetResourceString("ReportItemChromPointNo"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromPointNo));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramPointNo));
       grp.AddItem(GetResourceString("ReportItemChromRuntime"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromRunTime));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramRuntime));
       grp.AddItem(GetResourceString("ReportItemChromWaveLength"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromWaveLength));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramWaveLength));
       grp.AddItem(GetResourceString("ReportItemChromChannel"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromChannelDescription));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramChannel));
       grp.AddItem(GetResourceString("ReportItemChromRecordOffset"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromRecordOffset));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramRecordOffset));
       grp.AddItem(GetResourceString("ReportItemChromRecotdFactor"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromRecordFactor));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramRecordFactor));
       grp= _ReportObjectSelector.AddGrp(GetResourceString("ReportGroupSampleInfo"));
 
       grp.AddItem(GetResourceString("ReportItemChromInjectionVial"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromInjectionVialName));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramInjectionVial));
       grp.AddItem(GetResourceString("ReportItemChromInjectionPerVial"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromInjectionsPerVial));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramInjectionsPerVial));
       grp.AddItem(GetResourceString("ReportItemChromSampleID"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromSampleID));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleID));
       grp.AddItem(GetResourceString("ReportItemChromSampleFactor"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromSampleFactor));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleFactor));
       grp.AddItem(GetResourceString("ReportItemChromSampleWeight"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromSampleTakenWeight));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleWeight));
       grp.AddItem(GetResourceString("ReportItemChromSampleIntStd"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromInternalStandardConc));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleIntStd));
       grp.AddItem(GetResourceString("ReportItemChromSampleLevel"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromSampleLevel));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleLvl));
       grp.AddItem(GetResourceString("ReportItemChromSampleInfo"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromAppSampleInfo));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramSampleInfo));
       grp.AddItem(GetResourceString("ReportItemChromInjectionVolumen"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromInjectionVolumen));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramInjectionVolume));
       grp= _ReportObjectSelector.AddGrp(GetResourceString("ReportGroupMethodValues"));
 
       grp.AddItem(GetResourceString("ReportItemMethodAuthor"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodAuthor));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodAutor));
       grp.AddItem(GetResourceString("ReportItemMethodDate"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCreationDate));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCreatingDate));
       grp.AddItem(GetResourceString("ReportItemMethodNotes"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodNotes));
       grp.AddItem(GetResourceString("ReportItemMethodLCAvailable"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodAvailable));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodLCAvailable));
       grp.AddItem(GetResourceString("ReportItemMethodNameGenerator"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodName));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodNameGenerator));
       grp.AddItem(GetResourceString("ReportItemMethodSliceWidth"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodSliceWidth));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodSlirt));
       grp.AddItem(GetResourceString("ReportItemMethodRuntime"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodRuntime));
       grp.AddItem(GetResourceString("ReportItemMethodDocumentation"), null,
@@ -286,7 +286,7 @@ namespace BraleTor
       grp.AddItem(GetResourceString("ReportItemMethodFileName"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodFilename));
       grp.AddItem(GetResourceString("ReportItemMethodFileNameFull"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodFilenameFull));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodFullFilename));
 
       grp.AddItem(GetResourceString("ReportItemMethodHistory"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportMethodHistory), null));
@@ -299,25 +299,25 @@ namespace BraleTor
       grp.AddItem(GetResourceString("ReportItemMethodChannelTyp"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelTyp));
       grp.AddItem(GetResourceString("ReportItemInstrumentChannelname"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodInstrumentName));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChannelName));
       grp.AddItem(GetResourceString("ReportItemMethodSensitivity"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodSensitivity));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelSensitivity));
       grp.AddItem(GetResourceString("ReportItemMethodWaveLength"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodWaveLength));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelWaveLength));
       grp.AddItem(GetResourceString("ReportItemMethodResolution"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodResulution));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelResolution));
       grp.AddItem(GetResourceString("ReportItemMethodCalculationBase"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCalculationBase));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelCalcBase));
       grp.AddItem(GetResourceString("ReportItemMethodCalculationMethod"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCalculationMethod));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelClacMethod));
       grp.AddItem(GetResourceString("ReportItemMethodCalculationConcLevel"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCalculationConcLevel));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelConcentrationLevel));
       grp.AddItem(GetResourceString("ReportItemMethodCalculationUnit"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodCalculationUnit));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelCalculationUnit));
       grp.AddItem(GetResourceString("ReportItemMethodColumnLength"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodColumnLen));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelColumnLength));
       grp.AddItem(GetResourceString("ReportItemMethodColumnDeadTime"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodColumnTd));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.MethodChannelColumnDeatTime));
 
       grp.AddItem(GetResourceString("ReportItemMethodPeakTable"), BraleTor.Properties.Resources.Grid,
         new ToolBoxItemTag(typeof(PeakTableGrid), null));
@@ -352,23 +352,23 @@ namespace BraleTor
       grp.AddItem(GetResourceString("ReportItemNewPage"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(NewPageMarker), null));
      grp.AddItem(GetResourceString("ReportItemCurrentPage"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.PageNumber));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentPageCount));
       grp.AddItem(GetResourceString("ReportItemPageCount"), BraleTor.Properties.Resources.Label,
         new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.PageCount));
       grp.AddItem(GetResourceString("ReportItemFullPrintFileName"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.FullFileName));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentFullFileName));
       grp.AddItem(GetResourceString("ReportItemPrintFileName"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.FileName));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentFileName));
       grp.AddItem(GetResourceString("ReportItemFullPrintShapeFileName"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.FullShapeFileName));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentPrintShapeFilenameFull));
       grp.AddItem(GetResourceString("ReportItemPrintShapeFileName"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.ShapeFileName));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentPrintShapeFilename));
       grp.AddItem(GetResourceString("ReportItemPrintDate"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.Date));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentDate));
       grp.AddItem(GetResourceString("ReportItemPrintTime"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.Time));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.CurrentTime));
      grp.AddItem(GetResourceString("ReportItemCurrentUser"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.User));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.CurrentUser));
 
       grp = _ReportObjectSelector.AddGrp("DAD");
       grp.AddItem("Density Plot", BraleTor.Properties.Resources.DAD,
@@ -392,11 +392,11 @@ namespace BraleTor
 
       grp= _ReportObjectSelector.AddGrp(GetResourceString("ReportGroupRuntimeParameter"));
       grp.AddItem(GetResourceString("ReportItemRuntimeParameter"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.ParameterList));
+        new ToolBoxItemTag(typeof(ReportLabel), DockableLabelValue.PumpStartPressure));
       grp.AddItem(GetResourceString("ReportItemChromatogramStartTime"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromStartTime));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramStartTime));
       grp.AddItem(GetResourceString("ReportItemChromatogramStartDate"), BraleTor.Properties.Resources.Label,
-        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromStartDate));
+        new ToolBoxItemTag(typeof(ReportValueBox), DockableLabelValue.ChromatogramStartDate));
 
 
       // Item positions can be calculated only after all groups and items exist, so this call must
