@@ -152,12 +152,17 @@ namespace BraleTor
         List<PositionSizeRemeberer> lst = _PositionRedoList.Last.Value;
         _PositionRedoList.RemoveLast();
 
+        List<PositionSizeRemeberer> undolst = new List<PositionSizeRemeberer>();
         foreach (PositionSizeRemeberer p in lst)
+        {
+          // Captures current geometry before restoring, so a following Undo returns to it.
+          undolst.Add(new PositionSizeRemeberer(p.Report.Location, p.Report.Size, p.Report, p.OwnedList));
           p.RestorePositionSize();
+        }
 
         // Redo steps are pushed back without the cap check, so the undo list can exceed the limit
         // until the next AddToUndoList.
-        _PositionUndoList.AddLast(lst);
+        _PositionUndoList.AddLast(undolst);
       }
     }
   
