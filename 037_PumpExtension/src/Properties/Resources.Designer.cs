@@ -56,7 +56,7 @@ namespace PumpExtension.Properties {
         internal static System.Drawing.Bitmap A {
             get {
                 object obj = ResourceManager.GetObject("A", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16); // The art is not in the tree: a blank placeholder stands in.
             }
         }
         
@@ -102,7 +102,7 @@ namespace PumpExtension.Properties {
         internal static System.Drawing.Bitmap Flow {
             get {
                 object obj = ResourceManager.GetObject("Flow", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16); // The art is not in the tree: a blank placeholder stands in.
             }
         }
         
@@ -187,7 +187,7 @@ namespace PumpExtension.Properties {
         internal static System.Drawing.Bitmap Power {
             get {
                 object obj = ResourceManager.GetObject("Power", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16); // The art is not in the tree: a blank placeholder stands in.
             }
         }
         
@@ -224,7 +224,7 @@ namespace PumpExtension.Properties {
         internal static System.Drawing.Bitmap BRIDEDEXPump {
             get {
                 object obj = ResourceManager.GetObject("BRIDEDEXPump", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16); // The art is not in the tree: a blank placeholder stands in.
             }
         }
         
@@ -252,7 +252,7 @@ namespace PumpExtension.Properties {
         internal static System.Drawing.Bitmap StopFlow {
             get {
                 object obj = ResourceManager.GetObject("StopFlow", resourceCulture);
-                return ((System.Drawing.Bitmap)(obj));
+                return ((System.Drawing.Bitmap)(obj)) ?? new System.Drawing.Bitmap(16, 16); // The art is not in the tree: a blank placeholder stands in.
             }
         }
         
