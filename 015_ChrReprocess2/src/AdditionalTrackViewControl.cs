@@ -268,5 +268,23 @@ namespace ChrReprocess2
                 _ZControlList[i].Invalidate();
             }
         }
+
+        /// <summary>The tool tip of a track point: its time and value.</summary>
+        private string OnPointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            return curve[iPt].X.ToString("N3") + " min; " + curve[iPt].Y.ToString("N3");
+        }
+
+        /// <summary>Copies the value pairs of the curve in the menu item's Tag to the clipboard, one tab-separated pair a line.</summary>
+        private void OnCopyValuesToClipBoard(object sender, EventArgs e)
+        {
+            CurveItem Curve = ((ToolStripMenuItem)sender).Tag as CurveItem;
+            if (Curve == null)
+                return;
+            StringBuilder sb = new StringBuilder();
+            for (int i = 0; i < Curve.Points.Count; i++)
+                sb.AppendLine(Curve.Points[i].X.ToString() + "\t" + Curve.Points[i].Y.ToString());
+            Clipboard.SetText(sb.ToString());
+        }
     }
 }

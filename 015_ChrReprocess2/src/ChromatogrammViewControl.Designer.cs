@@ -173,6 +173,11 @@ namespace ChrReprocess2 {
       UpdatePeakWindows();
     }
 
+		/// <summary>The tool tip of a chromatogram point: its time and intensity.</summary>
+		private string _ChromatogramDisplay_PointEditEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt) {
+			return curve[iPt].X.ToString("N3") + " min; " + curve[iPt].Y.ToString("N3");
+		}
+
 		private void _ChromatogramDisplay_ZoomEvent(ZedGraphControl sender, ZedGraph.ZoomState oldState, ZedGraph.ZoomState newState) {
       UpdatePeakWindows();
 		}

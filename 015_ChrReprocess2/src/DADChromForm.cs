@@ -10,6 +10,7 @@ using SolbeVo.DADContainer;
 using SolbeVo.Method;
 using SolbeVo.Chromatogramm;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace ChrReprocess2
 {

@@ -7,11 +7,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using System.Drawing.Drawing2D;
 using System.Resources;
 
 using SolbeVo;
-using SolbeVo.General;
 using SolbeVo.DADContainer;
 using DADView;
 

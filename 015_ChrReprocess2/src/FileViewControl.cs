@@ -3060,6 +3060,7 @@ namespace ChrReprocess2
             // TypImages
             // 
             this.TypImages.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("TypImages.ImageStream")));
+            global::ChrReprocess2.Properties.Resources.FillBlank(this.TypImages, 18);
             this.TypImages.TransparentColor = System.Drawing.Color.Transparent;
             this.TypImages.Images.SetKeyName(0, "MultiChrom.png");
             this.TypImages.Images.SetKeyName(1, "Chrom1.png");

@@ -1098,6 +1098,7 @@ namespace ChrReprocess2
 			this.ReintegrationButton.UseVisualStyleBackColor = true;
 			this.ReintegrationButton.Click += new EventHandler(this.OnReintegrationClicked);
 			this.ButtonImages.ImageStream = (ImageListStreamer)componentResourceManager.GetObject("ButtonImages.ImageStream");
+			Resources.FillBlank(this.ButtonImages, 12);
 			this.ButtonImages.TransparentColor = Color.Fuchsia;
 			this.ButtonImages.Images.SetKeyName(0, "Redo.bmp");
 			this.ButtonImages.Images.SetKeyName(1, "Undo.bmp");

@@ -825,7 +825,7 @@ namespace ChrReprocess2
                 {
                     // A channel of 0 or less means there is no usable chromatogram view. The print
                     // dialog is then opened without the current zoom.
-                    nChNr = activeControl1.ChromatogrammViewControl.ChromatogramData.Header.channel;
+                    nChNr = (int)activeControl1.ChromatogrammViewControl.ChromatogramData.Header.channel;
                 }
                 if (nChNr > 0)
                 {

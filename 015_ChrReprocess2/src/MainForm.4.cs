@@ -29,7 +29,7 @@ namespace ChrReprocess2
                 OptionDialog.ShowDialog(this);
                 try
                 {
-                    if (ConfigFileContainer.ConfigFileStoreControl.Store(Control.LoadedTmpFile, OptionDialog.GetSelInstrument().Filename) != 0)
+                    if (SolbeVo.ConfigFileContainer.ConfigFileStoreControl.Store(Control.LoadedTmpFile, OptionDialog.GetSelInstrument().Filename) != 0)
                         throw new Exception();
 
                     Control.MarkedAsChanged = true;

@@ -11,13 +11,10 @@ using System.Resources;
 
 using SolbeVo;
 using SolbeVo.ConfigFileContainer;
-using SolbeVo.Acquisition;
-using SolbeVo.Evaluation;
 using SolbeVo.Method;
 using SolbeVo.Calibration;
 
 using LorsaRia;
-using LorsaRia.Evaluation;
 
 #endregion
 

@@ -286,5 +286,11 @@ namespace ChrReprocess2
             this.Size = new System.Drawing.Size(668, 424);
             this.ResumeLayout(false);
         }
+
+        /// <summary>The tool tip of a chromatogram point: its time and intensity.</summary>
+        private string _ChromatogramDisplay_PointEditEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            return curve[iPt].X.ToString("N3") + " min; " + curve[iPt].Y.ToString("N3");
+        }
     }
 }

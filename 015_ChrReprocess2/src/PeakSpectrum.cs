@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using SolbeVo;
 using SolbeVo.DADContainer;
 

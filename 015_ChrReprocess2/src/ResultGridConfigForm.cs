@@ -44,9 +44,13 @@ namespace ChrReprocess2 {
             _AvailableColumns.Add(new ColumnNameKey(rm.GetString("ResultGridColumnDeviationText"), "DeviationResult"));
 
             // Combo list order follows _AvailableColumns.
+            // All in one AddRange: under Mono, with EditOnEnter, a second single Add of a combo
+            // column's items throws.
+            List<object> Names = new List<object>();
             foreach (ColumnNameKey ck in _AvailableColumns) {
-                ColumnName.Items.Add(ck.ColumnName);
+                Names.Add(ck.ColumnName);
             }
+            ColumnName.Items.AddRange(Names.ToArray());
 
         }
 

@@ -1,3 +1,4 @@
+using ZedGraph;
 namespace ChrReprocess2
 {
 	partial class SearchForSpectraForm

@@ -1006,6 +1006,16 @@ namespace ChrReprocess2
         }
 
         /// <summary>
+        /// Compares over the whole common range, normalized at the wavelength of the reference's
+        /// point nNormIndex (as Transformation.GetNormIndex finds it).
+        /// </summary>
+        public static float CompareSpectrum(SearchSpectra Reference, SearchSpectra ComparedSpec, int nNormIndex)
+        {
+            float NormWave = Reference.XMin + (Reference.XMax - Reference.XMin) * nNormIndex / Math.Max(1, Reference.Data.Length - 1);
+            return CompareSpectrum(Reference, ComparedSpec, NormWave, -1f, -1f);
+        }
+
+        /// <summary>
         /// Resamples both spectra onto one shared grid before comparing. The grid covers the
         /// overlap of the two ranges, intersected with the custom window when both window values
         /// differ from -1. It uses two points per nm, e.g. an overlap of 200..400 gives 400 steps

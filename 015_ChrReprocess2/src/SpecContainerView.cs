@@ -8,7 +8,6 @@ namespace ChrReprocess2
     using System.Windows.Forms;
     using System.IO;
     using ZedGraph;
-    using EvtaVan.localhost;
     using SolbeVo;
     using SolbeVo.Method;
     using SolbeVo.DADContainer;
@@ -307,6 +306,12 @@ namespace ChrReprocess2
             this.SpectrumNotesGB.ResumeLayout(false);
             this.ResumeLayout(false);
 
+        }
+
+        /// <summary>The tool tip of a spectrum point: its wavelength and intensity.</summary>
+        private string _SpecView_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            return curve[iPt].X.ToString("N1") + " nm; " + curve[iPt].Y.ToString("N3");
         }
     }
 }
