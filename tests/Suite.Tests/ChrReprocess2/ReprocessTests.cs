@@ -194,6 +194,13 @@ namespace Suite.Tests.ChrReprocess2Tests
             Assert.Equal(grid.Rows[0].Cells[time].FormattedValue, lines[1].Split(';')[time]);
             string page = File.ReadAllText(html);
             Assert.Equal(1 + peaks, page.Split(new[] { "<tr>" }, StringSplitOptions.None).Length - 1);
+
+            // Chromatogram plus results: the page, its table and the picture beside it.
+            string both = Path.Combine(_Dir, "c.html");
+            ChromatogrammViewControl chrom = view.ChromatogrammViewControl;
+            ExportControl.ExportResultsToHTML(cfd, "Channel 1", chrom.ChromatogramData, view.CurrentMethod.Calc[0], chrom.Results, chrom.PeakArray, both);
+            Assert.Equal(1 + peaks, File.ReadAllText(both).Split(new[] { "<tr>" }, StringSplitOptions.None).Length - 1);
+            Assert.True(new FileInfo(Path.ChangeExtension(both, ".png")).Length > 0);
         }
 
         [Fact]
