@@ -8,6 +8,18 @@ namespace ChrReprocess2
     static class Program
     {
         /// <summary>
+        /// A user name or password from the command line: "%" stands for a space. LorsaRia and
+        /// MultiCalibView end each value with one "%", and ChrMethod sends "%" for an empty one,
+        /// so that an empty password is still an argument; that last "%" is dropped.
+        /// </summary>
+        static string LogInArgument(string Arg)
+        {
+            if (Arg.EndsWith("%"))
+                Arg = Arg.Substring(0, Arg.Length - 1);
+            return Arg.Replace("%", " ");
+        }
+
+        /// <summary>
         /// Der Haupteinstiegspunkt für die Anwendung.
         /// </summary>
         [STAThread]
@@ -75,7 +87,7 @@ namespace ChrReprocess2
                     bLoggedIn = true;
                     // Arguments cannot contain spaces, so "%" stands in for a space in user name
                     // and password, e.g. "lab%admin" becomes "lab admin".
-                    User = UserControl.AuthUser(Args[0].Replace("%", " "), Args[1].Replace("%", " "));
+                    User = UserControl.AuthUser(LogInArgument(Args[0]), LogInArgument(Args[1]));
                 }
                 else
                     bArgsLogIn = false;
@@ -113,7 +125,7 @@ namespace ChrReprocess2
                 if (Login == null)
                 {
                     Login = new EvtaVan.ChromLogIn();
-                    Login.Username = Args[0].Replace("%", " ");
+                    Login.Username = LogInArgument(Args[0]);
                 }
                 //Log in Dialog					
                 try
