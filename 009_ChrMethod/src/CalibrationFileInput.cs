@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
-using SolbeVo.Core;
 using SolbeVo.Method;
 using RALRONEX;
 using QuasaLix;

@@ -305,6 +305,17 @@ namespace ChrMethod
         }
 
         /// <summary>
+        /// The tooltip of a bar: its file, peak and value, e.g. "std1.cfd: Caffeine = 1520.4".
+        /// </summary>
+        private string Graph_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair p = curve[iPt];
+            string peak = pane.XAxis.Scale.TextLabels != null && iPt < pane.XAxis.Scale.TextLabels.Length ? pane.XAxis.Scale.TextLabels[iPt] : "";
+            string file = p.Tag is CalibrationFile ? System.IO.Path.GetFileName(((CalibrationFile)p.Tag).FileName) + ": " : "";
+            return file + peak + " = " + p.Y.ToString("0.###");
+        }
+
+        /// <summary>
         /// Null or empty names are skipped, so label indexes count only named peaks, not table
         /// rows.
         /// </summary>

@@ -518,6 +518,12 @@ namespace ChrMethod
             }
         }
 
+        /// <summary>Adds the file at the end of the group.</summary>
+        public void AddFile(CalibrationFile f)
+        {
+            AddFile(f, -1);
+        }
+
         public void AddFile(CalibrationFile f, int nPos)
         {
             // A position outside the list appends, so callers may pass any index.

@@ -20,6 +20,7 @@ using LicensData;
 
 using LorsaRia;
 using QuasaLix;
+using CustomDrawToolStrip = ChrSequence.CustomDrawToolStrip;
 
 namespace ChrMethod
 {

@@ -1202,6 +1202,7 @@ namespace ChrMethod
 			// EntryList
 			// 
 			this.EntryList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("EntryList.ImageStream")));
+			global::ChrMethod.Properties.Resources.FillBlank(this.EntryList, 7);
 			this.EntryList.TransparentColor = System.Drawing.Color.Transparent;
 			this.EntryList.Images.SetKeyName(0, "Update.png");
 			this.EntryList.Images.SetKeyName(1, "Calibration.png");
