@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using SolbeVo;
+using EvtaVan;
 using System.Drawing;
 using System.Xml;
 using System.Runtime.InteropServices;
