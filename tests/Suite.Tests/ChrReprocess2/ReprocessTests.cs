@@ -22,7 +22,7 @@ namespace Suite.Tests.ChrReprocess2Tests
     /// windows, on a data file of three peaks that each test makes in its own folder.
     /// </summary>
     [Collection("Windows Forms")]
-    public class ReprocessTests : IDisposable
+    public partial class ReprocessTests : IDisposable
     {
         readonly string _Dir = Path.Combine(Path.GetTempPath(), "Reprocess" + Guid.NewGuid().ToString("N"));
         readonly ChromUser _User = new ChromUser { Username = "Tester", Signum = "T.E.S.T." };
@@ -42,14 +42,15 @@ namespace Suite.Tests.ChrReprocess2Tests
         }
 
         /// <summary>A data file: method, chromatogram of three peaks on channel 1 (0.5, 1.0, 1.5 min), configuration, integrated once, audit trail.</summary>
-        string DataFile()
+        string DataFile(double noise = 0)
         {
+            Random random = new Random(7);
             string cfd = Path.Combine(_Dir, "run.cfd"), ccf = Path.Combine(_Dir, "i.ccf");
             MethodContainer method = new MethodContainer();
             method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
             method.Calc[0].CalcMethod = Calculation.PERCENT;
             Assert.Equal(0, method.Save(cfd, true, "ann"));
-            float[] data = Enumerable.Range(0, 1200).Select(i => (float)(100 * Math.Exp(-Math.Pow((i - 300) / 12.0, 2)) + 60 * Math.Exp(-Math.Pow((i - 600) / 15.0, 2)) + 35 * Math.Exp(-Math.Pow((i - 900) / 10.0, 2)))).ToArray();
+            float[] data = Enumerable.Range(0, 1200).Select(i => (float)(100 * Math.Exp(-Math.Pow((i - 300) / 12.0, 2)) + 60 * Math.Exp(-Math.Pow((i - 600) / 15.0, 2)) + 35 * Math.Exp(-Math.Pow((i - 900) / 10.0, 2)) + noise * (random.NextDouble() - 0.5))).ToArray();
             Assert.Equal(0, SolbeVo.Chromatogramm.ChromContainerControl.SaveChromato(100, 0f, 120f, "mV", 254f, 10f, 1, 0f, 1f, 1, 3, "S-17", 1f, 2.5f, 0f, 2, 0, data, data.Length, cfd, "ann"));
             ConfigurationFile config = new ConfigurationFile();
             config.CalculationSettings = new ConfigurationCalculationSettings();
