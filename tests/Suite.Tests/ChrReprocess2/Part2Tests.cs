@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ChrReprocess2;
 using SolbeVo.Chromatogramm;
+using SolbeVo.DADContainer;
 using Xunit;
 
 namespace Suite.Tests.ChrReprocess2Tests
@@ -38,6 +39,32 @@ namespace Suite.Tests.ChrReprocess2Tests
             Assert.True(after < before / 2, before + " -> " + after);
             Assert.Equal(audits + 1, Audit(view.LoadedTmpFile).Count);
             Assert.Contains(Results(view.LoadedTmpFile), r => Math.Abs(r.time - 0.5f) < 0.05f);
+        }
+
+        static double Gauss(double x, double mid, double width)
+        {
+            return Math.Exp(-Math.Pow((x - mid) / width, 2));
+        }
+
+        /// <summary>A DAD file of 200 slices (100 ms) and 50 diodes (200-298 nm): the sum of the given peaks, each a (slice, diode of its spectrum's maximum) pair.</summary>
+        static DADFile Dad(params int[][] peaks)
+        {
+            DADFile dad = new DADFile { m_nSpecNo = 50, m_nChromNo = 200, m_nSlirt = 100, m_fWStart = 200, m_fWEnd = 298, m_dP1 = 2 };
+            dad.m_DADData = new float[200, 50];
+            for (int t = 0; t < 200; t++)
+                for (int w = 0; w < 50; w++)
+                    dad.m_DADData[t, w] = (float)peaks.Sum(p => 100 * Gauss(t, p[0], 12) * Gauss(w, p[1], 6));
+            return dad;
+        }
+
+        [Fact]
+        public void PeakOfOneSpectrumIsPureOfTwoSpectraNot()
+        {
+            // The peak top at slice 100 (1/6 min), seen at 220 nm (diode 10).
+            double pure = new PeakPurity(1 / 6f, 220f, Dad(new[] { 100, 10 }), null, null).CalculatePurity();
+            double mixed = new PeakPurity(1 / 6f, 220f, Dad(new[] { 90, 10 }, new[] { 110, 35 }), null, null).CalculatePurity();
+            Assert.True(pure > 0.999, "pure: " + pure);
+            Assert.True(mixed < 0.95, "mixed: " + mixed);
         }
     }
 }
