@@ -184,9 +184,9 @@ namespace ChrReprocess2
                         else
                         {
                             stream.WriteLine(lineOld);
-                            // The new line's X comes from GetWaveFromDiode for si + 1, followed by
-                            // the value that did not fit.
-                            lineOld = ((int)DADView.PlotObj.GetWaveFromDiode(DAD, si + 1)).ToString() + " " + lineOutput;
+                            // The new line starts with the X of diode si, whose value did not fit
+                            // and follows it.
+                            lineOld = ((int)DADView.PlotObj.GetWaveFromDiode(DAD, si)).ToString() + " " + lineOutput;
                         }
                     }
                     // Writes the last line, which the loop never writes itself.

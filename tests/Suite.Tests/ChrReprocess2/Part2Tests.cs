@@ -66,5 +66,34 @@ namespace Suite.Tests.ChrReprocess2Tests
             Assert.True(pure > 0.999, "pure: " + pure);
             Assert.True(mixed < 0.95, "mixed: " + mixed);
         }
+
+        [Fact]
+        public void SpectrumExportedToJcampHoldsItsWavelengthsAndIntensities()
+        {
+            string cfd = DataFile();
+            DADFile dad = Dad(new[] { 100, 10 });
+            dad.m_nIMax = 100;
+            Assert.Equal(0, new SpectrumContainer { m_fRefTime = 1 / 6f, SpectrumNotes = "Top" }.Write(cfd, 1, "ann"));
+            ExportSpectraDialog dialog = new ExportSpectraDialog(cfd, dad, new SolbeVo.Documentation.DocContainerControl());
+            _Forms.Add(dialog);
+            Assert.Equal(1, dialog.SpectraCount);
+            Field<TextBox>(dialog, "DirectoryEB").Text = _Dir;
+            Call(dialog, "button1_Click", dialog, EventArgs.Empty);
+
+            string[] lines = File.ReadAllLines(Directory.GetFiles(_Dir, "Spectrum 1*").Single());
+            Func<string, string> value = key => lines.Single(l => l.StartsWith("##" + key + "=")).Substring(key.Length + 3).Trim();
+            Assert.Equal("Top", value("TITLE"));
+            Assert.Equal("50", value("NPOINTS"));
+            double yfactor = double.Parse(value("YFACTOR"), System.Globalization.CultureInfo.InvariantCulture);
+            int diode = 0;
+            foreach (string line in lines.SkipWhile(l => !l.StartsWith("##XYDATA")).Skip(1).TakeWhile(l => !l.StartsWith("##")))
+            {
+                int[] numbers = line.Split(' ').Select(int.Parse).ToArray();
+                Assert.Equal(200 + 2 * diode, numbers[0]);
+                foreach (int y in numbers.Skip(1))
+                    Assert.Equal(dad.m_DADData[100, diode++], y * yfactor, 3);
+            }
+            Assert.Equal(50, diode);
+        }
     }
 }
