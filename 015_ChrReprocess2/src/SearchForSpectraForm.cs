@@ -888,7 +888,9 @@ namespace ChrReprocess2
             {
                 foreach (String Extension in Extenstioins)
                 {
-                    files = Directory.GetFiles(dir, Extension);
+                    // The extension is matched without regard to case, as Windows does: Mono on
+                    // Linux would match "*.CFD" to upper-case names only.
+                    files = Array.FindAll(Directory.GetFiles(dir), f => f.EndsWith(Extension.Substring(1), StringComparison.OrdinalIgnoreCase));
                     foreach (String file in files)
                         FoundFiles.Add(file);
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using ChrReprocess2;
 using SolbeVo.Chromatogramm;
@@ -94,6 +95,33 @@ namespace Suite.Tests.ChrReprocess2Tests
                     Assert.Equal(dad.m_DADData[100, diode++], y * yfactor, 3);
             }
             Assert.Equal(50, diode);
+        }
+
+        [Fact]
+        public void SearchForSpectraFindsAmongThreeFilesTheOneThatMatches()
+        {
+            string root = Path.Combine(_Dir, "search");
+            Directory.CreateDirectory(root);
+            foreach (var file in new[] { Tuple.Create("a.cfd", 35), Tuple.Create("b.cfd", 10), Tuple.Create("c.cfd", 25) })
+            {
+                string cfd = Path.Combine(root, file.Item1);
+                Assert.Equal(0, Dad(new[] { 100, file.Item2 }).Save(cfd, 200, "ann"));
+                Assert.Equal(0, new SpectrumContainer { m_fRefTime = 1 / 6f, SpectrumNotes = file.Item1 }.Write(cfd, 1, "ann"));
+            }
+            DADFile reference = Dad(new[] { 100, 10 });
+            float[] spectrum = Enumerable.Range(0, 50).Select(w => reference.m_DADData[100, w]).ToArray();
+            SearchForSpectraForm form = new SearchForSpectraForm();
+            _Forms.Add(form);
+            form.Reference = new SearchForSpectraForm.SearchSpectra("ref.cfd", 1 / 6f, spectrum, 200, 2, 0, 0, 0);
+            form.GetType().GetField("_SearchRoot", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, root);
+            Assert.NotEqual(IntPtr.Zero, form.Handle);
+            Call(form, "StartSearchButt_Click", form, EventArgs.Empty);
+            System.Threading.Thread worker = Field<System.Threading.Thread>(form, "_BackgroundControler");
+            while (worker.IsAlive)
+                Application.DoEvents();
+
+            var matches = Field<DataGridView>(form, "MatchesDGV").Rows.Cast<DataGridViewRow>().Select(r => (SearchForSpectraForm.SearchSpectra)r.Tag).ToList();
+            Assert.Equal(new[] { "b.cfd" }, matches.Where(m => m.Match >= 0.9f).Select(m => Path.GetFileName(m.FileName)));
         }
     }
 }
