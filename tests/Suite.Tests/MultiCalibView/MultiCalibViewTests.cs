@@ -25,16 +25,7 @@ namespace MultiCalibViewTests
 
         string File(string name) { return Path.Combine(_Dir, name); }
 
-        static MethodContainer Method()
-        {
-            MethodContainer method = new MethodContainer();
-            method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
-            method.Calc[0].CalcMethod = Calculation.EXTERNAL_STANDARD;
-            CalculationPeakTableLine line = new CalculationPeakTableLine { timeStart = 1.5f, timeEnd = 2.5f, Peakname = "A", IsLineUsed = true };
-            line.amount = new List<float> { 1f, 2f, 4f };
-            method.Calc[0].PeakTable.Add(line);
-            return method;
-        }
+        static MethodContainer Method() => SolbeVoTests.CalibrationTests.Method();
 
         [Fact]
         public void ThreeLevelCalibrationShowsItsPointsAndExcludingOneRefits()

@@ -21,7 +21,8 @@ namespace SolbeVoTests
 
         string File(string name) { return Path.Combine(_Dir, name); }
 
-        static MethodContainer Method()
+        // A method with one external-standard peak "A" (1.5–2.5 min) calibrated on three levels 1, 2 and 4.
+        internal static MethodContainer Method()
         {
             MethodContainer method = new MethodContainer();
             method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
