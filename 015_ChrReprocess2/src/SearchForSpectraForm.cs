@@ -888,7 +888,9 @@ namespace ChrReprocess2
             {
                 foreach (String Extension in Extenstioins)
                 {
-                    files = Directory.GetFiles(dir, Extension);
+                    // The extension is matched without regard to case, as Windows does: Mono on
+                    // Linux would match "*.CFD" to upper-case names only.
+                    files = Array.FindAll(Directory.GetFiles(dir), f => f.EndsWith(Extension.Substring(1), StringComparison.OrdinalIgnoreCase));
                     foreach (String file in files)
                         FoundFiles.Add(file);
                 }
@@ -1003,6 +1005,16 @@ namespace ChrReprocess2
             Image Spectrum = Pane.GetImage();
             NewRow.Cells["SpectrumColumn"].Value = Spectrum;
             MatchesDGV.Sort(MatchColumn, ListSortDirection.Descending);
+        }
+
+        /// <summary>
+        /// Compares over the whole common range, normalized at the wavelength of the reference's
+        /// point nNormIndex (as Transformation.GetNormIndex finds it).
+        /// </summary>
+        public static float CompareSpectrum(SearchSpectra Reference, SearchSpectra ComparedSpec, int nNormIndex)
+        {
+            float NormWave = Reference.XMin + (Reference.XMax - Reference.XMin) * nNormIndex / Math.Max(1, Reference.Data.Length - 1);
+            return CompareSpectrum(Reference, ComparedSpec, NormWave, -1f, -1f);
         }
 
         /// <summary>
