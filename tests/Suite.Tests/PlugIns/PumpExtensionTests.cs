@@ -114,7 +114,8 @@ namespace Suite.Tests.PlugIns
                 Application.Idle += idle;
                 bar.Items.OfType<ToolStripButton>().Single(b => b.Text == "Set flow").PerformClick();
             }
-            Assert.Equal(2.5f, NextStatus()[1]);
+            // A poll already under way may still answer the old flow: the next polls must show 2.5.
+            Assert.True(Wait(() => Statuses.TryDequeue(out float[] s) && s[1] == 2.5f, 12), "no status with flow 2.5");
             Assert.Contains(Audit, a => a.Contains("2.50") || a.Contains("2,50"));
         }
 
