@@ -288,7 +288,7 @@ namespace JalmeLin
             switch (t)
             {
                 case ProgrammShortCut.Typ.Runtime: OpenProgramm("ChrRuntime.exe", _Instrument, u, p, FileName); break;
-                case ProgrammShortCut.Typ.Method: OpenProgramm("ChrMethod.exe", FileName, u, p, _Instrument); break;
+                case ProgrammShortCut.Typ.Method: OpenProgramm("ChrMethod.exe", _Instrument, u, p, FileName); break;
                 case ProgrammShortCut.Typ.Reprocess: OpenProgramm("ChrReprocess2.exe", u, p, FileName); break;
                 case ProgrammShortCut.Typ.ReportEditor: OpenProgramm("BraleTor.exe", u, p, _Instrument); break;
                 case ProgrammShortCut.Typ.Skin: OpenProgramm("CalteBex.exe", u, p); break;

@@ -95,7 +95,8 @@ namespace Suite.Tests.JalmeLinTests
                 nav.Refresh();   // the drop target is taken when the dragged file is drawn
                 nav.Mouse("up", nav.MethodButton);
                 Assert.Single(nav.Started);
-                Assert.StartsWith("ChrMethod.exe \"" + met.Replace(" ", "%") + "\" \"Tess%Ter\" \"pw%1\"", nav.Started[0]);
+                // ChrMethod reads the instrument (none chosen here), the user and the method to open.
+                Assert.Equal("ChrMethod.exe \"%\" \"Tess%Ter\" \"pw%1\" \"" + met.Replace(" ", "%") + "\"", nav.Started[0]);
             }
         }
 
