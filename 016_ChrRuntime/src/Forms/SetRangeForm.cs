@@ -1,25 +1,17 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ChrRuntime
 {
-    /// <summary>The intensity range of an acquisition window; Tag is the AquiForm whose range is shown first.</summary>
-    public class SetRangeForm : Form
+    /// <summary>The intensity range of an acquisition window (the dialog of SimpleIntensityDlg); Tag is the AquiForm whose range is shown first.</summary>
+    public class SetRangeForm : SimpleIntensityDlg
     {
-        private Label MinLBL;
-        private NumericUpDown MinNUD;
-        private Label MaxLBL;
-        private NumericUpDown MaxNUD;
-        private Button OkButt;
-        private Button CancelButt;
-
         public float vMin;
         public float vMax;
 
         public SetRangeForm()
         {
-            InitializeComponent();
+            Text = "Set Range";
         }
 
         protected override void OnLoad(EventArgs e)
@@ -29,67 +21,16 @@ namespace ChrRuntime
             {
                 float fWnd = 0;
                 ((AquiForm)Tag).GetRange(ref vMin, ref vMax, ref fWnd);
-                MinNUD.Value = (decimal)Math.Max((float)MinNUD.Minimum, Math.Min((float)MinNUD.Maximum, vMin));
-                MaxNUD.Value = (decimal)Math.Max((float)MaxNUD.Minimum, Math.Min((float)MaxNUD.Maximum, vMax));
+                Min = Math.Max(-1000000f, Math.Min(1000000f, vMin));
+                Max = Math.Max(-1000000f, Math.Min(1000000f, vMax));
             }
         }
 
-        private void OnOk(object sender, EventArgs e)
+        protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            if (MaxNUD.Value <= MinNUD.Value)
-            {
-                MessageBox.Show(this, "The maximum must be above the minimum.", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
-            }
-            vMin = (float)MinNUD.Value;
-            vMax = (float)MaxNUD.Value;
-            DialogResult = DialogResult.OK;
-        }
-
-        private void InitializeComponent()
-        {
-            MinLBL = new Label();
-            MinNUD = new NumericUpDown();
-            MaxLBL = new Label();
-            MaxNUD = new NumericUpDown();
-            OkButt = new Button();
-            CancelButt = new Button();
-            SuspendLayout();
-            MaxLBL.Text = "Maximum:";
-            MaxLBL.Location = new Point(12, 15);
-            MaxLBL.Size = new Size(70, 20);
-            MaxNUD.Location = new Point(88, 12);
-            MaxNUD.Size = new Size(110, 20);
-            MinLBL.Text = "Minimum:";
-            MinLBL.Location = new Point(12, 43);
-            MinLBL.Size = new Size(70, 20);
-            MinNUD.Location = new Point(88, 40);
-            MinNUD.Size = new Size(110, 20);
-            foreach (NumericUpDown n in new NumericUpDown[] { MinNUD, MaxNUD })
-            {
-                n.DecimalPlaces = 2;
-                n.Minimum = -1000000;
-                n.Maximum = 1000000;
-            }
-            OkButt.Text = "OK";
-            OkButt.Location = new Point(42, 75);
-            OkButt.Size = new Size(75, 23);
-            OkButt.Click += OnOk;
-            CancelButt.Text = "Cancel";
-            CancelButt.DialogResult = DialogResult.Cancel;
-            CancelButt.Location = new Point(123, 75);
-            CancelButt.Size = new Size(75, 23);
-            ClientSize = new Size(212, 110);
-            Controls.AddRange(new Control[] { MaxLBL, MaxNUD, MinLBL, MinNUD, OkButt, CancelButt });
-            AcceptButton = OkButt;
-            CancelButton = CancelButt;
-            Text = "Set Range";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ResumeLayout(false);
+            vMin = Min;
+            vMax = Max;
+            base.OnFormClosed(e);
         }
     }
 }
