@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using SolbeVo.Chromatogramm;
 
@@ -85,7 +86,7 @@ namespace ChrReprocess2
         /// <summary>
         /// Transforms a copy of the view's chromatogram, saves it into the view's file in place of
         /// the channel's data and reintegrates. Arithmetic opens ChromatogramArithmetic, whose
-        /// result is kept only when it closes with OK.
+        /// result is kept only when it closes with OK, in this channel or in a new one.
         /// </summary>
         private void OnApplyClicked(object sender, EventArgs e)
         {
@@ -120,6 +121,16 @@ namespace ChrReprocess2
                         if (dialog.ShowDialog(this) != DialogResult.OK || dialog.Result == null)
                             return;
                         Chrom = dialog.Result;
+                        if (dialog.SaveTyp == ChromatogramArithmetic.SaveType.NewChannel)
+                        {
+                            // The result goes into the channel after the file's highest one; the
+                            // reloaded view lists it, as with a chromatogram taken from the DAD data.
+                            Chrom.Header.channel = (uint)(SolbeVo.FileIOWrapped.History(_FileName, SolbeVo.FileIOWrapped.CHROMATOGRAMM).Max(h => (int)h.unAffiliation) + 1);
+                            _ChromView.UpdateChromatogram(Chrom, true);
+                            _FileControl.Reload(true);
+                            _FileControl.MarkedAsChanged = true;
+                            return;
+                        }
                     }
                     break;
             }
