@@ -85,7 +85,7 @@ namespace ChrReprocess2
                 Args += "\"" + LoggedUser.Username.Replace(" ", "%") + "\" ";
                 Args += "\"" + LoggedUser.Password.Replace(@" ", @"%") + @"""";
 
-                System.Diagnostics.Process.Start(Application.StartupPath + @"\ChrCalib.exe", Args);
+                System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "ChrCalib.exe"), Args);
             }
             catch (Exception ex)
             {

@@ -43,6 +43,9 @@ namespace MultiCalibView.SeriesOverview
             Files.Sort(delegate(string a, string b) { return System.IO.File.GetLastWriteTime(a).CompareTo(System.IO.File.GetLastWriteTime(b)); });
             foreach (string f in Files)
             {
+                // "~run.cfd" is the flag file of an opened run (SolbeVo's FlagFile), not a run.
+                if (Path.GetFileName(f).StartsWith("~"))
+                    continue;
                 ListViewItem item = new ListViewItem(Path.GetFileName(f)) { Tag = f };
                 try
                 {
