@@ -123,5 +123,59 @@ namespace Suite.Tests.ChrReprocess2Tests
             var matches = Field<DataGridView>(form, "MatchesDGV").Rows.Cast<DataGridViewRow>().Select(r => (SearchForSpectraForm.SearchSpectra)r.Tag).ToList();
             Assert.Equal(new[] { "b.cfd" }, matches.Where(m => m.Match >= 0.9f).Select(m => Path.GetFileName(m.FileName)));
         }
+
+        [Fact]
+        public void ArithmeticResultSavedInANewChannelLeavesTheCurrentOne()
+        {
+            string cfd = DataFile(), other = Path.Combine(_Dir, "other.cfd");
+            float[] peak = Enumerable.Range(0, 1200).Select(i => (float)(50 * Gauss(i, 150, 10))).ToArray();
+            Assert.Equal(0, ChromContainerControl.SaveChromato(100, 0f, 60f, "mV", 254f, 10f, 1, 0f, 1f, 1, 4, "S-18", 1f, 2.5f, 0f, 2, 0, peak, peak.Length, other, "ann"));
+            FileViewControl view = Open(cfd);
+            float[] before = ChromContainerControl.LoadChromato(view.LoadedTmpFile, 1).Data;
+            TransformationToolBarForm toolbar = new TransformationToolBarForm();
+            _Forms.Add(toolbar);
+            toolbar.SetView(view, view.ChromatogrammViewControl, view.LoadedTmpFile);
+            Field<ComboBox>(toolbar, "TransformationCB").SelectedIndex = 6;
+
+            // The dialog asks for the second chromatogram, previews the sum and is left by "Save In
+            // New Channel"; a dialog still open after 10 s is closed, so the test cannot wait.
+            int ticks = 0;
+            using (Timer t = new Timer { Interval = 200 })
+            {
+                t.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().Last();
+                    if (f.GetType().Name == "FileListForm")
+                    {
+                        Field<TextBox>(f, "_FileName").Text = other;
+                        Field<Button>(f, "_Open").PerformClick();
+                    }
+                    else if (f is ChromatogramArithmetic && ((ChromatogramArithmetic)f).Result != null)
+                        Field<Button>(f, "SaveInNewChannelButt").PerformClick();
+                    else if (++ticks > 50 && f.Modal)
+                        f.Close();
+                };
+                t.Start();
+                Call(toolbar, "OnApplyClicked", toolbar, EventArgs.Empty);
+            }
+
+            Assert.Equal(before, ChromContainerControl.LoadChromato(view.LoadedTmpFile, 1).Data);
+            float[] sum = ChromContainerControl.LoadChromato(view.LoadedTmpFile, 2).Data;
+            Assert.Equal(before.Zip(peak, (a, b) => a + b), sum);
+            Assert.Contains(Nodes(Field<TreeView>(view, "ContainerDataSelection")), n => n.Text.StartsWith("Chromatogram 2"));
+        }
+
+        [Fact]
+        public void SeriesOverviewListsTheRunsOfTheFolderButNotTheFlagFileOfAnOpenedOne()
+        {
+            string cfd = DataFile();
+            Open(cfd);
+            Assert.True(File.Exists(Path.Combine(_Dir, "~run.cfd")));
+            MultiCalibView.SeriesOverview.SeriesOverview series = new MultiCalibView.SeriesOverview.SeriesOverview(cfd);
+            _Forms.Add(series);
+            ListView runs = Field<ListView>(series, "_Runs");
+            Assert.Equal(new[] { "run.cfd" }, runs.Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal("S-17", runs.Items[0].SubItems[1].Text);
+        }
     }
 }
