@@ -273,6 +273,16 @@ namespace ChrCalib
             Typ.Items.Add(rm.GetString("TypeItemCompare"));
             Typ.Items.Add(rm.GetString("TypeItemDataConversion"));
             Typ.Items.Add(rm.GetString("TypeItemScatterCalculation"));
+
+            // Mono's grid never raises CellParsing; its CellValidating comes at the same step of
+            // committing an edit, with the new value, while the cell still holds the old one.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                SummaryDGV.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
+                {
+                    OnSummaryTableParse(sender, new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, e.FormattedValue, typeof(string), null));
+                };
+            }
         }
         #endregion
 

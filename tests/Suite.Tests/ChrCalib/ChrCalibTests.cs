@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using ChrCalib;
+using EvtaVan;
 using SolbeVo.AuditTrail;
 using SolbeVo.Chromatogramm;
 using SolbeVo.ConfigFileContainer;
@@ -12,6 +15,7 @@ using SolbeVo.Peak;
 using SolbeVo.PeakDataControl;
 using SolbeVo.SummaryReport;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace ChrCalibTests
 {
@@ -104,6 +108,87 @@ namespace ChrCalibTests
             Assert.Contains("a", lines[0][1]);
             Assert.Contains("b", lines[0][2]);
             Assert.Equal(Results(files[1])[0].Area, float.Parse(lines[1][2], System.Globalization.CultureInfo.InvariantCulture), 1);
+        }
+
+        /// <summary>Presses the named button of each open form of the given type (the form's own, or a message box's OK), from a timer in its modal loop.</summary>
+        static Timer Press(string formType, string button)
+        {
+            Timer t = new Timer { Interval = 150 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
+                {
+                    Button b = f.Controls.OfType<Button>().FirstOrDefault(c => c.Name == button || c.Text.Replace("&", "") == "OK");
+                    if (b != null && (f.GetType().Name == formType || f.GetType().Name.Contains("MessageBox")))
+                    {
+                        // Clicked after this tick returns: the timer ticks no more while its handler runs, and a click may open the next box.
+                        f.BeginInvoke((Action)b.PerformClick);
+                        return;
+                    }
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact]
+        public void AverageCalibrationJobWritesTheAveragedResponseIntoTheMethod()
+        {
+            string[] files = { DataFile("a.cfd", 100f), DataFile("b.cfd", 60f), DataFile("c.cfd", 80f) };
+            string met = File("cal.met");
+            Assert.Equal(0, Method().Save(met, true, "ann"));
+            new JobExecuter(files.Select(f => new JobLine { Typ = WizzardTyp.Reintegration, Filename = f }).ToList(), null, false, "ann").Execute(null);
+
+            using (Press("MultiCalibResults", "SaveButton"))
+                new JobExecuter(files.Select(f => new JobLine { Typ = WizzardTyp.Average, Filename = f, Method = met }).ToList(), null, false, "ann").Execute(null);
+
+            // The response of each file is amount / area; the average is their harmonic mean.
+            float[] areas = files.Select(f => Results(f).First(r => r.time > 1.9f && r.time < 2.1f).Area).ToArray();
+            MethodContainer saved = new MethodContainer();
+            Assert.Equal(0, saved.Load(met));
+            Assert.Equal(MethodContainer.CALIBRATION_AVERAGE, saved.Calibration);
+            Assert.Equal(3 * 2f / areas.Sum(), saved.Calc[0].PeakTable[0].response[1], 6);
+        }
+
+        static object Member(object o, string name, params object[] args)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo field = o.GetType().GetField(name, all);
+            return field != null ? field.GetValue(o) : o.GetType().GetMethod(name, all).Invoke(o, args);
+        }
+
+        [Fact]
+        public void WeightEditedInTheJobListIsWrittenIntoTheFileHeaderWithAnAuditEntry()
+        {
+            string cfd = DataFile("a.cfd", 100f);
+            int audits = AuditCount(cfd);
+            using (Form owner = new Form())
+            using (Press(null, "OK"))   // the box that no report templates are here, and any failure
+            {
+                WizardSheetControler wizard = new WizardSheetControler(new ChromUser { Username = "ann" }, owner, null);
+                owner.Controls.Add(wizard);
+                owner.Show();
+                // What the wizard does on reaching the job list: one line per chosen file, with its sample data.
+                wizard.GetType().GetField("Files", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, new[] { cfd });
+                Member(wizard, "CreateJoblist");
+                SummarySheet sheet = (SummarySheet)Member(wizard, "SummarySheet");
+                sheet.JobListTable = (List<JobLine>)Member(wizard, "JobList");
+
+                DataGridView grid = (DataGridView)Member(sheet, "SummaryDGV");
+                Assert.Equal(2.5f.ToString(), grid[7, 0].Value);
+                grid.CurrentCell = grid[7, 0];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = 1.25f.ToString();
+                Assert.True(grid.EndEdit());
+                wizard.Finisch();
+            }
+
+            string id = null; float weight = 0f, istd = 0f, factor = 0f; int level = 0; ushort a = 0, b = 0;
+            Assert.Equal(0, ChromContainerControl.GetChromHeaderSampleData(cfd, ref id, ref weight, ref istd, ref factor, ref level, ref a, ref b));
+            Assert.Equal(1.25f, weight);
+            Assert.Equal("S-17", id);
+            Assert.Equal(2, level);
+            Assert.Equal(audits + 1, AuditCount(cfd));
         }
     }
 }
