@@ -387,7 +387,7 @@ namespace ChrCalib
                     line = int.Parse((string)SummaryDGV[0, row].Value);
                     // The cell holds only a file name. The full path is rebuilt under the startup
                     // folder's System\templates.
-                    job.Report = Application.StartupPath + "\\System\\templates\\" + (string)SummaryDGV[1, row].Value;
+                    job.Report = Application.StartupPath + "\\System\\Templates\\" + (string)SummaryDGV[1, row].Value;
                     DataGridViewComboBoxCell typCell = (DataGridViewComboBoxCell)SummaryDGV[2, row];
                     for (int t = 0; t < typCell.Items.Count; t++)
                     {

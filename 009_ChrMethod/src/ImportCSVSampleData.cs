@@ -92,7 +92,7 @@ namespace ChrMethod
 
             // Report templates are the *.cps files in System\templates under the application
             // folder.
-            FillReportComboBoxes(Application.StartupPath + "\\System\\templates\\", "*.cps");
+            FillReportComboBoxes(Application.StartupPath + "\\System\\Templates\\", "*.cps");
         }
 
         private void OnSetColumnStatus(object sender, EventArgs e)

@@ -2089,7 +2089,7 @@ namespace QuasaLix
                     {
                         try
                         {
-                            _BackgroundImage = Image.FromFile(Application.StartupPath + "\\System\\templates\\" + Path.GetFileName(_BackgroundImageLocation));
+                            _BackgroundImage = Image.FromFile(Application.StartupPath + "\\System\\Templates\\" + Path.GetFileName(_BackgroundImageLocation));
                         }
                         catch (Exception e2)
                         {

@@ -29,7 +29,7 @@ namespace ChrRuntime
         public const int RemoteCommandTooltipDeleay = 4000;
         public const string FileExtenstion = "cfd";
         public const int MaxRecentFileList = 4;
-        public const string TemplatesSubDirectory = "\\system\\templates\\";
+        public const string TemplatesSubDirectory = "\\System\\Templates\\";
         public const float DADSpecEmissionMin = 0f;
         public const float DADSpecEmissionMax = 65536f;
         public const string DADLampShutterProgramName = "ChrDADLamp.exe";

@@ -769,7 +769,7 @@ namespace ChrSequence
 
             // Report templates are looked up with the pattern *.cps in the System\templates folder
             // under the start-up path.
-            FillReportComboBoxes(Application.StartupPath + "\\System\\templates\\", "*.cps");
+            FillReportComboBoxes(Application.StartupPath + "\\System\\Templates\\", "*.cps");
         }
 
         #endregion
