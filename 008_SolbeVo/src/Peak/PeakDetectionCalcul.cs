@@ -28,8 +28,8 @@ namespace SolbeVo.Peak
 
 		/// <summary>
 		/// Fits a parabola (least squares) to the points from FitStart to FitEnd and integrates it above the
-		/// current baseline (m_slope, m_intcpt) over the points from AreaStart to AreaEnd, in either order;
-		/// also gives the parabola's highest point there.
+		/// current baseline (m_slope, m_intcpt) over the fitted points and AreaStart to AreaEnd, in either order
+		/// (the callers pass one point there, the baseline end of the shoulder); also gives the parabola's highest point there.
 		/// </summary>
 		private unsafe ParabolicResult ParabolicArea(uint FitStart, uint FitEnd, uint AreaStart, uint AreaEnd)
 		{
@@ -50,7 +50,7 @@ namespace SolbeVo.Peak
 			}
 			double[] c = SolveParabola(m);
 			ParabolicResult result = new ParabolicResult();
-			uint from = Math.Min(AreaStart, AreaEnd), to = Math.Min(Math.Max(AreaStart, AreaEnd), PointCount - 1u);
+			uint from = Math.Min(first, Math.Min(AreaStart, AreaEnd)), to = Math.Max(last, Math.Min(Math.Max(AreaStart, AreaEnd), PointCount - 1u));
 			for (uint point = from; point < to; point++)
 			{
 				double x = (double)point - first;

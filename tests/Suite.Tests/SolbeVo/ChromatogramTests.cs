@@ -85,6 +85,28 @@ namespace SolbeVoTests
         }
 
         [Fact]
+        public void IntegrationMeasuresATrailingShoulderWithinItsOwnBounds()
+        {
+            string cfd = File("s.cfd");
+            MethodContainer method = new MethodContainer();
+            method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
+            method.ChannelConfig[0].SliceWidth = 100;
+            Assert.Equal(0, method.Save(cfd, true, "ann"));
+            Assert.Equal(0, Save(cfd, 1, Peaks(2f, 100f, 2.35f, 5f)));
+            PeakIntegrationDefaults defaults = new PeakIntegrationDefaults { SlopeSensitivity = 20f, MaxBaselineLevel = 5f, SkimRatio = 10f, PeakParameter = 7f };
+
+            Assert.Equal(0u, new PeakDataContainer(cfd, File("none.ccf")).DoIntegration(defaults, "ann"));
+
+            List<ResultEntry> results = new List<ResultEntry>();
+            Assert.Equal(0, new PeakDataContainer(cfd, "").LoadResults(ref results, 1));
+            Assert.Equal(2, results.Count);
+            ResultEntry shoulder = results[1];
+            Assert.InRange(shoulder.time, shoulder.PeakStart, shoulder.PeakEnd);
+            Assert.InRange(shoulder.Height, 1f, 10f);
+            Assert.True(shoulder.Area > 0f);
+        }
+
+        [Fact]
         public void ChromatogramExportedAsTextHoldsItsPoints()
         {
             string cfd = File("t.cfd"), txt = File("t.txt");
