@@ -42,15 +42,21 @@ namespace ChrReprocess2
             GroupBox Group = new GroupBox();
             Group.Text = Title;
             Group.Bounds = new Rectangle(6, y, 288, 70);
-            Min = NewValue(new Point(8, 18));
-            Max = NewValue(new Point(100, 18));
+            Label MinLabel = new Label();
+            MinLabel.Text = rm.GetString("Minimum");
+            MinLabel.Bounds = new Rectangle(8, 16, 86, 16);
+            Label MaxLabel = new Label();
+            MaxLabel.Text = rm.GetString("Maximum");
+            MaxLabel.Bounds = new Rectangle(100, 16, 86, 16);
+            Min = NewValue(new Point(8, 34));
+            Max = NewValue(new Point(100, 34));
             Auto = new CheckBox();
             Auto.Text = rm.GetString("AutoScale");
-            Auto.Bounds = new Rectangle(196, 18, 88, 22);
+            Auto.Bounds = new Rectangle(196, 33, 88, 22);
             NumericUpDown MinBox = Min, MaxBox = Max;
             CheckBox AutoBox = Auto;
             Auto.CheckedChanged += delegate { MinBox.Enabled = MaxBox.Enabled = !AutoBox.Checked; };
-            Group.Controls.AddRange(new Control[] { Min, Max, Auto });
+            Group.Controls.AddRange(new Control[] { MinLabel, Min, MaxLabel, Max, Auto });
             Controls.Add(Group);
         }
 
