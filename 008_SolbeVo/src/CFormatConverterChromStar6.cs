@@ -30,7 +30,7 @@ namespace SolbeVo
             File.Delete(DestFile);
             if (FileIOWrapped.NewCStarFile(DestFile) != 0)
                 return 1;
-            return FileIOWrapped.SaveCStarData(DestFile, data, (uint)FileIOWrapped.CHROMATOGRAMM, 0, Username ?? "", "ChromStar 6 import", channel) ? 0 : 1;
+            return FileIOWrapped.SaveCStarData(DestFile, data, (uint)FileIOWrapped.CHROMATOGRAMM, 0, Username ?? "", "Version 6 import", channel) ? 0 : 1;
         }
 
         public static int Ch6DADToChr7DAD(string SourceFile, string DestFile)
@@ -62,7 +62,7 @@ namespace SolbeVo
             dad.m_nIMin = (int)Math.Floor(min);
             dad.m_nIMax = (int)Math.Ceiling(max);
             File.Delete(DestFile);
-            return dad.Save(DestFile, nChrom, "ChromStar 6 import");
+            return dad.Save(DestFile, nChrom, "Version 6 import");
         }
     }
 }

@@ -127,7 +127,7 @@ namespace ChrRuntime
         private void OnRescueBaselineDataClicked(object sender, EventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog();
-            dlg.Filter = "ChromStar (*.cfd)|*.cfd";
+            dlg.Filter = "Data files (*.cfd)|*.cfd";
             dlg.FileName = "Baseline_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".cfd";
             if (dlg.ShowDialog(this) != DialogResult.OK)
                 return;

@@ -223,7 +223,7 @@ namespace ChrSequence
             this.MainMenuStrip = this.MainMenu;
             this.Name = "MainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "ChromStar Sequence";
+            this.Text = "Sequence";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
             this.MainMenu.ResumeLayout(false);
             this.MainMenu.PerformLayout();

@@ -14,7 +14,7 @@ namespace SolbeVo.Configuration
             oXmlDocument.Load(FileName);
             XmlElement root = oXmlDocument["ChromStarConfiguration"];
             if (root == null)
-                throw new Exception("No ChromStar configuration: " + FileName);
+                throw new Exception("No instrument configuration: " + FileName);
 
             XmlNode node;
             if ((node = root["View"]) != null)

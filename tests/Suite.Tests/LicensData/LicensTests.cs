@@ -41,7 +41,7 @@ namespace LicensData.Tests
         public void AFileThatIsNoValidLicenceLeavesTheDemoVersion()
         {
             string dir = NewFolder();
-            string file = Path.Combine(dir, "ChromStar.lns");
+            string file = Path.Combine(dir, "instrument.lns");
             File.WriteAllText(file, "not a licence");
             Licens update = new Licens();
             update.Load(file);

@@ -122,7 +122,7 @@ namespace SolbeVoTests
         }
 
         [Fact]
-        public void ChromStar6ChromatogramAndDADFilesImport()
+        public void Version6ChromatogramAndDADFilesImport()
         {
             string cfd = File("s.cfd"), sli = File("old.sli"), dad = File("old.dad"), back = File("old.cfd");
             Save(cfd, 3, new float[] { 1f, 2f, 4f });
