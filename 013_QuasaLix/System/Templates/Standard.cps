@@ -289,7 +289,7 @@
           <SumCalculation>false</SumCalculation>
         </Column>
         <Column>
-          <Text>Asymetry</Text>
+          <Text>Asymmetry</Text>
           <Width>20</Width>
           <DataColumnIndex>9</DataColumnIndex>
           <Format>N2</Format>
@@ -395,7 +395,7 @@
       <DeviationMaxFill>-1</DeviationMaxFill>
       <DeviationOKFill>-1</DeviationOKFill>
       <CalculationMethod>Calculation method</CalculationMethod>
-      <CalibrationTyp>Calibration typ</CalibrationTyp>
+      <CalibrationTyp>Calibration type</CalibrationTyp>
       <HeaderRowHeight>6</HeaderRowHeight>
       <HeaderGridMargin>5</HeaderGridMargin>
       <ResultHeaderXOffset>0</ResultHeaderXOffset>
