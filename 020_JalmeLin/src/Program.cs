@@ -51,23 +51,31 @@ namespace JalmeLin
             if (UserAdmin.GetSecurityLevel() == UserCtrl.ChrSecurityLevel.GLP)
                 UserCtrl.StartAutoLock();
 
+            // Shows the log-in dialog once: OK authenticates (User stays null for a wrong password);
+            // Cancel or an error returns false, which ends the log-in.
+            bool ShowLogIn()
+            {
+                try
+                {
+                    if (Dlg.ShowDialog() == DialogResult.OK)
+                    {
+                        User = UserAdmin.AuthUser(Dlg.Username, Dlg.Passwort);
+                        return true;
+                    }
+                }
+                catch (Exception Ex)
+                {
+                    MessageBox.Show(Ex.Message, "Administration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                return false;
+            }
+
             if (Args.Length > 1)
                 User = UserAdmin.AuthUser(Args[0].Replace("%", " "), Args[1].Replace("%", " "));
             else
             {
                 Dlg = new ChromLogIn();
-                try
-                {
-                    if (Dlg.ShowDialog() == DialogResult.OK)
-                        User = UserAdmin.AuthUser(Dlg.Username, Dlg.Passwort);
-                    else
-                        DialogOK = false;
-                }
-                catch (Exception Ex)
-                {
-                    MessageBox.Show(Ex.Message, "Administration", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    DialogOK = false;
-                }
+                DialogOK = ShowLogIn();
             }
             while (User == null && DialogOK)
             {
@@ -77,18 +85,7 @@ namespace JalmeLin
                     Dlg = new ChromLogIn();
                     Dlg.Username = Args[0].Replace("%", " ");
                 }
-                try
-                {
-                    if (Dlg.ShowDialog() == DialogResult.OK)
-                        User = UserAdmin.AuthUser(Dlg.Username, Dlg.Passwort);
-                    else
-                        DialogOK = false;
-                }
-                catch (Exception Ex)
-                {
-                    MessageBox.Show(Ex.Message, "Administration", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    DialogOK = false;
-                }
+                DialogOK = ShowLogIn();
             }
             if (User != null)
             {
