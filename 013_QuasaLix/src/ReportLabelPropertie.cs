@@ -140,21 +140,27 @@ namespace QuasaLix
     /// </summary>
     public class SpectrumNoticeLabelPropertie : ReportLabelPropertie
     {
-        private TabPage SpectrumPage;
         private NumericUpDown SpectrumNUD;
 
         public SpectrumNoticeLabelPropertie()
         {
-            SpectrumPage = new TabPage();
+            SpectrumNUD = AddSpectrumPage(PropertieTab, 15);
+        }
+
+        /// <summary>Adds the "Spectrum" page with the spectrum number box (0 to Maximum) to a dialog's tabs.</summary>
+        internal static NumericUpDown AddSpectrumPage(TabControl Tabs, int Maximum)
+        {
+            TabPage SpectrumPage = new TabPage();
             SpectrumPage.Text = "Spectrum";
             Label l = new Label();
             l.Text = "Spectrum";
             l.Bounds = new Rectangle(8, 12, 100, 20);
-            SpectrumNUD = new NumericUpDown();
+            NumericUpDown SpectrumNUD = new NumericUpDown();
             SpectrumNUD.Bounds = new Rectangle(110, 10, 60, 21);
-            SpectrumNUD.Maximum = 15;
+            SpectrumNUD.Maximum = Maximum;
             SpectrumPage.Controls.AddRange(new Control[] { l, SpectrumNUD });
-            PropertieTab.TabPages.Add(SpectrumPage);
+            Tabs.TabPages.Add(SpectrumPage);
+            return SpectrumNUD;
         }
 
         public DockableLabelValue DockValue
@@ -174,21 +180,11 @@ namespace QuasaLix
     /// </summary>
     public class ReportSpectrumParameterPropertie : ReportLabelGridPropertie
     {
-        private TabPage SpectrumPage;
         private NumericUpDown SpectrumNUD;
 
         public ReportSpectrumParameterPropertie()
         {
-            SpectrumPage = new TabPage();
-            SpectrumPage.Text = "Spectrum";
-            Label l = new Label();
-            l.Text = "Spectrum";
-            l.Bounds = new Rectangle(8, 12, 100, 20);
-            SpectrumNUD = new NumericUpDown();
-            SpectrumNUD.Bounds = new Rectangle(110, 10, 60, 21);
-            SpectrumNUD.Maximum = 20;
-            SpectrumPage.Controls.AddRange(new Control[] { l, SpectrumNUD });
-            PropertieTab.TabPages.Add(SpectrumPage);
+            SpectrumNUD = SpectrumNoticeLabelPropertie.AddSpectrumPage(PropertieTab, 20);
         }
 
         public int SpectrumNo
