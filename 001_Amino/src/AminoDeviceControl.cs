@@ -271,30 +271,12 @@ namespace Amino
                 // The handler runs on a serial-port worker thread, so the queue is also driven
                 // from that thread.
                 _ComPort.DataReceived += new SerialDataReceivedEventHandler(OnIncommingComData);
-                // Mono's SerialPort never raises DataReceived: there a reader thread hands the
-                // answers on.
-                if (Type.GetType("Mono.Runtime") != null)
-                    new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start(_ComPort);
+                ChrPlug.SerialPortReader.StartOnMono(_ComPort, OnIncommingComData);
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
             }
-        }
-
-        private void RaiseDataReceived(object port)
-        {
-            SerialPort p = (SerialPort)port;
-            try
-            {
-                while (p.IsOpen)
-                {
-                    if (p.BytesToRead > 0)
-                        OnIncommingComData(p, null);
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
-            catch (Exception) { }
         }
 
         /// <summary>

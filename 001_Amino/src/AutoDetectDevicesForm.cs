@@ -133,10 +133,7 @@ namespace Amino
 
                     _Port.Open();
                     _Port.DataReceived += new SerialDataReceivedEventHandler(DataRecieved);
-                    // Mono's SerialPort never raises DataReceived: there a reader thread hands the
-                    // answer on.
-                    if (Type.GetType("Mono.Runtime") != null)
-                        new Thread(RaiseDataReceived) { IsBackground = true }.Start(_Port);
+                    ChrPlug.SerialPortReader.StartOnMono(_Port, DataRecieved);
 
                     // Cleared for every port so that text from the previous port cannot produce a
                     // match here.
@@ -185,10 +182,7 @@ namespace Amino
 
                     _Port.Open();
                     _Port.DataReceived += new SerialDataReceivedEventHandler(DataRecieved);
-                    // Mono's SerialPort never raises DataReceived: there a reader thread hands the
-                    // answer on.
-                    if (Type.GetType("Mono.Runtime") != null)
-                        new Thread(RaiseDataReceived) { IsBackground = true }.Start(_Port);
+                    ChrPlug.SerialPortReader.StartOnMono(_Port, DataRecieved);
 
                     _Input = "";
                     _bTimeOut = false;
@@ -227,10 +221,7 @@ namespace Amino
 
                     _Port.Open();
                     _Port.DataReceived += new SerialDataReceivedEventHandler(DataRecieved);
-                    // Mono's SerialPort never raises DataReceived: there a reader thread hands the
-                    // answer on.
-                    if (Type.GetType("Mono.Runtime") != null)
-                        new Thread(RaiseDataReceived) { IsBackground = true }.Start(_Port);
+                    ChrPlug.SerialPortReader.StartOnMono(_Port, DataRecieved);
 
                     _Input = "";
                     _bTimeOut = false;
@@ -266,21 +257,6 @@ namespace Amino
             // Appends whatever has arrived so far. A reply can come in several pieces, so the wait
             // loop checks the whole accumulated text.
             _Input += _Port.ReadExisting();
-        }
-
-        private void RaiseDataReceived(object port)
-        {
-            SerialPort p = (SerialPort)port;
-            try
-            {
-                while (p.IsOpen)
-                {
-                    if (p.BytesToRead > 0)
-                        DataRecieved(p, null);
-                    Thread.Sleep(10);
-                }
-            }
-            catch (Exception) { }
         }
 
         private string FindDriver(string DriverNamePart)

@@ -119,24 +119,7 @@ namespace ConductivityControl
             _Port = new SerialPort("COM" + nPort.ToString(), 9600, Parity.None, 8, StopBits.One);
             _Port.DataReceived += new SerialDataReceivedEventHandler(OnRS323DataIncomming);
             _Port.Open();
-            // Mono's SerialPort never raises DataReceived: there a reader thread hands the answers on.
-            if (Type.GetType("Mono.Runtime") != null)
-                new Thread(RaiseDataReceived) { IsBackground = true }.Start(_Port);
-        }
-
-        private void RaiseDataReceived(object port)
-        {
-            SerialPort p = (SerialPort)port;
-            try
-            {
-                while (p.IsOpen)
-                {
-                    if (_CurrentCommand != null && p.BytesToRead > 0)
-                        OnRS323DataIncomming(p, null);
-                    Thread.Sleep(10);
-                }
-            }
-            catch (Exception) { }
+            ChrPlug.SerialPortReader.StartOnMono(_Port, OnRS323DataIncomming, () => _CurrentCommand != null);
         }
 
         public void Disconnect()

@@ -270,9 +270,7 @@ namespace JetStreamV22B
             // Open throws if the COM port is missing or already in use, and the exception reaches
             // the caller of JetStream22B.Open.
             _Port.Open();
-            // Mono's SerialPort never raises DataReceived: there a reader thread hands the answers on.
-            if (Type.GetType("Mono.Runtime") != null)
-                new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start();
+            ChrPlug.SerialPortReader.StartOnMono(_Port, OnSerialDataAavilable, () => _ProcessingCommand != null);
 
             //create time-out timer
             _TimeOutTimer = new Timer();
@@ -329,20 +327,6 @@ namespace JetStreamV22B
             {
                 return;
             }
-        }
-
-        private void RaiseDataReceived()
-        {
-            try
-            {
-                while (_Port.IsOpen)
-                {
-                    if (_ProcessingCommand != null && _Port.BytesToRead > 0)
-                        OnSerialDataAavilable(_Port, null);
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
-            catch (Exception) { }
         }
 
         /// <summary>

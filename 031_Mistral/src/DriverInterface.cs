@@ -98,9 +98,7 @@ namespace Mistral
 			_Port.StopBits = StopBits.One;
 			_Port.DataReceived += new SerialDataReceivedEventHandler(OnSerialDataAvailable);
 			_Port.Open();
-			// Mono's SerialPort never raises DataReceived: there a reader thread hands the answers on.
-			if (Type.GetType("Mono.Runtime") != null)
-				new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start(_Port);
+			ChrPlug.SerialPortReader.StartOnMono(_Port, OnSerialDataAvailable);
 
 			_TimeOutTimer = new Timer();
 			// The tick interval is shorter than the 2500 ms timeout, so a timeout is detected no
@@ -115,21 +113,6 @@ namespace Mistral
 			_TemperatureRequest.Start();
 
 			SendOnOff(true);
-		}
-
-		private void RaiseDataReceived(object port)
-		{
-			SerialPort p = (SerialPort)port;
-			try
-			{
-				while (p.IsOpen)
-				{
-					if (p.BytesToRead > 0)
-						OnSerialDataAvailable(p, null);
-					System.Threading.Thread.Sleep(10);
-				}
-			}
-			catch (Exception) { }
 		}
 
 		void OnRequestTemperature(object sender, EventArgs e)

@@ -25,8 +25,7 @@ namespace ChrRuntime.DeviceControl
                 // Subscribed only after Open succeeds, so a failed open leaves no handler
                 // attached. The handler runs on a thread-pool thread, not the caller's thread.
                 CommConnection.DataReceived += new SerialDataReceivedEventHandler(OnRs23D2ataAvaible);
-                if (bMono)
-                    new System.Threading.Thread(RaiseDataReceived) { IsBackground = true }.Start();
+                ChrPlug.SerialPortReader.StartOnMono(CommConnection, OnRs23D2ataAvaible);
                 bIsWorking = true;
             }
             catch (Exception ex)
@@ -36,20 +35,6 @@ namespace ChrRuntime.DeviceControl
                 // port.
                 throw (ex);
             }
-        }
-
-        private void RaiseDataReceived()
-        {
-            try
-            {
-                while (CommConnection.IsOpen)
-                {
-                    if (CommConnection.BytesToRead > 0)
-                        OnRs23D2ataAvaible(CommConnection, null);
-                    System.Threading.Thread.Sleep(10);
-                }
-            }
-            catch (Exception) { }
         }
 
         private void OnRs23D2ataAvaible(object sender, EventArgs e)
