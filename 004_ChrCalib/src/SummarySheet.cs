@@ -274,17 +274,7 @@ namespace ChrCalib
             Typ.Items.Add(rm.GetString("TypeItemDataConversion"));
             Typ.Items.Add(rm.GetString("TypeItemScatterCalculation"));
 
-            // Mono's grid never raises CellParsing; its CellValidating comes at the same step of
-            // committing an edit, with the new value, while the cell still holds the old one. It
-            // also comes when a cell is left unedited: only an edit marks the row.
-            if (Type.GetType("Mono.Runtime") != null)
-            {
-                SummaryDGV.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
-                {
-                    if (SummaryDGV.IsCurrentCellInEditMode)
-                        OnSummaryTableParse(sender, new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, e.FormattedValue, typeof(string), null));
-                };
-            }
+            RALRONEX.MonoCellParsing.Raise(SummaryDGV);
         }
         #endregion
 

@@ -744,6 +744,7 @@ namespace LorsaRia
         public ChannelProperties(RALRONEX.ConfigFileReader Instrument, PeakTablePage PeakTable, int Channel)
         {
             InitializeComponent();
+            RALRONEX.MonoCellParsing.Raise(IntegrationGrid);
             _PeakTable = PeakTable;
             _Instrument = Instrument;
             _LoggedUser = new ChromUser();

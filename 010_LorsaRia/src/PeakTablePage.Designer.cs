@@ -619,6 +619,7 @@ namespace LorsaRia
 		public PeakTablePage(RALRONEX.ConfigFileReader Instrument, int nChannel)
 		{
 			InitializeComponent();
+			RALRONEX.MonoCellParsing.Raise(CalcPeakTable);
 
             SetColumnModeConcentration();
 

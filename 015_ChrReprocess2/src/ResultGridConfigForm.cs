@@ -14,6 +14,7 @@ namespace ChrReprocess2 {
         /// </summary>
         public ResultGridConfigForm() {
             InitializeComponent();
+            RALRONEX.MonoCellParsing.Raise(ColumnSetupDGV);
             this.AcceptButton = this.ButtonOK;
             this.AcceptButton.DialogResult = DialogResult.OK;
             this.CancelButton = this.ButtonCancel;

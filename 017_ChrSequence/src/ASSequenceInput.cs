@@ -218,6 +218,7 @@ namespace ChrSequence
 		public ASSequenceInput()
 		{
 			InitializeComponent();
+			RALRONEX.MonoCellParsing.Raise(SampleTableDGV);
 			
 			DoubleBuffered = true;
 

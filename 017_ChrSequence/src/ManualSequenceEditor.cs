@@ -74,6 +74,7 @@ namespace ChrSequence
         public ManualSequenceEditor()
         {
             InitializeComponent();
+            RALRONEX.MonoCellParsing.Raise(SampleTableDGV);
             this.DoubleBuffered = true;
             MethodCB.OnOpenMethod += new MainForm.OpenMethod(OnMethodCBOpen);
             MethodCB.OnSelectionChanged += new MethodComboBox.SelectionChanged(MethodCB_OnSelectionChanged);
