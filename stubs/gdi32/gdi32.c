@@ -1,7 +1,7 @@
 /* Stand-in for the Windows gdi32.dll under Mono on Linux, for the functions that the ZedGraph
  * package imports from it to draw its zoom frame (ReversibleFrame, called while a drag zooms a
  * ZedGraphControl). Mono maps gdi32.dll to libgdiplus, which holds none of them; the dllmap in
- * out/ZedGraph.dll.config (033_ZedGraph, stubs/Native.targets) maps it to this library.
+ * ZedGraph.dll.config (033_ZedGraph), copied beside ZedGraph.dll, maps it to this library.
  * gdi32 is a renderer: the handle that Mono's Graphics.GetHdc gives is no gdi32 device context,
  * so each function answers as gdi32 does for such a handle, creates no object and draws nothing.
  * The frame is not shown; the drag still zooms the chart when the mouse is released. */
