@@ -1616,7 +1616,7 @@ namespace QuasaLix
                 if (_ChromatogramData[nChannelIndex] == null)
                 {
                     _ChromatogramData[nChannelIndex] = ChromContainerControl.LoadChromato(_Filename, nChannelIndex + 1);
-                    return true;
+                    return _ChromatogramData[nChannelIndex] != null;
                 }
                 else
                 {

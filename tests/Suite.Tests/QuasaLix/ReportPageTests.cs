@@ -134,6 +134,21 @@ namespace QuasaLixTests
         }
 
         [Fact]
+        public void LoadValuesOfAMethodFileLeavesTheResultGridEmpty()
+        {
+            string met = File("m.met"), ccf = File("i.ccf");
+            MethodContainer method = new MethodContainer();
+            method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
+            Assert.Equal(0, method.Save(met, true, "ann"));
+            new ConfigurationFile().Save(ccf);
+            Assert.Equal(0, ConfigFileStoreControl.Store(met, ccf));
+            ReportPage page = Template(File("t.cps"));
+            page.LoadValues(met);
+
+            Assert.Equal("", Find<ResultGrid>(page.ReportBodyItems).ToCSV("\t").Trim());
+        }
+
+        [Fact]
         public void ToCSVWritesTheResultRowsWithTheSeparatorItemsSeparator()
         {
             ReportCSVSeperator sep = new ReportCSVSeperator();
