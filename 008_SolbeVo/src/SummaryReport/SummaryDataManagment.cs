@@ -160,7 +160,7 @@ namespace SolbeVo.SummaryReport
                             case ColumnTyp.Filename:
                                 ret[j].Data[nFile] = Files[nFile];
                                 break;
-                            case ColumnTyp.Method:
+                            case ColumnTyp.SampleID:
                                 cur.Data[nFile] = method;
                                 break;
 

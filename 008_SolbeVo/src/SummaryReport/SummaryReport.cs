@@ -40,7 +40,6 @@ namespace SolbeVo.SummaryReport
         AverageAmount = (byte)(PeakColumnTyp.AverageAmount),
         Area = (byte)(PeakColumnTyp.Area),
         Height = (byte)(PeakColumnTyp.Height),
-        Method = 13,
         ResultUnit = 14
     }
 

@@ -97,17 +97,18 @@ namespace ChrCalibTests
 
             SummeryResultSheet sheet = new SummeryResultSheet();
             sheet.LoadSummaryData(new List<PeakIdentifyer> { new PeakIdentifyer(1.5f, 2.5f) },
-                new List<FileColumnTyp> { FileColumnTyp.Filename },
+                new List<FileColumnTyp> { FileColumnTyp.Filename, FileColumnTyp.SampleID },
                 new List<PeakColumnTyp> { PeakColumnTyp.Area, PeakColumnTyp.Height }, files);
             string csv = File("summary.csv");
             ExportSummary.ExportCSV(sheet.GetSummaryData(), sheet.GetIndexBasedHeaderNames(), ';', csv);
 
             string[][] lines = System.IO.File.ReadAllLines(csv).Select(l => l.Split(';')).ToArray();
-            Assert.Equal(new[] { "File name", "Area", "Height" }, lines.Select(l => l[0]).ToArray());
+            Assert.Equal(new[] { "File name", "Sample ID", "Area", "Height" }, lines.Select(l => l[0]).ToArray());
             Assert.All(lines, l => Assert.Equal(files.Length + 2, l.Length));
             Assert.Contains("a", lines[0][1]);
             Assert.Contains("b", lines[0][2]);
-            Assert.Equal(Results(files[1])[0].Area, float.Parse(lines[1][2], System.Globalization.CultureInfo.InvariantCulture), 1);
+            Assert.Equal(new[] { "S-17", "S-17" }, lines[1].Skip(1).Take(2).ToArray());
+            Assert.Equal(Results(files[1])[0].Area, float.Parse(lines[2][2], System.Globalization.CultureInfo.InvariantCulture), 1);
         }
 
         /// <summary>Presses the named button of each open form of the given type (the form's own, or a message box's OK), from a timer in its modal loop.</summary>
