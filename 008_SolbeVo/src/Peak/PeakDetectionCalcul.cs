@@ -102,7 +102,8 @@ namespace SolbeVo.Peak
 		/// response Y = r0 + r1 x + r2 x x on area or height. With bCalibration the known amounts of the sample's
 		/// concentration level calibrate the method instead: each identified peak gets the one-point response
 		/// factor, which Absolute then holds. nRun is what the callers pass (1 integrating, 0 calibrating); the
-		/// calculation does not depend on it. Returns 0, or 1 when no method or channel is there.
+		/// calculation does not depend on it. A result whose area or height (by the calculation base) is below the
+		/// method's minimum is dropped first. Returns 0, or 1 when no method or channel is there.
 		/// </summary>
 		public uint Calcul(ref List<ResultEntry> Results, int nRun, bool bCalibration, string Configuration, int Channel, MethodContainer Method)
 		{
@@ -124,6 +125,7 @@ namespace SolbeVo.Peak
 				return 1u;
 			}
 			Calculation calc = Method.Calc[Channel - 1];
+			Results.RemoveAll(result => Signal(calc, result) < calc.MinumumAreaHeight);
 			ConfigurationCalculationSettings settings = new ConfigurationCalculationSettings();
 			SampleInfo sample = new SampleInfo();
 			try

@@ -81,6 +81,25 @@ namespace SolbeVoTests
         }
 
         [Fact]
+        public void ResultsBelowTheMethodsMinimumAreaOrHeightAreNotReportedNorCounted()
+        {
+            string ccf = File("i.ccf");
+            new ConfigurationFile().Save(ccf);
+            MethodContainer method = Method();
+            method.Calc[0].CalcMethod = Calculation.PERCENT;
+            method.Calc[0].MinumumAreaHeight = 200f;
+            foreach (int calcBase in new[] { Calculation.AREA, Calculation.HEIGHT })
+            {
+                method.Calc[0].CalcBase = calcBase;
+                List<ResultEntry> results = new List<ResultEntry> { new ResultEntry { time = 2f, Area = 300f, Height = 30f }, new ResultEntry { time = 3f, Area = 100f, Height = 250f } };
+                Assert.Equal(0u, new PeakDetection(null, File("u.cfd")).Calcul(ref results, 1, false, ccf, 1, method));
+                ResultEntry kept = Assert.Single(results);
+                Assert.Equal(calcBase == Calculation.AREA ? 300f : 100f, kept.Area);
+                Assert.Equal(100f, kept.Amount);
+            }
+        }
+
+        [Fact]
         public void CalibrationFileWithoutResultsOrConfigurationFails()
         {
             string met = File("cal.met"), cfd = File("c.cfd"), ccf = File("i.ccf");
