@@ -266,6 +266,7 @@ namespace JalmeLin
                 case DragTyp.Method: return new ProgrammShortCut.Typ[] { ProgrammShortCut.Typ.Method, ProgrammShortCut.Typ.Runtime };
                 case DragTyp.Sequence: return new ProgrammShortCut.Typ[] { ProgrammShortCut.Typ.Sequence, ProgrammShortCut.Typ.Runtime };
                 case DragTyp.Directory: return new ProgrammShortCut.Typ[] { ProgrammShortCut.Typ.Batch };
+                case DragTyp.ReportShape: return new ProgrammShortCut.Typ[] { ProgrammShortCut.Typ.ReportEditor };
                 default: return new ProgrammShortCut.Typ[0];
             }
         }
@@ -290,7 +291,7 @@ namespace JalmeLin
                 case ProgrammShortCut.Typ.Runtime: OpenProgramm("ChrRuntime.exe", _Instrument, u, p, FileName); break;
                 case ProgrammShortCut.Typ.Method: OpenProgramm("ChrMethod.exe", _Instrument, u, p, FileName); break;
                 case ProgrammShortCut.Typ.Reprocess: OpenProgramm("ChrReprocess2.exe", u, p, FileName); break;
-                case ProgrammShortCut.Typ.ReportEditor: OpenProgramm("BraleTor.exe", u, p, _Instrument); break;
+                case ProgrammShortCut.Typ.ReportEditor: OpenProgramm("BraleTor.exe", u, p, FileName); break;
                 case ProgrammShortCut.Typ.Skin: OpenProgramm("CalteBex.exe", u, p); break;
                 case ProgrammShortCut.Typ.Configuration: OpenProgramm("ChrConfig.exe", u, p, _Instrument); break;
                 case ProgrammShortCut.Typ.Visualization: OpenProgramm("VisualizationEditor.exe", FileName, u, p); break;

@@ -53,6 +53,12 @@ namespace Suite.Tests.JalmeLinTests
 
             public Point MethodButton { get { return Field<ShortCutManager>("_ShortCuts").GetMethodButtonCenter(); } }
 
+            public Point Button(ProgrammShortCut.Typ t)
+            {
+                Rectangle b = Field<ShortCutManager>("_ShortCuts").ShortCuts.Single(s => s.ShortCutTyp == t).Bounds;
+                return new Point(b.X + b.Width / 2, b.Y + b.Height / 2);
+            }
+
             public VisualElementMenu Menu { get { return Field<VisualElementMenu>("_Menu"); } }
         }
 
@@ -97,6 +103,30 @@ namespace Suite.Tests.JalmeLinTests
                 Assert.Single(nav.Started);
                 // ChrMethod reads the instrument (none chosen here), the user and the method to open.
                 Assert.Equal("ChrMethod.exe \"%\" \"Tess%Ter\" \"pw%1\" \"" + met.Replace(" ", "%") + "\"", nav.Started[0]);
+            }
+        }
+
+        [Fact]
+        public void ATemplateDroppedOnTheReportEditorStartsBraleTorWithIt()
+        {
+            string cps = Path.Combine(_Dir, "my report.cps");
+            File.WriteAllText(cps, "");
+            using (Navigator nav = new Navigator())
+            {
+                nav.Show();
+                nav.AddFolder(_Dir);
+                VisualElementMenuNode folder = nav.Menu.Nodes.Single(n => ((FileData)n.Tag).FileName == _Dir);
+                nav.Mouse("move", Centre(folder));
+                nav.Mouse("up", Centre(folder));
+                VisualElementMenuNode file = folder.SubNodes.Single();
+                nav.Mouse("move", Centre(file));
+                nav.Mouse("down", Centre(file));
+                Point editor = nav.Button(ProgrammShortCut.Typ.ReportEditor);
+                nav.Mouse("move", editor);
+                nav.Refresh();
+                nav.Mouse("up", editor);
+                // BraleTor reads the user, the password and the template to open.
+                Assert.Equal("BraleTor.exe \"Tess%Ter\" \"pw%1\" \"" + cps.Replace(" ", "%") + "\"", Assert.Single(nav.Started));
             }
         }
 
