@@ -302,7 +302,7 @@ namespace JalmeLin
         }
 
         /// <summary>
-        /// Quotes each argument with "%" for a space ("%" alone for an empty one); arguments left
+        /// Quotes each argument with "%" for a space (an empty one stays empty); arguments left
         /// null at the end are not passed.
         /// </summary>
         private void OpenProgramm(string Program, params string[] Args)
@@ -312,7 +312,7 @@ namespace JalmeLin
                 count--;
             string arguments = "";
             for (int n = 0; n < count; n++)
-                arguments += "\"" + (String.IsNullOrEmpty(Args[n]) ? "%" : Args[n].Replace(" ", "%")) + "\" ";
+                arguments += "\"" + (Args[n] ?? "").Replace(" ", "%") + "\" ";
             try
             {
                 StartProcess(Path.Combine(Application.StartupPath, Program), arguments.TrimEnd());

@@ -31,7 +31,7 @@ namespace Suite.Tests.JalmeLinTests
         {
             public List<string> Started = new List<string>();
 
-            public Navigator() : base(new ChromUser { Username = "Tess Ter", Password = "pw 1" }, false) { }
+            public Navigator(string Password = "pw 1") : base(new ChromUser { Username = "Tess Ter", Password = Password }, false) { }
 
             protected override void StartProcess(string FileName, string Arguments)
             {
@@ -77,7 +77,7 @@ namespace Suite.Tests.JalmeLinTests
                 nav.Mouse("move", nav.MethodButton);
                 nav.Mouse("up", nav.MethodButton);
                 Assert.Single(nav.Started);
-                Assert.StartsWith("ChrMethod.exe \"%\" \"Tess%Ter\" \"pw%1\"", nav.Started[0]);
+                Assert.StartsWith("ChrMethod.exe \"\" \"Tess%Ter\" \"pw%1\"", nav.Started[0]);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Suite.Tests.JalmeLinTests
                 nav.Mouse("up", nav.MethodButton);
                 Assert.Single(nav.Started);
                 // ChrMethod reads the instrument (none chosen here), the user and the method to open.
-                Assert.Equal("ChrMethod.exe \"%\" \"Tess%Ter\" \"pw%1\" \"" + met.Replace(" ", "%") + "\"", nav.Started[0]);
+                Assert.Equal("ChrMethod.exe \"\" \"Tess%Ter\" \"pw%1\" \"" + met.Replace(" ", "%") + "\"", nav.Started[0]);
             }
         }
 
@@ -127,6 +127,20 @@ namespace Suite.Tests.JalmeLinTests
                 nav.Mouse("up", editor);
                 // BraleTor reads the user, the password and the template to open.
                 Assert.Equal("BraleTor.exe \"Tess%Ter\" \"pw%1\" \"" + cps.Replace(" ", "%") + "\"", Assert.Single(nav.Started));
+            }
+        }
+
+        [Fact]
+        public void AnEmptyPasswordIsPassedAsAnEmptyArgument()
+        {
+            using (Navigator nav = new Navigator(""))
+            {
+                nav.Show();
+                Thread.Sleep(900);
+                Point admin = nav.Button(ProgrammShortCut.Typ.Admin);
+                nav.Mouse("move", admin);
+                nav.Mouse("up", admin);
+                Assert.Equal("SolreZo.exe \"Tess%Ter\" \"\"", Assert.Single(nav.Started));
             }
         }
 
