@@ -59,6 +59,9 @@ namespace VisualizationEditor
                 c.FrameSelector.FPS = _Properties.FPS;
                 List<CustomElement.AvaibleFrameItem> Items = new List<CustomElement.AvaibleFrameItem>();
                 Dictionary<BaseFrameItem, CustomElement.AvaibleFrameItem> ByItem = new Dictionary<BaseFrameItem, CustomElement.AvaibleFrameItem>();
+                // A track without a condition draws its items always, as the condition dialog's empty list does.
+                DrawCondition Always = new DrawCondition();
+                Always.Conditions.Add(new DrawCondition.ConditionConjuntion(new DrawCondition.Condition()));
                 foreach (CostumItemDisignerTrack t in _Data.Tracks)
                 {
                     for (int f = 0; f < t._Frame.Count; f++)
@@ -70,7 +73,7 @@ namespace VisualizationEditor
                             {
                                 ai = new CustomElement.AvaibleFrameItem();
                                 ai.Item = Item;
-                                Item.DrawCondition = t._Condition;
+                                Item.DrawCondition = t._Condition ?? Always;
                                 ByItem[Item] = ai;
                                 Items.Add(ai);
                             }

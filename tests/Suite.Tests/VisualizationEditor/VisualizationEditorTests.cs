@@ -145,6 +145,32 @@ namespace VisualizationEditorTests
         }
 
         [Fact]
+        public void CustomElementWithATextAndNoCondition_IsSavedIntoMenuAndDraws()
+        {
+            CostumItemEditor ce = new CostumItemEditor();
+            CostumItemEditorDisigner Disigner = (CostumItemEditorDisigner)Get(ce, "_Disigner");
+            Disigner.AddItem(typeof(TextFrameItem));   // the Text tool, then a drag on the element
+            Mouse(Disigner, "OnMouseDown", MouseButtons.Left, 10, 10);
+            Mouse(Disigner, "OnMouseMove", MouseButtons.Left, 60, 50);
+            Mouse(Disigner, "OnMouseUp", MouseButtons.Left, 60, 50);
+
+            using (MainForm f = new MainForm(null, new ChromUser()))
+            {
+                Call(f, "SaveCostumElement", ce.CreatedElement, ce.ItemName);
+                Call(f, "SetupMenu");
+                ItemMenu.MenuEntry Entry = Find(Palette(f), e => e.Tag is MainForm.ItemTag && ((MainForm.ItemTag)e.Tag).Tag is CustomElement);
+                CustomElement Element = (CustomElement)((MainForm.ItemTag)Entry.Tag).Tag;
+                Assert.IsType<TextFrameItem>(Assert.Single(Element.Frames[0].Items));
+                using (Bitmap b = new Bitmap(100, 100))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                        Element.ElementDrawings(g);
+                    Assert.Equal(Color.Black.ToArgb(), b.GetPixel(10, 30).ToArgb());   // the text's border
+                }
+            }
+        }
+
+        [Fact]
         public void UnlicensedEditor_OffersNoSaving()
         {
             using (MainForm f = new MainForm(null, new ChromUser()))
