@@ -139,10 +139,11 @@ namespace SytaRio
                     return true;
                 }
                 ConfigurationSourcePlugIn sp = _Config.ADCSource.SourcePlugIn ?? new ConfigurationSourcePlugIn();
+                // A driver other than the stored one gets a channel of its own, named after it.
+                if (sp.Channels == null || sp.Location == null || System.IO.Path.GetFileName(sp.Location).ToUpper() != System.IO.Path.GetFileName(s.Path).ToUpper())
+                    sp.Channels = new List<ConfigurationChannel>();
                 sp.Location = s.Path;
                 sp.Parameter = (string)Call(s, "OnGetConfiguration", _DriverGUI);
-                if (sp.Channels == null)
-                    sp.Channels = new List<ConfigurationChannel>();
                 if (sp.Channels.Count == 0)
                     sp.Channels.Add(new ConfigurationChannel(s.Name, 1, "mV", 0, 1));
                 _Config.ADCSource.SourcePlugIn = sp;

@@ -191,6 +191,34 @@ namespace Suite.Tests.ChrConfigTests
         }
 
         [Fact]
+        public void DataSourceChannelIsNamedAfterTheDriverChosenLast()
+        {
+            foreach (string driver in new[] { "PelneLia.dll", "JalbeRia.dll" })   // found beside the program
+                if (!File.Exists(Path.Combine(Application.StartupPath, driver)))
+                {
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, driver), Path.Combine(Application.StartupPath, driver));
+                    Files.Add(Path.Combine(Application.StartupPath, driver));
+                }
+            Write(new ConfigurationFile { ADCSource = new ConfigurationADCSource() });
+            using (MainForm f = Start("SuperUser", false))
+            {
+                ConfigFileMenuEntry tile = Tile(f, Name);
+                foreach (string driver in new[] { "PelneLia UV-Detector", "Jalberia Conductivity Detector" })
+                {
+                    Control board = Click(f.View, "AD board");
+                    ComboBox source = AllControls(board).OfType<ComboBox>().First();
+                    source.SelectedItem = source.Items.Cast<object>().Single(i => i.ToString() == driver);
+                    AllControls(board).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                }
+                Assert.True(tile.Save());
+                ConfigurationFile saved = new ConfigurationFile();
+                saved.Load(Path_);
+                Assert.EndsWith("JalbeRia.dll", saved.ADCSource.SourcePlugIn.Location);
+                Assert.Equal("Jalberia Conductivity Detector", saved.ADCSource.SourcePlugIn.Channels.Single().Name);
+            }
+        }
+
+        [Fact]
         public void QualifiedConfigurationInGLPModeIsReadOnlyButForTheSuperUser()
         {
             ConfigurationFile cfg = WithPump();
