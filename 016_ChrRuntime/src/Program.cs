@@ -298,7 +298,7 @@ namespace ChrRuntime
                     {
                         try
                         {
-                            System.Diagnostics.Process p = System.Diagnostics.Process.Start(Application.StartupPath + "\\ChrDADLamp.exe");
+                            System.Diagnostics.Process p = System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ChrDADLamp.exe"));
                             if (p != null)
                             {
                                 p.WaitForInputIdle();
