@@ -81,6 +81,7 @@ namespace Suite.Tests.ChrRuntimeProgram
                 Line.WaitForExit();
             }
             Environment.CurrentDirectory = OldFolder;
+            Environment.SetEnvironmentVariable("MMSNT_STATE", null);
             File.Delete(Simulation);
             Directory.Delete(Folder, true);
         }
@@ -214,6 +215,35 @@ namespace Suite.Tests.ChrRuntimeProgram
         }
 
         [Fact]
+        public void InstrumentWithADADStartsAndWritesTheSpectraOfARunIntoTheDataFile()
+        {
+            // The spectrometer (stubs/MMSNT) with its lamp state in the test's folder: lamp off, dark spectra.
+            Environment.SetEnvironmentVariable("MMSNT_STATE", Path.Combine(Folder, "MMSNT.state"));
+            string method = Method("Spectra", 0.1f);
+            MethodContainer m = new MethodContainer();
+            m.Load(method);
+            m.ChannelConfig[1].Type = ChannelConfiguration.DAD;
+            m.ChannelConfig[1].Wave = 250;
+            m.ChannelConfig[1].Resulotion = 4;
+            m.ChannelConfig[1].SliceWidth = 100;
+            m.ChannelConfig[1].RunTime = 0.1f;
+            m.ChannelConfig[1].MaxIntensity = 200;
+            Assert.Equal(0, m.Save(method, false, "Tester"));
+            // A DAD of 256 diodes over 190-400 nm, as ChrConfig writes it.
+            Open(Configuration(c => c.DADSource = new ConfigurationDADSource { P0 = 190, P1 = 0.82 }), ManualSequence("Spectra.met", "S1"));
+
+            Assert.True(Field<ToolStripMenuItem>("DADTSMenuItem").Available, string.Join(" | ", Messages));
+            Run();
+
+            // 0.1 min of spectra at 100 ms, stored with the chromatogram.
+            SolbeVo.DADContainer.DADFile dad = new SolbeVo.DADContainer.DADFile();
+            Assert.Equal(0, dad.Read(Directory.GetFiles(Folder, "*.cfd").Single()));
+            Assert.Equal(256, dad.m_nSpecNo);
+            Assert.InRange(dad.m_nChromNo, 40, 60);
+            Assert.Equal("S1", dad.m_SampleID);
+        }
+
+        [Fact]
         public void TimeTableOfTheMethodSetsTheStandInPumpsFlowAtItsTime()
         {
             // The stand-in pump (stubs/MultComStandIn) on COM7 of the working folder.
@@ -254,6 +284,8 @@ namespace Suite.Tests.ChrRuntimeProgram
             Method("Peaks", 0.2f);
             Open(Configuration(), null);
             Pump(1);
+            // No sequence yet: nothing to start.
+            Assert.False(Field<ToolStripButton>("toolStripStartMethod").Enabled || Field<ToolStripMenuItem>("menuStartMethod").Enabled);
             string sequence = ManualSequence("Peaks.met", "H1");
             // What Program.Main of a second start for this configuration sends to the first one's window.
             Type copy = typeof(MainForm).Assembly.GetType("ChrRuntime.Program+COPYDATASTRUCT");
