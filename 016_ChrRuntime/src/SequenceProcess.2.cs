@@ -14,7 +14,7 @@ namespace ChrRuntime
         /// <summary>
         /// Copies the current sequence line into the loaded method: the samples of a manual line
         /// into its sample table, the vials of an autosampler line into its autosampler and sample
-        /// tables, the line's report into the method's report.
+        /// tables, which makes it an autosampler method, the line's report into the method's report.
         /// </summary>
         private void GenerateExecutableMethod(BasicSequence Line, MethodContainer Method)
         {
@@ -38,6 +38,7 @@ namespace ChrRuntime
             else if (Line is AutosamplerSequence)
             {
                 AutosamplerSequence AS = (AutosamplerSequence)Line;
+                Method.Info.ASFlag = true;
                 Method.AutosamplerTable.Clear();
                 Method.SampleTable.Clear();
                 foreach (AutosamplerVial vial in AS.Vials)

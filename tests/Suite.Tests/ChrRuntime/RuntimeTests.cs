@@ -214,6 +214,50 @@ namespace Suite.Tests.ChrRuntimeProgram
             Assert.Equal("Second", SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(Path.Combine(Folder, files[1]), 1).Header.SampleID);
         }
 
+        // The stand-in pump and autosampler (stubs/MultComStandIn) on COM7 of the working folder.
+        private void StandIn(string devices)
+        {
+            Environment.CurrentDirectory = Folder;
+            Line = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM7 \"EXEC:mono " +
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MultComStandIn.exe") + " " + devices + "\"") { UseShellExecute = false });
+            Assert.True(Wait(() => File.Exists("COM7"), 5));
+        }
+
+        // Once the devices are ready, the runtime loads the sequence again (MainForm.OnDeviceInitReady).
+        private ControlForm DevicesReady()
+        {
+            ControlForm panel = Form.GetMyDeviceControlForm();
+            ToolStripStatusLabel state = (ToolStripStatusLabel)typeof(ControlForm).GetField("DeviceStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
+            Assert.True(Wait(() => state.Text == "Devices ready", 15), state.Text);
+            Pump(1);
+            return panel;
+        }
+
+        [Fact]
+        public void AutosamplerSequenceInjectsEachVialOfTheStandInSamplerIntoItsFile()
+        {
+            StandIn("pump=1 sampler=2");
+            Method("Vials", 0.25f);
+            AutosamplerSequence line = new AutosamplerSequence { Method = "Vials.met" };
+            line.Vials.Add(new AutosamplerVial { VialNo = 2, Injections = 1, Volumne = 10, Runtime = 0.25f, SampleID = "S-V2" });
+            line.Vials.Add(new AutosamplerVial { VialNo = 3, Injections = 1, Volumne = 20, Runtime = 0.25f, SampleID = "S-V3" });
+            Sequence s = new Sequence { Typ = SeqenceTyp.Autosampler };
+            s.Sequences.Add(line);
+            s.Save(Path.Combine(Folder, "Vials.csq"), false);
+            Open(Configuration(c =>
+            {
+                c.Pump = new ConfigurationPump { Port = 7, Adr = 1, Max = 400, DriverDLL = "" };
+                c.Sampler = new ConfigurationSampler { Port = 7, Adr = 2, DriverDLL = "" };
+            }), Path.Combine(Folder, "Vials.csq"));
+            DevicesReady();
+
+            Field<ToolStripButton>("toolStripStartMethod").PerformClick();
+            Assert.True(Wait(() => Directory.GetFiles(Folder, "*.cfd").Length == 2 && !Form.IsCollecting, 90), string.Join(" | ", Messages));
+            string[] files = Directory.GetFiles(Folder, "*.cfd").OrderBy(f => f).ToArray();
+            SolbeVo.Chromatogramm.ChromatogramHeader[] h = files.Select(f => SolbeVo.Chromatogramm.ChromContainerControl.LoadChromato(f, 1).Header).ToArray();
+            Assert.Equal(new[] { "2/10/S-V2", "3/20/S-V3" }, h.Select(x => x.Injection_Vial + "/" + x.InjectionVolume + "/" + x.SampleID));
+        }
+
         [Fact]
         public void InstrumentWithADADStartsAndWritesTheSpectraOfARunIntoTheDataFile()
         {
@@ -246,11 +290,7 @@ namespace Suite.Tests.ChrRuntimeProgram
         [Fact]
         public void TimeTableOfTheMethodSetsTheStandInPumpsFlowAtItsTime()
         {
-            // The stand-in pump (stubs/MultComStandIn) on COM7 of the working folder.
-            Environment.CurrentDirectory = Folder;
-            Line = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=COM7 \"EXEC:mono " +
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MultComStandIn.exe") + " pump=1\"") { UseShellExecute = false });
-            Assert.True(Wait(() => File.Exists("COM7"), 5));
+            StandIn("pump=1");
             string method = Method("Gradient", 0.15f);
             MethodContainer m = new MethodContainer();
             m.Load(method);
@@ -260,12 +300,8 @@ namespace Suite.Tests.ChrRuntimeProgram
             Assert.Equal(0, m.Save(method, false, "Tester"));
             Open(Configuration(c => c.Pump = new ConfigurationPump { Port = 7, Adr = 1, Max = 400, DriverDLL = "" }), ManualSequence("Gradient.met", "G"));
 
-            ControlForm panel = Form.GetMyDeviceControlForm();
+            ControlForm panel = DevicesReady();
             Label flow = (Label)typeof(ControlForm).GetField("FlowDisplay", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
-            ToolStripStatusLabel state = (ToolStripStatusLabel)typeof(ControlForm).GetField("DeviceStatusLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(panel);
-            // Once the devices are ready, the runtime loads the sequence again (MainForm.OnDeviceInitReady).
-            Assert.True(Wait(() => state.Text == "Devices ready", 15), state.Text);
-            Pump(1);
             Field<ToolStripButton>("toolStripStartMethod").PerformClick();
             DateTime start = DateTime.Now;
             Assert.True(Wait(() => flow.Text.StartsWith("1.00"), 5), "flow " + flow.Text);
