@@ -222,8 +222,8 @@ namespace Visualization
         public void OnMouseDown(PointF Location, MouseButtons Button) { }
 
         /// <summary>
-        /// A click on the valve asks for the next position (OnPositionGoingToChange) and switches
-        /// to it.
+        /// A click on the valve asks for the next position (OnPositionGoingToChange); the host sets
+        /// Position once the valve has switched to it.
         /// </summary>
         public void OnMouseUp(PointF Location, MouseButtons Button)
         {
@@ -232,7 +232,6 @@ namespace Visualization
             int nNext = (_nCurrentPosition + 1) % _Positions.Length;
             if (OnPositionGoingToChange != null)
                 OnPositionGoingToChange(_nValveID, nNext);
-            Position = nNext;
         }
 
         public void OnMouseMove(PointF Location, MouseButtons Button) { }

@@ -95,8 +95,9 @@ namespace VisualizationTests
             Assert.Equal(1, valve.Position);
             Assert.Empty(Raised);
 
+            // The click asks the host for the next position; the view keeps the valve's own.
             v.Click(180, 50);
-            Assert.Equal(0, valve.Position);
+            Assert.Equal(1, valve.Position);
             Assert.Equal(new[] { "valve 2:0" }, Raised);
         }
 
