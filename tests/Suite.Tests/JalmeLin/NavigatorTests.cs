@@ -81,11 +81,11 @@ namespace Suite.Tests.JalmeLinTests
             }
         }
 
-        [Fact]
-        public void AMethodDroppedOnTheMethodShortcutStartsChrMethodWithIt()
+        /// <summary>Drags the file of that name, in a folder of the tree, onto a shortcut of the ring; what is started.</summary>
+        string Drop(string Name, ProgrammShortCut.Typ Target)
         {
-            string met = Path.Combine(_Dir, "my method.met");
-            File.WriteAllText(met, "");
+            string path = Path.Combine(_Dir, Name);
+            File.WriteAllText(path, "");
             using (Navigator nav = new Navigator())
             {
                 nav.Show();
@@ -97,37 +97,26 @@ namespace Suite.Tests.JalmeLinTests
                 VisualElementMenuNode file = folder.SubNodes.Single();
                 nav.Mouse("move", Centre(file));
                 nav.Mouse("down", Centre(file));
-                nav.Mouse("move", nav.MethodButton);
+                Point button = nav.Button(Target);
+                nav.Mouse("move", button);
                 nav.Refresh();   // the drop target is taken when the dragged file is drawn
-                nav.Mouse("up", nav.MethodButton);
-                Assert.Single(nav.Started);
-                // ChrMethod reads the instrument (none chosen here), the user and the method to open.
-                Assert.Equal("ChrMethod.exe \"\" \"Tess%Ter\" \"pw%1\" \"" + met.Replace(" ", "%") + "\"", nav.Started[0]);
+                nav.Mouse("up", button);
+                return Assert.Single(nav.Started);
             }
+        }
+
+        [Fact]
+        public void AMethodDroppedOnTheMethodShortcutStartsChrMethodWithIt()
+        {
+            // ChrMethod reads the instrument (none chosen here), the user and the method to open.
+            Assert.Equal("ChrMethod.exe \"\" \"Tess%Ter\" \"pw%1\" \"" + Path.Combine(_Dir, "my method.met").Replace(" ", "%") + "\"", Drop("my method.met", ProgrammShortCut.Typ.Method));
         }
 
         [Fact]
         public void ATemplateDroppedOnTheReportEditorStartsBraleTorWithIt()
         {
-            string cps = Path.Combine(_Dir, "my report.cps");
-            File.WriteAllText(cps, "");
-            using (Navigator nav = new Navigator())
-            {
-                nav.Show();
-                nav.AddFolder(_Dir);
-                VisualElementMenuNode folder = nav.Menu.Nodes.Single(n => ((FileData)n.Tag).FileName == _Dir);
-                nav.Mouse("move", Centre(folder));
-                nav.Mouse("up", Centre(folder));
-                VisualElementMenuNode file = folder.SubNodes.Single();
-                nav.Mouse("move", Centre(file));
-                nav.Mouse("down", Centre(file));
-                Point editor = nav.Button(ProgrammShortCut.Typ.ReportEditor);
-                nav.Mouse("move", editor);
-                nav.Refresh();
-                nav.Mouse("up", editor);
-                // BraleTor reads the user, the password and the template to open.
-                Assert.Equal("BraleTor.exe \"Tess%Ter\" \"pw%1\" \"" + cps.Replace(" ", "%") + "\"", Assert.Single(nav.Started));
-            }
+            // BraleTor reads the user, the password and the template to open.
+            Assert.Equal("BraleTor.exe \"Tess%Ter\" \"pw%1\" \"" + Path.Combine(_Dir, "my report.cps").Replace(" ", "%") + "\"", Drop("my report.cps", ProgrammShortCut.Typ.ReportEditor));
         }
 
         [Fact]
