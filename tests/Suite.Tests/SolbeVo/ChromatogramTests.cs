@@ -62,43 +62,37 @@ namespace SolbeVoTests
             Assert.NotEqual(0, ChromContainerControl.SetChromHeaderIntensity(cfd, 0f, 1f, 2));
         }
 
-        [Fact]
-        public void IntegrationFindsTwoGaussianPeaksAndSavesResultsThatLoadBack()
+        static readonly PeakIntegrationDefaults Defaults = new PeakIntegrationDefaults { SlopeSensitivity = 20f, MaxBaselineLevel = 5f, SkimRatio = 10f, PeakParameter = 7f };
+
+        /// <summary>Writes the data with a method into the file, integrates it and loads its results back.</summary>
+        List<ResultEntry> Integrate(string cfd, float[] data)
         {
-            string cfd = File("i.cfd");
             MethodContainer method = new MethodContainer();
             method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
             method.ChannelConfig[0].SliceWidth = 100;
             Assert.Equal(0, method.Save(cfd, true, "ann"));
-            Assert.Equal(0, Save(cfd, 1, Peaks(2f, 100f, 5f, 50f)));
-            PeakIntegrationDefaults defaults = new PeakIntegrationDefaults { SlopeSensitivity = 20f, MaxBaselineLevel = 5f, SkimRatio = 10f, PeakParameter = 7f };
-
-            Assert.Equal(0u, new PeakDataContainer(cfd, File("none.ccf")).DoIntegration(defaults, "ann"));
-
+            Assert.Equal(0, Save(cfd, 1, data));
+            Assert.Equal(0u, new PeakDataContainer(cfd, File("none.ccf")).DoIntegration(Defaults, "ann"));
             List<ResultEntry> results = new List<ResultEntry>();
             Assert.Equal(0, new PeakDataContainer(cfd, "").LoadResults(ref results, 1));
+            return results;
+        }
+
+        [Fact]
+        public void IntegrationFindsTwoGaussianPeaksAndSavesResultsThatLoadBack()
+        {
+            List<ResultEntry> results = Integrate(File("i.cfd"), Peaks(2f, 100f, 5f, 50f));
             Assert.Equal(2, results.Count);
             Assert.Equal(2f, results[0].time, 2);
             Assert.Equal(5f, results[1].time, 2);
             Assert.InRange(results[0].Area / results[1].Area, 1.96f, 2.04f);
-            Assert.Equal(1u, new PeakDataContainer(File("empty.cfd"), "").DoIntegration(defaults, "ann"));
+            Assert.Equal(1u, new PeakDataContainer(File("empty.cfd"), "").DoIntegration(Defaults, "ann"));
         }
 
         [Fact]
         public void IntegrationMeasuresATrailingShoulderWithinItsOwnBounds()
         {
-            string cfd = File("s.cfd");
-            MethodContainer method = new MethodContainer();
-            method.ChannelConfig[0].Type = ChannelConfiguration.ADCONVERTER;
-            method.ChannelConfig[0].SliceWidth = 100;
-            Assert.Equal(0, method.Save(cfd, true, "ann"));
-            Assert.Equal(0, Save(cfd, 1, Peaks(2f, 100f, 2.35f, 5f)));
-            PeakIntegrationDefaults defaults = new PeakIntegrationDefaults { SlopeSensitivity = 20f, MaxBaselineLevel = 5f, SkimRatio = 10f, PeakParameter = 7f };
-
-            Assert.Equal(0u, new PeakDataContainer(cfd, File("none.ccf")).DoIntegration(defaults, "ann"));
-
-            List<ResultEntry> results = new List<ResultEntry>();
-            Assert.Equal(0, new PeakDataContainer(cfd, "").LoadResults(ref results, 1));
+            List<ResultEntry> results = Integrate(File("s.cfd"), Peaks(2f, 100f, 2.35f, 5f));
             Assert.Equal(2, results.Count);
             ResultEntry shoulder = results[1];
             Assert.InRange(shoulder.time, shoulder.PeakStart, shoulder.PeakEnd);
