@@ -50,7 +50,7 @@ namespace Amino
         /// </summary>
         private void UpdateStatusValue(TimeSpan t, bool bInvalid)
         {
-            if ((t.Minutes == 0) && (t.Seconds == 0))
+            if (((int)t.TotalMinutes == 0) && (t.Seconds == 0))
             {
                 // Zero time means ready only when a forecast exists; otherwise it falls through to
                 // the dashes.
@@ -70,8 +70,8 @@ namespace Amino
                 // Sqrt of the square gives the magnitude, so a negative forecast shows unsigned:
                 // -90 s (Minutes -1, Seconds -30) reads "1 min 30s". A zero minute part is left
                 // out.
-                if (t.Minutes != 0)
-                    StatusValueLBL.Text += ((int)Math.Sqrt((Math.Pow(t.Minutes, 2)))).ToString() + " min ";
+                if ((int)t.TotalMinutes != 0)
+                    StatusValueLBL.Text += ((int)Math.Sqrt((Math.Pow((int)t.TotalMinutes, 2)))).ToString() + " min ";
                 StatusValueLBL.Text += ((int)Math.Sqrt((Math.Pow(t.Seconds, 2)))).ToString() + "s";
             }
             else
