@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using SolbeVo;
 using System.Resources;
+using System.Globalization;
 
 namespace Amino
 {
@@ -205,8 +206,8 @@ namespace Amino
                     // value such as 40.5 written as "40,5" under a comma-decimal culture fails to
                     // parse under a dot-decimal culture, and the temperatures then stay at their
                     // previous values.
-                    _fStartColumnOfenTemperature = float.Parse(AktNode.Attributes["ColumnTemperature"].InnerText);
-                    _fStartRectorTemperature = float.Parse(AktNode.Attributes["RectorTemperature"].InnerText);
+                    _fStartColumnOfenTemperature = float.Parse(AktNode.Attributes["ColumnTemperature"].InnerText, NumberStyles.Float);
+                    _fStartRectorTemperature = float.Parse(AktNode.Attributes["RectorTemperature"].InnerText, NumberStyles.Float);
                 }
                 catch (Exception) { }
 
