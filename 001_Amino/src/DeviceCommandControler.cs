@@ -164,7 +164,7 @@ namespace Amino
             m_bDoProcessTrigger = true;
             try
             {
-                if (_ProgressingCommand == null)//wenn gerade kein kommando aktiv ist, dann spring mal an
+                while (_ProgressingCommand == null && _CommandQueue.Count > 0)//wenn gerade kein kommando aktiv ist, dann spring mal an
                 {
                     if (_CommandQueue.Count > 0)//wenn noch was in queue, dann nachlegen, sonst nix machen
                     {
@@ -178,8 +178,11 @@ namespace Amino
                                 // The counter is reset and the timer started only after a send
                                 // handler exists; without one the command stays active and never
                                 // times out.
-                                _nSecountSinceCommandOutput = 0;
-                                _TimeOutTimer.Start();
+                                if (_ProgressingCommand != null)
+                                {
+                                    _nSecountSinceCommandOutput = 0;
+                                    _TimeOutTimer.Start();
+                                }
                             }
                         }
                     }
@@ -187,6 +190,11 @@ namespace Amino
             }
             catch (Exception)
             {
+                if (_ProgressingCommand != null)
+                {
+                    _nSecountSinceCommandOutput = 0;
+                    _TimeOutTimer.Start();
+                }
             }
 
             m_bDoProcessTrigger = false;
