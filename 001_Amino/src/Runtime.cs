@@ -127,6 +127,10 @@ namespace Amino
         /// Here is stored the reason why ChromStar controles the GP
         /// </summary>
         private TimeTableModeReason _ModeReason = TimeTableModeReason.None;
+        /// <summary>
+        /// Set when a detector zero is received and kept until the functions of the same time are transmitted.
+        /// </summary>
+        private bool _bAutoZeroPending = false;
 
 		private AminoDeviceControl _AminoDeviceControl;
 		/// <summary>
@@ -352,6 +356,12 @@ namespace Amino
                     }
                     else
                     {
+                        if ((_AminoDeviceControl.CurrentStatus.Pressure < _AminoConfiguration.MinPressure
+                            && _AminoDeviceControl.CurrentStatus.Pressure > 0)
+                            || _AminoDeviceControl.CurrentStatus.Pressure > _AminoConfiguration.MaxPressure)
+                        {
+                            bAllRight = false;
+                        }
                         if (bAllRight == false)
                         {
                             _AminoDeviceControl.ClearCommands();
@@ -1028,7 +1038,11 @@ namespace Amino
 								bRunModul = false;
 								break;
 						}
-						_CurrentProgramm.Analysis.AutoZeroTime		= nAutoZeroTime;
+						if (nAutoZeroTime == 0)
+							_bAutoZeroPending = true;
+						_CurrentProgramm.Analysis.AutoZeroTime		= _bAutoZeroPending ? 0 : nAutoZeroTime;
+						if (bNextParamerHaveTheTime == false)
+							_bAutoZeroPending = false;
 					}
 					catch (Exception)
 					{
@@ -1461,10 +1475,17 @@ namespace Amino
                     _SOSForm.OnTimeEllapsed += new SOSMethodForm.TimeEllapsed(OnDoSOS);
                     _SOSForm.FormClosed += new FormClosedEventHandler(SOSForm_FormClosed);
 
-                    // The dialog runs on its own thread and keeps its own message loop, so it can
-                    // be shown without calling Invoke on the host window.
-                    _SOSThread = new Thread(new ThreadStart(ShowSOSForm));
-                    _SOSThread.Start();
+                    // The dialog is shown on the thread of the host window. Only without a host
+                    // window it runs on its own thread and keeps its own message loop.
+                    if (_MDIForm != null)
+                    {
+                        _MDIForm.BeginInvoke(new MethodInvoker(ShowSOSFormOnUI));
+                    }
+                    else
+                    {
+                        _SOSThread = new Thread(new ThreadStart(ShowSOSForm));
+                        _SOSThread.Start();
+                    }
                 }
                 catch (Exception)
                 {
@@ -1492,6 +1513,18 @@ namespace Amino
             _SOSThread = null;
         }
 
+        /// <summary>
+        /// Shows the SOS Form on the thread of the host window.
+        /// </summary>
+        private void ShowSOSFormOnUI()
+        {
+            if (_SOSForm != null)
+            {
+                _CurrentPressureErrorShown = true;
+                _SOSForm.Show();
+            }
+        }
+
 		/// <summary>
 		/// Over pressure happens and try to execute a SOS methode.
 		/// </summary>
@@ -1511,8 +1544,15 @@ namespace Amino
                     _SOSForm.OnTimeEllapsed += new SOSMethodForm.TimeEllapsed(OnDoSOS);
                     _SOSForm.FormClosed += new FormClosedEventHandler(SOSForm_FormClosed);
 
-                    _SOSThread = new Thread(new ThreadStart( ShowSOSForm ));
-                    _SOSThread.Start();
+                    if (_MDIForm != null)
+                    {
+                        _MDIForm.BeginInvoke(new MethodInvoker(ShowSOSFormOnUI));
+                    }
+                    else
+                    {
+                        _SOSThread = new Thread(new ThreadStart( ShowSOSForm ));
+                        _SOSThread.Start();
+                    }
                 }
                 catch (Exception)
                 {
@@ -1696,7 +1736,7 @@ namespace Amino
                 // When the column temperature differs from the setting, the column warning is
                 // added.
                 if (Math.Sqrt(Math.Pow(_CurrentProgramm.Temperature.StartTemperature
-                    - _AminoDeviceControl.CurrentStatus.ColumnTemperature, 1)) >= 2)
+                    - _AminoDeviceControl.CurrentStatus.ColumnTemperature, 2)) >= 2)
                 {
                     warning = true;
 
