@@ -97,6 +97,10 @@ public class SOSMethodForm : System.Windows.Forms.Form {
         if (disposing && (this.components != null)) {
             this.components.Dispose();
         }
+        if (disposing && (this._EllapseTimer != null)) {
+            this._EllapseTimer.Stop();
+            this._EllapseTimer.Dispose();
+        }
         base.Dispose(disposing);
     }
 
@@ -195,8 +199,9 @@ public class SOSMethodForm : System.Windows.Forms.Form {
     /// Stopping the timer first keeps a later tick from raising the event a second time.
     /// </summary>
     private void StartSOSButt_Click(object sender, EventArgs e) {
+        bool pending = this._EllapseTimer.Enabled;
         this._EllapseTimer.Stop();
-        if (this._timeEllapsed != null) {
+        if (pending && this._timeEllapsed != null) {
             this._timeEllapsed();
         }
         this.Close();
