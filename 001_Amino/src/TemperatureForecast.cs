@@ -33,6 +33,9 @@ namespace Amino
                 throw new Exception("Can not forecaste the temperature with 2 data points.");
             }
             float temp = _TemperatureProgress[_TemperatureProgress.Count - 1].Temperature - _TemperatureProgress[0].Temperature;
+            if (temp == 0) {
+                throw new Exception("Can not forecaste the temperature without a temperature change.");
+            }
             TimeSpan timeSpan = _TemperatureProgress[_TemperatureProgress.Count - 1].Time.Subtract(_TemperatureProgress[0].Time);
 
             // Linear extrapolation from the newest reading, using the average rate between oldest
