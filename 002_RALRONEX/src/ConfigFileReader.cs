@@ -686,11 +686,11 @@ namespace RALRONEX
                     GetPrivateProfileStringA("DAD", "Integration", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
                     m_DAD.nIntegration = Int32.Parse(buffer.ToString());
                     GetPrivateProfileStringA("DAD", "Resolution", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
-                    m_DAD.dResolution = System.Convert.ToDouble(buffer.ToString());
+                    m_DAD.dResolution = System.Convert.ToDouble(buffer.ToString(), CultureInfo.CreateSpecificCulture("en-us"));
                     GetPrivateProfileStringA("DAD", "WaveMin", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
-                    m_DAD.fWaveMin = Single.Parse(buffer.ToString());
+                    m_DAD.fWaveMin = Single.Parse(buffer.ToString(), CultureInfo.CreateSpecificCulture("en-us"));
                     GetPrivateProfileStringA("DAD", "WaveMax", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
-                    m_DAD.fWaveMax = Single.Parse(buffer.ToString());
+                    m_DAD.fWaveMax = Single.Parse(buffer.ToString(), CultureInfo.CreateSpecificCulture("en-us"));
                     GetPrivateProfileStringA("DAD", "P0", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
                     m_DAD.dP0 = Double.Parse(buffer.ToString(), CultureInfo.CreateSpecificCulture("en-us"));
                     GetPrivateProfileStringA("DAD", "P1", ErrString, buffer, m_nInputBuffSize, m_strCfgFile);
