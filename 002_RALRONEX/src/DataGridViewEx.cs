@@ -894,8 +894,8 @@ namespace RALRONEX
                 string value;
                 string strContainer = "";
                 // Selected cells are written row by row with a tab after each cell. A line break
-                // is added only when the selection reaches the last column, so selections that
-                // stop short of it stay on one line.
+                // is added after a selected cell when the next column is not selected or there is
+                // none, so each selected row ends its own line.
                 for (int i = 0; i < Rows.Count; i++)
                 {
                     for (int j = 0; j < Columns.Count; j++)
@@ -919,7 +919,7 @@ namespace RALRONEX
                         }
                             strContainer += value;
 
-                        if (j + 1 >= this.Columns.Count)
+                        if (j + 1 >= this.Columns.Count || !this[j + 1, i].Selected)
                         {
                                 strContainer += "\r\n";
                         }
@@ -999,7 +999,7 @@ namespace RALRONEX
                 }
 
                 // seperate the lines (\n) which are indicators for rows (go to next row)
-                string[] lines = strClip.Split(new char[] { '\n' });
+                string[] lines = strClip.Replace("\r\n", "\n").TrimEnd('\n').Split(new char[] { '\n' });
 
                 // for each line, seperate the cell contents by the separator
                 for (int i = 0; i < lines.Length; i++)
