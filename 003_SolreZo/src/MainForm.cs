@@ -530,6 +530,7 @@ namespace SolreZo
             AutorizationTSMenuItem.Checked = false;
             GRPTSMenuItem.Checked = false;
             ((ToolStripMenuItem)sender).Checked = true;;
+            _bIsGLP = GRPTSMenuItem.Checked;
 
             if (NoAutorizationTSMenuItem.Checked)
             {
