@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 
 using System.IO;
+using System.Text.RegularExpressions;
 
 using EvtaVan;
 using SolbeVo;
@@ -360,6 +361,12 @@ namespace ChrCalib
 		{
 			try
 			{
+				if(_bIsResultAction && _LoggedUser.UserLevel.bNotAllowedToEditLocalFiles && Directory.Exists(DirectoryPathEBox.Text) && GetDriveType(Path.GetPathRoot(DirectoryPathEBox.Text)) == DriveType.DRIVE_FIXED)
+				{
+					this.DirectoryContentLV.Items.Clear();
+					this.SlectedFileView.Items.Clear();
+					return;
+				}
 				this.DisplayFoulderContent(DirectoryPathEBox.Text);
 			}
 			catch(Exception)
@@ -483,9 +490,9 @@ namespace ChrCalib
 							} 
 							if(_LoadedMethod.Info.DisplayFilenameASLineNo)
 							{
-								// nbAS is zero-based, so table row 0 looks for "1" anywhere in the
-								// file name without its extension.
-								if(!(Path.GetFileNameWithoutExtension(Files[i])).Contains((nbAS+1).ToString()))
+								// nbAS is zero-based, so table row 0 looks for "1" as a standalone
+								// number in the file name without its extension.
+								if(!Regex.IsMatch(Path.GetFileNameWithoutExtension(Files[i]), @"(?<!\d)" + (nbAS+1).ToString() + @"(?!\d)"))
 								{
 									continue;
 								}
