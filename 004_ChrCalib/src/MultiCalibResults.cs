@@ -319,6 +319,7 @@ namespace ChrCalib
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                     // Now mark the temp file with the calibration type
                     ChromContainerControl.SetChromHeaderCalibTyp(TempPath, (ushort)CalTyp);
