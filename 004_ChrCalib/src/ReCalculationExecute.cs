@@ -54,6 +54,7 @@ namespace ChrCalib
                                 // into the run. Any failure here becomes a single generic message.
                                 conffile.ReadFile();
                                 ConfigFileStoreControl.Store(job.Filename, ofd.FileName);
+                                File.Copy(ofd.FileName, tmp_file, true);
                             }
                             catch (Exception)
                             {
