@@ -41,6 +41,7 @@ namespace ChrCalib
                     // A fresh temporary file per job receives the extracted configuration and is
                     // later passed to the peak container.
                     TempFile = Path.GetTempFileName();
+                    Cf = null;
                     /** extract config file*/
                     if (ConfigFileStoreControl.ReStore(jl.Filename, TempFile) != 0)
                     {
@@ -54,6 +55,7 @@ namespace ChrCalib
                             {
                                 Cf.ReadFile();
                                 ConfigFileStoreControl.Store(jl.Filename, d.FileName);
+                                File.Copy(d.FileName, TempFile, true);
                             }
                             catch (Exception)
                             {
