@@ -316,7 +316,8 @@ namespace ChrCalib
             {
                 JobList = value;
                 SummaryDGV.Rows.Clear();
-                SummaryDGV.Rows.Add(JobList.Count);
+                if (JobList.Count > 0)
+                    SummaryDGV.Rows.Add(JobList.Count);
                 for (int i = 0; i < JobList.Count; i++)
                 {
                     // False means the row is unchanged. OnSummaryTableParse sets it to true, and
@@ -324,7 +325,7 @@ namespace ChrCalib
                     // to have this Tag.
                     SummaryDGV.Rows[i].Tag = false;
                     SummaryDGV[0, i].Value = (i + 1).ToString();
-                    SummaryDGV[1, i].Value = JobList[i].Report;
+                    SummaryDGV[1, i].Value = Path.GetFileName(JobList[i].Report);
                     if (JobList[i].Typ == WizzardTyp.MultiCalib || JobList[i].Typ == WizzardTyp.Average)
                     {
                         // Rows for MultiCalib and Average jobs cannot have their report file
@@ -461,9 +462,9 @@ namespace ChrCalib
         {
             try
             {
-                // Uses the grid row index as the index into JobList. Any failure, such as having
+                // Uses the Number column of the selected row to find its JobList entry. Any failure, such as having
                 // no selected row, is ignored. The value 5 is the standard Win32 SW_SHOW.
-                ShellExecute(0, "open", JobList[SummaryDGV.SelectedRows[0].Index].Filename, "", "", 5);
+                ShellExecute(0, "open", JobList[int.Parse((string)SummaryDGV[0, SummaryDGV.SelectedRows[0].Index].Value) - 1].Filename, "", "", 5);
             }
             catch (Exception)
             { }
