@@ -74,13 +74,15 @@ namespace ChrCalib
                     }
 
                     AuditContainerControl audits = new AuditContainerControl();
+                    bool auditLoaded = true;
                     try
                     {
                         audits.Load(FileList[i].Filename);
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-
+                        auditLoaded = false;
+                        MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + FileList[i].Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     // Any other wizard type adds no entry, but the trail is still saved.
                     if (_WizzardTyp == WizzardTyp.IntegrationWithNewMethod)
@@ -94,7 +96,7 @@ namespace ChrCalib
 
                     try
                     {
-                        if (audits.Save(FileList[i].Filename, "User") != 0)
+                        if (auditLoaded && audits.Save(FileList[i].Filename, "User") != 0)
                         {
                             throw new Exception(rm.GetString("CannotSaveAuditTrail"));
                         }
