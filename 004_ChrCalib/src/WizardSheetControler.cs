@@ -807,7 +807,7 @@ namespace ChrCalib
                                 line.Factor, 
                             line.ConcLevel) != 0)
                         {
-                            new Exception(rm.GetString("ChromData") + line.Filename + rm.GetString("CouldNotBeUpdated"));
+                            throw new Exception(rm.GetString("ChromData") + line.Filename + rm.GetString("CouldNotBeUpdated"));
                         }
 
                         AuditContainerControl Acc = new AuditContainerControl();
