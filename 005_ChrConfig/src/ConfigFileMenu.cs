@@ -201,19 +201,23 @@ namespace ChrConfig
             {
                 if (MessageBox.Show(this, _rm.GetString("DeletePart1") + Path.GetFileName(c.LoadedFileName) + _rm.GetString("DeletePart2"), "Configurator", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Pending changes are discarded before deleting. The replacement entry below
-                    // is selected directly, not through InstrumentChanged, so no save prompt
-                    // appears.
-                    _View.Changed = false;
+                    // Pending changes of the selected configuration are discarded before deleting.
+                    // The replacement entry below is selected directly, not through
+                    // InstrumentChanged, so no save prompt appears.
+                    Boolean bWasSelected = c.SelectMe;
+                    if (bWasSelected)
+                        _View.Changed = false;
                     System.IO.File.Delete(c.LoadedFileName);
                     InstrumentsFLP.Controls.Remove(c);
                     // Only ConfigFileMenuEntry items count; the first remaining one becomes the
-                    // selection.
+                    // selection when the deleted entry was selected.
                     foreach (Control cc in InstrumentsFLP.Controls)
                     {
                         if (cc is ConfigFileMenuEntry)
                         {
                             bFoundNew = true;
+                            if (!bWasSelected)
+                                break;
                             (cc as ConfigFileMenuEntry).SelectMe = true;
                             if (OnShowConfiguration != null)
                                 OnShowConfiguration((cc as ConfigFileMenuEntry).MyConfiguration, (cc as ConfigFileMenuEntry).LoadedFileName);
