@@ -366,7 +366,7 @@ namespace ChrConfig
                         g.DrawPath(new Pen(Color.FromArgb(80, 80, 80)), GP);
                         break;
                 }
-                g.DrawImage(_DisplayImage, new Rectangle(_ImageRect.X + (_ImageRect.Width / 2) - (_DisplayImage.Width / 2), _ImageRect.Y + (_ImageRect.Height / 2) - (_DisplayImage.Height / 2), _ImageRect.Width, _ImageRect.Height));
+                g.DrawImage(_DisplayImage, new Rectangle(_ImageRect.X + (_ImageRect.Width / 2) - (_DisplayImage.Width / 2), _ImageRect.Y + (_ImageRect.Height / 2) - (_DisplayImage.Height / 2), _DisplayImage.Width, _DisplayImage.Height));
                 g.DrawString(_InstrumenText, _InstrumenTextFont, Brushes.Black, _TextRect, _InstrumtAlign);
 
             }
@@ -552,6 +552,7 @@ namespace ChrConfig
             if (MessageBox.Show(this, _rm.GetString("ReloadMsgPart1") + System.IO.Path.GetFileName(_FileName) + _rm.GetString("ReloadMsgPart2"), "Configuration",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
+                ConfigurationFile previousConfiguration = _MyConfiguration;
                 try
                 {
                     // A fresh ConfigurationFile replaces the current one, so the load and save
@@ -566,7 +567,11 @@ namespace ChrConfig
 
                     if (OnNeedUpdate != null) OnNeedUpdate(this);
                 }
-                catch (Exception) { }
+                catch (Exception ex)
+                {
+                    _MyConfiguration = previousConfiguration;
+                    MessageBox.Show(this, ex.Message, "Configuration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
