@@ -483,7 +483,14 @@ namespace SytaRio
             {
                 flag = true;
             }
-            this._Config.DADSource.Parameter = this.DADParameterEB.Text;
+            try
+            {
+                this._Config.DADSource.Parameter = this.DADParameterEB.Text;
+            }
+            catch (Exception)
+            {
+                flag = true;
+            }
             // On any failure the panel stays open, so the user can correct the input.
             if (flag)
             {
