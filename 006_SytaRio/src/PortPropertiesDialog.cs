@@ -61,9 +61,9 @@ namespace SytaRio
         {
             get
             {
-                // The items are resource strings and the getter reads SelectedItem, not Text. The
-                // value must therefore be one of the listed rates.
-                return int.Parse((string)BaudCB.SelectedItem);
+                // The items are resource strings and the getter reads Text, not SelectedItem, so a
+                // typed rate that is not in the list is returned as well.
+                return int.Parse(BaudCB.Text);
             }
             set
             {
