@@ -190,9 +190,13 @@ namespace SytaRio
             }
             if (PicturePathEB.Text != "")
             {
-                // The configuration now holds this same view object, so a later picture change
-                // edits it in place.
-                _Config.View = _View;
+                // The configuration keeps its own view object and takes only the path from here,
+                // so a later picture change leaves it untouched until OK.
+                if (_Config.View == null)
+                {
+                    _Config.View = new SolbeVo.Configuration.ConfigurationView();
+                }
+                _Config.View.ImagePath = _View.ImagePath;
             }
             else
             {
