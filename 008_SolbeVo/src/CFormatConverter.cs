@@ -42,9 +42,8 @@ namespace SolbeVo
                 {
                     return(int)EXPORT_ERROR.ERROR_LOAD_METHOD;
                 }
-                // FileMode.Truncate requires the output file to exist already; a missing file
-                // throws, and that exception is swallowed by the catch below.
-                sw = new StreamWriter(new FileStream(ExportOutputFile, FileMode.Truncate));
+                // FileMode.Create overwrites an existing output file or creates a new one.
+                sw = new StreamWriter(new FileStream(ExportOutputFile, FileMode.Create));
 
 
                 sw.WriteLine("Information;");
@@ -133,9 +132,8 @@ namespace SolbeVo
                     {
                         sw.Write("AutosampleRow");
                         int temp = (zeile + 1);
-                        // The row number is written as a character code, not as digits: row 1
-                        // becomes the control character with code 1.
-                        sw.Write((char)temp);
+                        // The row number is written as digits.
+                        sw.Write(temp);
                         sw.Write(",");
                         temp = methObj.AutosamplerTable[zeile].FirstVial;
                         sw.Write(temp.ToString() + ",");
@@ -193,9 +191,8 @@ namespace SolbeVo
                     {
                         sw.Write("LCLine");
 
-                        // As with autosampler rows, the line number is cast to char and written as
-                        // a character code.
-                        sw.Write((char)(zeile + 1));
+                        // As with autosampler rows, the line number is written as digits.
+                        sw.Write(zeile + 1);
                         sw.Write(",");
                         float temp = methObj.LCPrud[zeile].Time;
 
@@ -218,9 +215,9 @@ namespace SolbeVo
 
                 for (int i = 0; i < (methObj.DocumentTable).Count; i++)
                 {
-                    // This WriteLine overload treats "Groupname" as a format string; it has no
-                    // placeholder, so the group name argument is not printed.
-                    sw.WriteLine("Groupname", methObj.DocumentTable[i].GroupName);
+                    // This WriteLine overload treats the first argument as a format string; the
+                    // group name fills its placeholder.
+                    sw.WriteLine("Groupname,{0}", methObj.DocumentTable[i].GroupName);
                     for (int z = 0; z < methObj.DocumentTable[i].GroupEntrys.Count; z++)
                     {
                         sw.Write(methObj.DocumentTable[i].GroupEntrys[z].name + ",");
