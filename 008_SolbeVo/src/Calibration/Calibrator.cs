@@ -257,9 +257,8 @@ namespace SolbeVo.Calibration
                         MyPDC = new PeakDataContainer(TempFile, dest);
                         for(i=0; i<ResultsEntrys.Length; i++)
                             {
-                            // Slots equal to the last slot are skipped; since unused slots are
-                            // null, this drops the empty channels whenever the last slot is null.
-                            if(ResultsEntrys[i]!=ResultsEntrys[ResultsEntrys.Length-1])
+                            // Null slots belong to skipped or unused channels and are not saved.
+                            if(ResultsEntrys[i]!=null)
                                 MyPDC.SaveResult(ResultsEntrys[i], i+1, "Calibration");
                             }
                         }
@@ -353,10 +352,10 @@ namespace SolbeVo.Calibration
                             {
                             bool bFound = false;
                             // Each calibration-method peak must exist in every file's peak table;
-                            // the test sits inside the inner loop, so a first name mismatch throws
-                            // before the later entries are checked.
+                            // the test follows the inner loop, so all entries are checked first.
                             for(k=0; k<CalibMethod.Calc[j].PeakTable.Count; k++)
                                 {
+                                bFound = false;
                                 for(i=0; i<FileMethod.Calc[j].PeakTable.Count; i++)
                                     {
                                     if(CalibMethod.Calc[j].PeakTable[k].Peakname ==
@@ -365,10 +364,10 @@ namespace SolbeVo.Calibration
                                         bFound = true;
                                         break;
                                         }
-                                    if(bFound==false)
-                                        throw new Exception("The Peak \"" + CalibMethod.Calc[j].PeakTable[k].Peakname +
-                                            "\" (channel " + (j+1).ToString() + ") is not avaible in : " + CalibFiles[nFile].FileName);
                                     }
+                                if(bFound==false)
+                                    throw new Exception("The Peak \"" + CalibMethod.Calc[j].PeakTable[k].Peakname +
+                                        "\" (channel " + (j+1).ToString() + ") is not avaible in : " + CalibFiles[nFile].FileName);
                                 }
                             }
                         }
@@ -381,9 +380,8 @@ namespace SolbeVo.Calibration
                     MyPDC = new PeakDataContainer(CalibFiles[nFile].FileName, DestFile);
                     MyPeakDetection = new PeakDetection(MyInioDefaults, CalibFiles[nFile].FileName);
 
-                    // Eight slots per file, indexed by channel; more than eight channels would
-                    // overflow this array.
-                    MyResults.Add(new List<ResultEntry>[8]);
+                    // One slot per configured channel, indexed by channel.
+                    MyResults.Add(new List<ResultEntry>[Config.Count]);
 
                     for(i=0; i<Config.Count; i++)
                         {
@@ -728,8 +726,11 @@ namespace SolbeVo.Calibration
                                 {
                                 if(AverageResults[j].FileResults[nChannelIndex][k].Name == Results.PeakName)
                                     {
-                                    RFSum = RFSum + AverageResults[j].FileResults[nChannelIndex][k].Absolute;
-                                    nFile++;
+                                    if(AverageResults[j].FileResults[nChannelIndex][k].Absolute != 0)
+                                        {
+                                        RFSum = RFSum + 1/(double)AverageResults[j].FileResults[nChannelIndex][k].Absolute;
+                                        nFile++;
+                                        }
                                     break;
                                     }
                                 }
@@ -738,9 +739,9 @@ namespace SolbeVo.Calibration
                         }
                     }
                 }
-            // K1 becomes the arithmetic mean of the Absolute values of the files still marked as
-            // used; with none marked, nFile is 0 and the division gives NaN.
-            Results.K1 = (Single)(RFSum / nFile);
+            // K1 becomes the harmonic mean of the nonzero Absolute values of the files still
+            // marked as used, as in Average; with none, K1 is 0.
+            Results.K1 = (RFSum != 0) ? (Single)(nFile / RFSum) : 0;
             AdditionalAverageCalculations(ref AverageResults, ref Results, nChannelIndex);
             }
         }
