@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Xml;
@@ -71,14 +72,20 @@ namespace SolbeVo
                 XmlDocument doc = n.OwnerDocument;
                 // Short element names S, F, W, CL, IS and IN must match LoadSampleData exactly.
                 n.AppendChild(doc.CreateElement("S")).InnerText = _SampleID;
-                // Numbers use the current culture's ToString, so a file saved under a
-                // comma-decimal culture may not parse under another.
-                n.AppendChild(doc.CreateElement("F")).InnerText = _fFactor.ToString();
-                n.AppendChild(doc.CreateElement("W")).InnerText = _fWeight.ToString();
-                n.AppendChild(doc.CreateElement("CL")).InnerText = _nConcentrationLevel.ToString();
-                n.AppendChild(doc.CreateElement("IS")).InnerText = _fIntStd.ToString();
+                // Numbers are written with the invariant culture so files load under any culture.
+                n.AppendChild(doc.CreateElement("F")).InnerText = _fFactor.ToString(CultureInfo.InvariantCulture);
+                n.AppendChild(doc.CreateElement("W")).InnerText = _fWeight.ToString(CultureInfo.InvariantCulture);
+                n.AppendChild(doc.CreateElement("CL")).InnerText = _nConcentrationLevel.ToString(CultureInfo.InvariantCulture);
+                n.AppendChild(doc.CreateElement("IS")).InnerText = _fIntStd.ToString(CultureInfo.InvariantCulture);
                 n.AppendChild(doc.CreateElement("IN")).InnerText = _Info;
             }
+            private static float ParseFloat(string s)
+            {
+                float f;
+                if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+                return float.Parse(s, NumberStyles.Float, CultureInfo.CurrentCulture);
+            }
+
             public void LoadSampleData(XmlNode n)
             {
 
@@ -86,13 +93,13 @@ namespace SolbeVo
                 // default instead of failing the whole load.
                 try { _SampleID = n.SelectSingleNode("S").InnerText; }
                 catch (Exception) { _SampleID = ""; }
-                try { _fFactor = float.Parse(n.SelectSingleNode("F").InnerText); }
+                try { _fFactor = ParseFloat(n.SelectSingleNode("F").InnerText); }
                 catch (Exception) { _fFactor = 1; }
-                try { _fWeight = float.Parse(n.SelectSingleNode("W").InnerText); }
+                try { _fWeight = ParseFloat(n.SelectSingleNode("W").InnerText); }
                 catch (Exception) { _fWeight = 0; }
                 try { _nConcentrationLevel = int.Parse(n.SelectSingleNode("CL").InnerText); }
                 catch (Exception) { _nConcentrationLevel = 1; }
-                try { _fIntStd = float.Parse(n.SelectSingleNode("IS").InnerText); }
+                try { _fIntStd = ParseFloat(n.SelectSingleNode("IS").InnerText); }
                 catch (Exception) { _fIntStd = 0; }
                 try { _Info = n.SelectSingleNode("IN").InnerText; }
                 catch (Exception) { _Info = ""; }
@@ -146,10 +153,17 @@ namespace SolbeVo
                 // their names must not clash with S, F, W, CL, IS or IN.
                 n.AppendChild(doc.CreateElement("VN")).InnerText = _nVialNo.ToString();
                 n.AppendChild(doc.CreateElement("VI")).InnerText = _nInjections.ToString();
-                n.AppendChild(doc.CreateElement("V")).InnerText = _fVolumne.ToString();
-                n.AppendChild(doc.CreateElement("R")).InnerText = _fRuntime.ToString();
+                n.AppendChild(doc.CreateElement("V")).InnerText = _fVolumne.ToString(CultureInfo.InvariantCulture);
+                n.AppendChild(doc.CreateElement("R")).InnerText = _fRuntime.ToString(CultureInfo.InvariantCulture);
                 SaveSampleData(n);
             }
+            private static float ParseVialFloat(string s)
+            {
+                float f;
+                if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+                return float.Parse(s, NumberStyles.Float, CultureInfo.CurrentCulture);
+            }
+
             public void LoadVial(XmlNode n)
             {
 
@@ -157,9 +171,9 @@ namespace SolbeVo
                 catch (Exception) { _nVialNo = 0; }
                 try { _nInjections = int.Parse(n.SelectSingleNode("VI").InnerText); }
                 catch (Exception) { _nInjections = 0; }
-                try { _fVolumne = float.Parse(n.SelectSingleNode("V").InnerText); }
+                try { _fVolumne = ParseVialFloat(n.SelectSingleNode("V").InnerText); }
                 catch (Exception) { _fVolumne = 0; }
-                try { _fRuntime = float.Parse(n.SelectSingleNode("R").InnerText); }
+                try { _fRuntime = ParseVialFloat(n.SelectSingleNode("R").InnerText); }
                 catch (Exception) { _fRuntime = 0; }
                 LoadSampleData(n);
             }
