@@ -442,7 +442,7 @@ namespace SolbeVo.Chromatogramm
                     pCoeffitients = new float[FilterLength];
                     pCoeffitients[0] = 2;
                     pCoeffitients[1] = -1;
-                    pCoeffitients[2] = 2;
+                    pCoeffitients[2] = -2;
                     pCoeffitients[3] = -1;
                     pCoeffitients[4] = 2;
                     iNormalizationFactor = 7;
@@ -515,11 +515,11 @@ namespace SolbeVo.Chromatogramm
                     pCoeffitients[2] = 19;
                     pCoeffitients[3] = -8;
                     pCoeffitients[4] = -29;
-                    pCoeffitients[5] = -48;
+                    pCoeffitients[5] = -44;
                     pCoeffitients[6] = -53;
                     pCoeffitients[7] = -56;
                     pCoeffitients[8] = -53;
-                    pCoeffitients[9] = -48;
+                    pCoeffitients[9] = -44;
                     pCoeffitients[10] = -29;
                     pCoeffitients[11] = -8;
                     pCoeffitients[12] = 19;
