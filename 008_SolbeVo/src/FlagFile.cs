@@ -254,6 +254,7 @@ namespace SolbeVo
             flag._ExpectedFinishTime = ExpectedFinish;
             flag._GeneralTimeOut = TimeOut;
             flag._bWaitingForCalculation = bWaitingForCalculation;
+            if (System.IO.File.Exists(FileName)) System.IO.File.SetAttributes(FileName, System.IO.FileAttributes.Normal);
             flag.Save(FileName);
 
             //set as hidden
@@ -275,6 +276,7 @@ namespace SolbeVo
             // Times stay at DateTime.MinValue, so this flag only carries the custom text and
             // creator identity.
             flag._CustomText = CustomString;
+            if (System.IO.File.Exists(FileName)) System.IO.File.SetAttributes(FileName, System.IO.FileAttributes.Normal);
             flag.Save(FileName);
             System.IO.File.SetAttributes(FileName, System.IO.FileAttributes.Hidden);
         }
