@@ -603,7 +603,7 @@ namespace SolbeVo.Method
             }
             catch (NoAuditTrailAvailable)
             {
-                Root = AuditTrail._AuditTrail.AppendChild(AuditTrail._AuditTrail.CreateElement("MethodHistory"));
+                Root = AuditTrail._AuditTrail.SelectSingleNode("MethodHistory");
             }
             if (Root == null)
                 throw new Exception("No root not available");
