@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 
 namespace SolbeVo.Method {
 	/// <summary>
@@ -133,14 +134,13 @@ namespace SolbeVo.Method {
 				root.AppendChild(myXmlDoc.CreateElement("SampleInformation")).InnerText = _SampleInfo;
 			}
 
-			// Floats are written with the current culture's ToString and read back with
-			// float.Parse in Load; saving and loading under cultures with different decimal
-			// separators can misread or reject the value.
-			root.AppendChild(myXmlDoc.CreateElement("Factor")).InnerText = _fFactor.ToString();
-			root.AppendChild(myXmlDoc.CreateElement("Weight")).InnerText = _fWeight.ToString();
-			root.AppendChild(myXmlDoc.CreateElement("InternalStandard")).InnerText = _fIntStd.ToString();
+			// Floats are written with the invariant culture and read back in Load with the
+			// invariant culture first, then the current culture for files written before.
+			root.AppendChild(myXmlDoc.CreateElement("Factor")).InnerText = _fFactor.ToString(CultureInfo.InvariantCulture);
+			root.AppendChild(myXmlDoc.CreateElement("Weight")).InnerText = _fWeight.ToString(CultureInfo.InvariantCulture);
+			root.AppendChild(myXmlDoc.CreateElement("InternalStandard")).InnerText = _fIntStd.ToString(CultureInfo.InvariantCulture);
 			root.AppendChild(myXmlDoc.CreateElement("ConcentrationLevel")).InnerText = _nConzentrationLevel.ToString();
-			root.AppendChild(myXmlDoc.CreateElement("InjectionVolume")).InnerText = _fInjectionVolume.ToString();
+			root.AppendChild(myXmlDoc.CreateElement("InjectionVolume")).InnerText = _fInjectionVolume.ToString(CultureInfo.InvariantCulture);
 
 			myXmlDoc.AppendChild(root);
 
@@ -240,17 +240,17 @@ namespace SolbeVo.Method {
 			
 			if (myXmlDoc["SampleInfo"]["Factor"] != null)
 			{
-				_fFactor = float.Parse(myXmlDoc["SampleInfo"]["Factor"].InnerText);
+				_fFactor = ParseFloat(myXmlDoc["SampleInfo"]["Factor"].InnerText);
 			}
 
 			if (myXmlDoc["SampleInfo"]["Weight"] != null)
 			{
-				_fWeight = float.Parse(myXmlDoc["SampleInfo"]["Weight"].InnerText);
+				_fWeight = ParseFloat(myXmlDoc["SampleInfo"]["Weight"].InnerText);
 			}
 
 			if (myXmlDoc["SampleInfo"]["InternalStandard"] != null)
 			{
-				_fIntStd = float.Parse(myXmlDoc["SampleInfo"]["InternalStandard"].InnerText);
+				_fIntStd = ParseFloat(myXmlDoc["SampleInfo"]["InternalStandard"].InnerText);
 			}
 
 			if (myXmlDoc["SampleInfo"]["ConcentrationLevel"] != null)
@@ -260,9 +260,17 @@ namespace SolbeVo.Method {
 
 			if (myXmlDoc["SampleInfo"]["InjectionVolume"] != null)
 			{
-				_fInjectionVolume = float.Parse(myXmlDoc["SampleInfo"]["InjectionVolume"].InnerText);
+				_fInjectionVolume = ParseFloat(myXmlDoc["SampleInfo"]["InjectionVolume"].InnerText);
 			}
 
+		}
+
+		private static float ParseFloat(String text) {
+			float value;
+			if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) {
+				return value;
+			}
+			return float.Parse(text);
 		}
 	}
 }
