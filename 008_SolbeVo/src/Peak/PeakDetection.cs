@@ -545,7 +545,7 @@ namespace SolbeVo.Peak
 					point++;
 					time++;
 				}
-				while (point <= PointCount);
+				while (point < PointCount);
 				// Closes any peak still open when the data ends.
 				TerminatePeak((int)point, PointCount, ref PeakArray);
 			}
@@ -1412,7 +1412,7 @@ namespace SolbeVo.Peak
 						m_neg_flg = true;
 						m_neg_end = (uint)(m_PeakParameter[6][entry].value * 60000.0 / (float)SliceWidth);
 					}
-					if (m_neg_flg && (uint)index > m_neg_end)
+					if (m_neg_flg && PeakArray[index].time > m_neg_end)
 					{
 						m_neg_flg = false;
 					}
