@@ -135,7 +135,7 @@ namespace SolbeVo.SummaryCalculation
 						for (nRow = 0; nRow < tables[nCS].RowCount; nRow++)
 						{
 							// Fill Averaging Result-Calculation
-                            if (tables[nCS].Rows[nRow].Identifier == ValueIdentifier.FileValue)
+                            if (tables[nCS].Rows[nRow].Identifier == ValueIdentifier.FileValue && !double.IsNaN(tables[nCS].Access(nRow, nColumn).Value))
                             {
                                 nCount++;
                                 dValAll = dValAll + tables[nCS].Access(nRow, nColumn).Value;
