@@ -40,7 +40,7 @@ namespace SolbeVo.SummaryReport
                         // containing "10" or "11".
                         if (Method.Info.DisplayFilenameASLineNo && !(Path.GetFileNameWithoutExtension(files[i]).Contains((n + 1).ToString()))) continue;
 
-                         usedfiles.Add(files[i]); 
+                         if (!usedfiles.Contains(files[i])) usedfiles.Add(files[i]); 
                     }
                 }
 
@@ -247,8 +247,10 @@ namespace SolbeVo.SummaryReport
                         if (ret[i] != null && ret[i].Typ == ColumnTyp.AverageAmount)
                         {
                             double lfVal = 0;
+                            nCurVialNo = -1;
+                            nN = 0;
                             // Each vial's rows are blanked, and its average is written into the
-                            // first row of the next vial. The last row gets the rounded average of
+                            // last row of that vial. The last row gets the rounded average of
                             // the open group.
                             for (int j = 0; j < ret[i].Data.Length; j++)
                             {
@@ -282,10 +284,12 @@ namespace SolbeVo.SummaryReport
                                         else
                                         {
                                             //new vial
-                                            ret[i].Data[j] =  (object)(lfVal / nN);
-                                            nCurVialNo = -1;
-                                            nNextLine = -1;
-                                            nN = 0;
+                                            ret[i].Data[j - 1] =  (object)(lfVal / nN);
+                                            lfVal = nTAD.fAmount;
+                                            nCurVialNo = nTAD.nVial;
+                                            nNextLine = nTAD.nInjectionNo;
+                                            nN = 1;
+                                            ret[i].Data[j] = "";
                                         }
                                     }
 
