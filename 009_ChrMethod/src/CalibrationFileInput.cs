@@ -147,7 +147,7 @@ namespace ChrMethod
             foreach (CalibrationGroup c in _CalibrationLevels)
             {
                 // Groups are kept when files are cleared, so levels remain as empty drop targets.
-                // No change is reported here.
+                // The change is reported once all groups are cleared.
                 c.Files.Clear();
                 c.Render();
             }
@@ -155,6 +155,11 @@ namespace ChrMethod
             //Arrange and re-paint.
             ArrayGroups(true);
             Invalidate();
+
+            if (ProgressionChanged != null)
+            {
+                ProgressionChanged.Invoke(this, new EventArgs());
+            }
         }
 
         void OnDecrementAllLevel(object sender, EventArgs e)
@@ -612,8 +617,8 @@ namespace ChrMethod
                           CalibrationFile.DisplayStyle.Display);
                         _Hover.Owner.Render();
                         _Hover = null;
-                        // ShowInfo returns at once on null, so this call does nothing.
-                        ShowInfo(_Hover);
+                        // The previous file's error popup is hidden until the next hover is set.
+                        HideInfo();
                         Invalidate();
                     }
                 }
