@@ -635,6 +635,9 @@ namespace ChrMethod
                 // A drop onto the file's own upper half is treated as no move.
                 if (Pos < _Files.Count && f == _Files[Pos])
                     return false;
+                // Within the same group, removing the file first shifts later positions up by one.
+                if (f.Owner == this && _Files.IndexOf(f) < Pos)
+                    Pos--;
 
                 // Taken out of its old group first, so a file is never in two groups. The old
                 // group's layout shrinks at that point.
