@@ -422,6 +422,7 @@ namespace ChrMethod
 
                 s.IsLineUsed = true;
 
+                if (s.Vial_Injection < 1) s.Vial_Injection = 1;
                 while (s.Vial_Injection - 1 >= _SampleData.Count) _SampleData.Add(new SampleTableLine());
                 // Sample lines are stored by vial number, not by file order. Vial 5 lands at index
                 // 4, lower missing vials are padded with empty SampleTableLine objects, and a
