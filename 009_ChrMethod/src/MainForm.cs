@@ -920,6 +920,18 @@ namespace ChrMethod
 
                     if(dlg==DialogResult.Cancel)
                     {
+                        // The editor stays open, so the lock released above is taken again.
+                        if(File.Exists(LastSavedFileName))
+                        {
+                            try
+                            {
+                                FlagFile.DoOpenFlagFile(LastSavedFileName,"Method");
+                            }
+                            catch(Exception)
+                            {
+                                bWriteProtection=true;
+                            }
+                        }
                         e.Cancel=true;
                         return;
                     }
@@ -963,7 +975,10 @@ namespace ChrMethod
 
             Instrument = GetConfigFile(StartUpInstrument);
             if (Instrument == null)
+            {
                 Close();
+                return;
+            }
 
             else
             {
@@ -1702,12 +1717,34 @@ namespace ChrMethod
                     if (File.Exists(LastSavedFileName) && !bWriteProtection)
                         FlagFile.CleanFlagFile(LastSavedFileName);
                     
+                    string OldBaseMethod=MethodData.BaseMethod;
                     LastSavedFileName=dlg.FileName;
                     MethodData.BaseMethod=LastSavedFileName;
 
                     if(MethodData.Save(dlg.FileName,true,LoggedUser.Username)!=0)
                     {
                         MessageBox.Show(this,ResourceControl.GetString("ErrorSaveing"),"ChrMethod",MessageBoxButtons.OK,MessageBoxIcon.Error);
+
+                        // The editor stays on the previous file, so its name, base and lock are restored.
+                        LastSavedFileName=OldLastSavedFileName;
+                        MethodData.BaseMethod=OldBaseMethod;
+
+                        if (File.Exists(LastSavedFileName) && !bWriteProtection)
+                        {
+                            try
+                            {
+                                FlagFile.DoOpenFlagFile(LastSavedFileName,"Method");
+                            }
+                            catch(Exception)
+                            {
+                                bWriteProtection=true;
+                            }
+                        }
+
+                        if(Directory.Exists(FileWatcher.Path))
+                            FileWatcher.EnableRaisingEvents=true;
+
+                        return;
                     }
 
                     GeneralAuditTrail.MethodSaved(LoggedUser.Username,dlg.FileName);
