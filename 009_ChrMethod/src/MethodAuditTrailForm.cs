@@ -925,6 +925,12 @@ namespace ChrMethod
 					// the picker and only refreshes.
 					cb.SelectedItem = t;
 				}
+				else
+				{
+					// Selecting the first item fires this handler again, which refreshes.
+					cb.SelectedIndex = 0;
+					return;
+				}
 			}
 
 			//dont update due to confirmation is missing
