@@ -111,10 +111,11 @@ namespace LorsaRia
             // Old values are kept before the page is rebuilt from the template. Afterwards they
             // are copied back by case-insensitive group and entry name. Template entries without a
             // match stay empty, and old entries missing from the template are dropped.
-            List<DocumentGroup> k = DocumentTable;
+            List<DocumentGroup> k = GetDocumentTable();
             DocumentTable = new List<DocumentGroup>();
             flpDocumentTable.Controls.Clear();
             InitDocumentationTab(Instrument.GetDoc().Documentation);
+            ReprocessView = ReprocessView; // reapply the lock state to the rebuilt groups
             if (k != null)
             {
                 foreach (Control LocGrp in flpDocumentTable.Controls)
