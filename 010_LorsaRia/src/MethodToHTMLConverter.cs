@@ -99,7 +99,7 @@ namespace LorsaRia
             strHTML += "    <table width=\"100%\">\n";
             strHTML += "      <tr>\n";
             strHTML += "        <td>Autor:</td>\n";
-            strHTML += "        <td>" + _Method.Info.Author + "</td>\n";
+            strHTML += "        <td>" + System.Net.WebUtility.HtmlEncode(_Method.Info.Author) + "</td>\n";
             strHTML += "        <td width=\"10%\"></td>\n";
             strHTML += "        <td>Date:</td>\n";
             strHTML += "        <td>" + _Method.Info.DateTime + "</td>\n";
@@ -110,7 +110,7 @@ namespace LorsaRia
             {
                 strHTML += "      <tr>\n";
                 strHTML += "        <td valign=\"top\">Notes:</td>\n";
-                strHTML += "        <td>" + _Method.Info.Notes.Replace("\n", "<br>") + "</td>\n";
+                strHTML += "        <td>" + System.Net.WebUtility.HtmlEncode(_Method.Info.Notes).Replace("\n", "<br>") + "</td>\n";
                 strHTML += "      </tr>\n";
             }
             strHTML += "    </table width=\"100%\">\n";
@@ -393,7 +393,7 @@ namespace LorsaRia
             {
                 strHTML += "      <tr>\n";
                 strHTML += "        <td>Calculation Unit:</td>\n";
-                strHTML += "        <td>" + _Method.Calc[nChannelIndex].CalculationUnits + "</td>\n";
+                strHTML += "        <td>" + System.Net.WebUtility.HtmlEncode(_Method.Calc[nChannelIndex].CalculationUnits) + "</td>\n";
                 strHTML += "        <td></td>\n";
                 strHTML += "      </tr>\n";
             }
@@ -503,7 +503,7 @@ namespace LorsaRia
                 // aligned.
                 if (_Method.Calc[nChannelIndex].PeakTable[nPeakTableIndex].Peakname != null)
                 {
-                    strHTML += "        <td align=\"center\" valign=\"center\">" + _Method.Calc[nChannelIndex].PeakTable[nPeakTableIndex].Peakname + "</td>\n";
+                    strHTML += "        <td align=\"center\" valign=\"center\">" + System.Net.WebUtility.HtmlEncode(_Method.Calc[nChannelIndex].PeakTable[nPeakTableIndex].Peakname) + "</td>\n";
                 }
                 else
                 {
