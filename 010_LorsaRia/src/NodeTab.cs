@@ -360,6 +360,12 @@ namespace LorsaRia {
             // remain, the content panel keeps the removed page's controls.
             if (ID is MyTabPage) {
                 _TabPages.Remove(ID as MyTabPage);
+                foreach (MyTabPage p in _TabPages) {
+                    p.CalculateSize(_TabCaption);
+                }
+                MakeUnitedTabHeight();
+                CalculateTabPositions();
+                DoLayout();
                 if ((ID as MyTabPage).State == TabState.Selected) {
                     if (_TabPages.Count > 0) {
                         SelectTab(_TabPages[0]);
@@ -484,6 +490,7 @@ namespace LorsaRia {
 		//
 		protected override void OnLoad(EventArgs e) {
 			_bOnLoadPassed = true;
+			base.OnLoad(e);
 		}
 
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e) {
