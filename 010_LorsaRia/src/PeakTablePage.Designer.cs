@@ -794,7 +794,7 @@ namespace LorsaRia
                 }
                 catch (Exception ex)
                 {
-                    e.Value = 1;
+                    e.Value = 1.0f;
                     sError = ex.Message;
                 }
             }
