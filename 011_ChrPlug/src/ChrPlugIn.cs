@@ -39,8 +39,8 @@ namespace ChrPlug
         }
 
         /// <summary>
-        /// Every subclass type is instantiated through its public parameterless constructor, so an
-        /// abstract subclass or one without such a constructor makes Activator throw. When several
+        /// Every non-abstract subclass type is instantiated through its public parameterless
+        /// constructor, so one without such a constructor makes Activator throw. When several
         /// types derive from the same base, the last one enumerated wins. GetTypes can also throw
         /// if dependent types fail to load.
         /// </summary>
@@ -50,6 +50,11 @@ namespace ChrPlug
 
             foreach (Type t in ta)
             {
+                if (t.IsAbstract)
+                {
+                    continue;
+                }
+
                 if (t.IsSubclassOf(typeof(RuntimePlugIn)))
                 {
                     _RuntimePlugInPart = (RuntimePlugIn)Activator.CreateInstance(t);
