@@ -228,13 +228,14 @@ namespace QuasaLix {
         /// </summary>
         /// <param name="ReportList"></param>
         public static void UpdateYPositionFromTopMargin(ref List<BaseReport> ReportList) {
-            // The loop starts at 1, so the first report of each list keeps its Location, and its
-            // subreports are not walked here.
-            for (int i = 1; i < ReportList.Count; i++) {
+            // The first report of each list keeps its Location, but its subreports are still
+            // walked here.
+            for (int i = 0; i < ReportList.Count; i++) {
                 // Each report is placed below the already-moved previous report, so this has to
                 // run front to back. Setting Location raises OnReLocating with the Y delta before
                 // Bounds is recalculated.
-                ReportList[i].Location = new PointF(ReportList[i].Location.X, ReportList[i - 1].Bounds.Bottom + ReportList[i].TopReportMargin);
+                if (i > 0)
+                    ReportList[i].Location = new PointF(ReportList[i].Location.X, ReportList[i - 1].Bounds.Bottom + ReportList[i].TopReportMargin);
                 // A CalibrationGrid lays out its own content through DoLayout, so its subreports
                 // are not repositioned from their margins.
                 if (ReportList[i] is CalibrationGrid) {
