@@ -266,6 +266,8 @@ namespace QuasaLix
 
             // B may still be null here when CreateBrush failed or the fill type is None, and the
             // Pen constructor throws on a null brush.
+            if (B == null)
+                return null;
             p = new Pen(B, _width);
             p.DashStyle = _DashStyle;
             return p;
