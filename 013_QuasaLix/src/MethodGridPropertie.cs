@@ -39,7 +39,7 @@ namespace QuasaLix
 							found = true;
 						}
 					}
-					if(!found)
+					if(!found && value[i] != null)
 					{
 						MethodColumnPropertie methodColumn;
 						// A non-null Text2 picks the variant that also carries a second column
