@@ -196,7 +196,7 @@ namespace QuasaLix
             get { return _DADPlot.XAxis.Scale.FontSpec.GetFont(1.0f); }
             set
             {
-                _DADPlot.XAxis.Scale.FontSpec.Family = value.FontFamily.ToString();
+                _DADPlot.XAxis.Scale.FontSpec.Family = value.FontFamily.Name;
                 _DADPlot.XAxis.Scale.FontSpec.Size = value.Size;
 
                 _DADPlot.XAxis.Scale.FontSpec.IsBold = value.Bold;
@@ -208,7 +208,7 @@ namespace QuasaLix
                 // Axis titles use the family and size of the scale labels but are always bold.
                 _DADPlot.XAxis.Title.FontSpec.IsBold = true;
 
-                _DADPlot.YAxis.Scale.FontSpec.Family = value.FontFamily.ToString();
+                _DADPlot.YAxis.Scale.FontSpec.Family = value.FontFamily.Name;
                 _DADPlot.YAxis.Scale.FontSpec.Size = value.Size;
 
                 _DADPlot.YAxis.Scale.FontSpec.IsBold = value.Bold;
@@ -232,6 +232,10 @@ namespace QuasaLix
             set
             {
                 AxeCaptionBrush = value;
+                _DADPlot.XAxis.Scale.FontSpec.FontColor = value.Color;
+                _DADPlot.XAxis.Title.FontSpec.FontColor = value.Color;
+                _DADPlot.YAxis.Scale.FontSpec.FontColor = value.Color;
+                _DADPlot.YAxis.Title.FontSpec.FontColor = value.Color;
             }
         }
         #endregion
@@ -248,7 +252,7 @@ namespace QuasaLix
         {
             get { return new ColorSerializer(AxeCaptionBrush.Color); }
             // Only the axis color goes into the XML; it is rebuilt into a new SolidBrush on load.
-            set { AxeCaptionBrush = new SolidBrush(value.C); }
+            set { AxeBrush = new SolidBrush(value.C); }
         }
         #endregion
     }
