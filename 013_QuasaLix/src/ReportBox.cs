@@ -464,7 +464,7 @@ namespace QuasaLix
                 {
                     if (!_SubReports.Contains(_CaptionText))
                     {
-                        _SubReports.Add(_CaptionText);
+                        _SubReports.Insert(0, _CaptionText);
                     }
                 }
             }
@@ -668,9 +668,8 @@ namespace QuasaLix
             //                     New Report bottom    ----    Old Bottom
             if (FixSize && r.Bounds.Bottom > Bounds.Bottom)
             {
-                // The added child r is resized here, not this box. Its new height is based on this
-                // box's own size.
-                r.Size = new System.Drawing.SizeF(this.Size.Width, this.Size.Height + r.Bounds.Bottom - Bounds.Bottom);
+                // This box is grown so that its bottom reaches the bottom of the added child r.
+                this.Size = new System.Drawing.SizeF(this.Size.Width, this.Size.Height + r.Bounds.Bottom - Bounds.Bottom);
             }
         }
 
