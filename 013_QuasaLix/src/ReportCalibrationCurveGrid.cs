@@ -432,11 +432,15 @@ namespace QuasaLix
             rc.TicInsideY = _TicInsiderY;
             rc.TicOutsideY = _TicOutsideY;
             rc.GridVisibleY = _GridVisibleY;
+            if (!_AutoTextY)
+                rc.CaptionY = _AxeLabelY;
 
             rc.AxeVisibleX = _AxeVisibleX;
             rc.TicInsideX = _TicInsiderX;
             rc.TicOutsideX = _TicOutsideX;
             rc.GridVisibleX = _GridVisibleX;
+            if (!_AutoTextX)
+                rc.CaptionX = _AxeLabelX;
 
             rc.ShowStatistics = _bShowStatistics;
 
