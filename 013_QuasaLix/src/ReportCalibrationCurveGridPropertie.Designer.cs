@@ -35,7 +35,7 @@ namespace QuasaLix
             {
                 try
                 {
-                    BarValueCB.SelectedText = value;
+                    BarValueCB.SelectedIndex = System.Math.Max(0, BarValueCB.Items.IndexOf(value));
                 }
                 catch (System.Exception)
                 {
