@@ -1237,6 +1237,9 @@ namespace QuasaLix {
     /// Loads Data with the given nchannel, using the config file from filename into this display
     /// </summary>
     public void LoadChromatogram(string ContainerName, ref SolbeVo.Chromatogramm.Chromatogram[] ChannelData) {
+      if (_FileName != ContainerName) {
+        _Method = null;
+      }
       _FileName = ContainerName;
       _ChannelData = ChannelData;
 
@@ -1447,10 +1450,9 @@ namespace QuasaLix {
         }
       }
 
-      // The && binds only to the D test. Only a call that shows D and nothing else is stopped by
-      // _bGradientAlreadLoaded. When A, B or C is on, every channel loaded adds its gradient
-      // curves again.
-      if (_bShowGradientA || _bShowGradientB || _bShowGradientC || (_bShowGradientD && !_bGradientAlreadLoaded)) {
+      // Gradient curves are added once per load. _bGradientAlreadLoaded stops later channels from
+      // adding them again.
+      if ((_bShowGradientA || _bShowGradientB || _bShowGradientC || _bShowGradientD) && !_bGradientAlreadLoaded) {
 
         // Reset clears this flag, so each full load starts without gradient curves.
         _bGradientAlreadLoaded = true;
@@ -1524,7 +1526,7 @@ namespace QuasaLix {
             }
           }
         }
-      } else {
+      } else if (!_bGradientAlreadLoaded) {
         ChromatogramVis.Y2Axis.IsAxisSegmentVisible = false;
         ChromatogramVis.Y2Axis.IsVisible = false;
       }
