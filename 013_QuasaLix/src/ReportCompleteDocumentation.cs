@@ -201,10 +201,10 @@ namespace QuasaLix
                     lastY = Location.Y;
                     for (int r = col; r < _Documentation.Count; r += _nItemsPerRow)
                     {
-                        // Width is the column share minus r times the X margin, so it shrinks with
-                        // each block index. For example, a width of 100 in 2 columns gives block 3
-                        // a width of 50 - 3 * 2 = 44.
-                        _Documentation[r].Size = new SizeF((Size.Width / _nItemsPerRow) - (r * _fXMargin), _Documentation[r].Size.Height);
+                        // Width is the column share minus the X margin, the same for every block.
+                        // For example, a width of 100 in 2 columns gives each block a width of
+                        // 50 - 2 = 48.
+                        _Documentation[r].Size = new SizeF((Size.Width / _nItemsPerRow) - _fXMargin, _Documentation[r].Size.Height);
                         _Documentation[r].Location = new PointF(lastX, lastY + _fTopGap);
                         lastY += _Documentation[r].Size.Height + _fYMargin;
                     }
@@ -293,8 +293,8 @@ namespace QuasaLix
         }
 
         /// <summary>
-        /// Refreshes each block's own fonts, then sets the group caption font and brush from this
-        /// report again.
+        /// Sets the text and value column fonts and brushes from this report, refreshes each
+        /// block's own fonts, then sets the group caption font and brush from this report again.
         /// </summary>
         public void UpdateFont()
         {
@@ -302,6 +302,10 @@ namespace QuasaLix
             {
                 for (int i = 0; i < _Documentation.Count; i++)
                 {
+                    _Documentation[i].TextColumnFont = _TextColumnFont;
+                    _Documentation[i].TextColumnBrush = _TextColumnBrush;
+                    _Documentation[i].ValueColumnFont = _ValueColumnFont;
+                    _Documentation[i].ValueColumnBrush = _ValueColumnBrush;
                     _Documentation[i].UpdateFont();
                     _Documentation[i].OriginalCaptionLabel.Font = _GroupCaptionFont;
                     _Documentation[i].OriginalCaptionLabel.FontBrush = _GroupCaptionBrush;
