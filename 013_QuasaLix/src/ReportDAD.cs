@@ -110,6 +110,8 @@ namespace QuasaLix
         {
             _bCostumColorScale = false;
             _bPrintable = false;
+            _fColorScaleMin = 0.0f;
+            _fColorScaleMax = 1500.0f;
             // Starts with the standard palette spread over an intensity range of 0 to 1500 until a
             // DAD file is loaded.
             _ColorPalette = ColorIntesityPalette.CreateStandardPalette(0.0f, 1500.0f);
@@ -179,6 +181,7 @@ namespace QuasaLix
             }
             catch
             {
+                _bPrintable = false;
             }
         }
         #endregion
