@@ -413,7 +413,7 @@ namespace QuasaLix
 
 			// Despite the flag name, these are the vertical lines between columns. They run from
 			// below the grid header down to the last printed row, d.
-			if(_bDrawHCellLines && (_Columns.Count > 1))
+			if(_bDrawHCellLines && (_Columns.Count > 1) && (d != 0))
 			{
 				RectangleF Border = Bounds;
 				x = Border.Left + _fGridOffsetX + _Columns[0].Width;
