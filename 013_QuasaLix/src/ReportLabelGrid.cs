@@ -197,12 +197,12 @@ namespace QuasaLix
                 }
 
                 // Report anpassen
-                if (_Rows.Count > 0 && (_Rows[_Rows.Count - 1] != null) && (_Rows[_Rows.Count - 1].Value != null))
+                if (_Rows.Count > 0 && (_Rows[_Rows.Count - 1] != null) && (_Rows[_Rows.Count - 1].Text != null))
                 {
-                    RectangleF b = _Rows[_Rows.Count - 1].Value.Bounds;
+                    RectangleF b = _Rows[_Rows.Count - 1].Text.Bounds;
                     if (b.Bottom > Bounds.Bottom)
                     {
-                        _Size = new SizeF(Size.Width, Size.Height + _Rows[_Rows.Count - 1].Value.Bounds.Bottom - this.Bounds.Bottom);
+                        _Size = new SizeF(Size.Width, Size.Height + b.Bottom - this.Bounds.Bottom);
                     }
                 }
             }
