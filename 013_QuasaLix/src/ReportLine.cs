@@ -55,7 +55,7 @@ namespace QuasaLix
         {
             // A gradient brush is stretched over the current rectangle at the stored angle on
             // every draw, so the gradient follows the element's size.
-            if (p.Brush != null)
+            if (p != null && p.Brush != null)
                 if (p.Brush is System.Drawing.Drawing2D.LinearGradientBrush)
                     p.Brush = RoundedRectangleReport.ScaleLinarGradientBrushRotated((System.Drawing.Drawing2D.LinearGradientBrush)p.Brush, r, _PenGradientBrushRotation);
             if (p != null)
