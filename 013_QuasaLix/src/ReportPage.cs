@@ -259,6 +259,9 @@ namespace QuasaLix
                                 fCurrentBodyY = 0;
                                 _bFirstPage = false;
                                 bIsNewPage = true;
+                                // Offsets the increment below, so the element is measured first
+                                // on the next page.
+                                _nCurrentPrintReport--;
                             }
                             else if (_bFirstPage || bCheckSpacing == false)
                             {
@@ -658,7 +661,7 @@ namespace QuasaLix
                 this.ReportFeetItems = TempReport.ReportFeetItems;
                 this.ReportHeadItems = TempReport.ReportHeadItems;
                 this.RightBorder = TempReport.RightBorder;
-                this.TopBorder = TempReport.TopBorder;
+                this._fTopBorder = TempReport.TopBorder;
                 this._LoadedShape = Filename;
 
                 BackgroundImageBottom = TempReport.BackgroundImageBottom;
@@ -832,6 +835,13 @@ namespace QuasaLix
             {
                 _ResultData[i] = null;
             }
+
+            for (int i = 0; i < _SpectrumData.Length; i++)
+            {
+                _SpectrumData[i] = null;
+            }
+
+            _DADData = null;
         }
 
         public void ZoomChromatograms(double XMin, double XMax, double YMin, double YMax)
