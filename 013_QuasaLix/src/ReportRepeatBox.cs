@@ -157,7 +157,7 @@ namespace QuasaLix
         /// Y position for item nItemCount of set nFileCount. The first item of the first set keeps
         /// its original offset from the box top. The first item of any later set is placed after
         /// the last item of the previous set, with the same space that the last original item left
-        /// to the box bottom. Any other item keeps the original distance between item tops.
+        /// to the box bottom. Any other item keeps the original space below the previous item.
         /// </summary>
         private float GetYLocationForItem(int nFileCount, int nItemCount)
         {
@@ -177,7 +177,7 @@ namespace QuasaLix
                 }
                 else
                 {
-                    GaplessHeight = _SubReportSave[nItemCount].Location.Y - _SubReportSave[nItemCount - 1].Location.Y;
+                    GaplessHeight = _SubReportSave[nItemCount].Location.Y - (_SubReportSave[nItemCount - 1].Location.Y + _SubReportSave[nItemCount - 1].Size.Height);
                 }
 
                 // Index of the preceding clone in the flattened _SubReports list, e.g. 3 items per
