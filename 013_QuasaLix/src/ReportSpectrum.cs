@@ -34,7 +34,7 @@ namespace QuasaLix
             _bSplint = true;
             _bSmooth = true;
             // Twenty colour slots, one per spectrum index. A spectrum number above 20 has no
-            // colour entry and makes LoadSpectrumCurve index past the array.
+            // colour entry and is drawn in black.
             _ChromatogrammColors = new System.Drawing.Color[20];
             for (int i = 0; i < _ChromatogrammColors.Length; i++)
                 _ChromatogrammColors[i] = Color.Black;
@@ -163,13 +163,13 @@ namespace QuasaLix
                 // colour array.
                 foreach (int nSpecNr in _Spectrum)
                 {
-                    if (nSpecNr > 0)
+                    if (nSpecNr > 0 && nSpecNr <= Spectrums.Length)
                     {
                         try
                         {
                             // Only missing spectra are read from the file, so spectra the caller
-                            // already loaded are reused. Any failure, including an index past the
-                            // array, clears the slot so that spectrum is skipped.
+                            // already loaded are reused. Numbers past the array are skipped, and
+                            // any read failure clears the slot so that spectrum is skipped.
                             if (Spectrums[nSpecNr - 1] == null)
                             {
                                 Spectrums[nSpecNr - 1] = new SolbeVo.DADContainer.SpectrumContainer();
@@ -214,7 +214,7 @@ namespace QuasaLix
                 SpectrumValues.Add(new PointPair(DADView.PlotObj.GetWaveFromDiode(dad, j), (double)dad.m_DADData[nTimeIdx, j]));
             }
             // Create curve object
-            LineItem SpectrumCurve = SpectrumVis.AddCurve("Spectrum at " + spec.m_fRefTime.ToString("N3") + " min", SpectrumValues, _ChromatogrammColors[nSpecIndex]);
+            LineItem SpectrumCurve = SpectrumVis.AddCurve("Spectrum at " + spec.m_fRefTime.ToString("N3") + " min", SpectrumValues, nSpecIndex < _ChromatogrammColors.Length ? _ChromatogrammColors[nSpecIndex] : Color.Black);
             SpectrumCurve.Symbol.IsVisible = false;
             SpectrumCurve.Line.IsAntiAlias = _bSmooth;
             SpectrumCurve.Line.IsSmooth = _bSplint;
