@@ -396,6 +396,11 @@ namespace QuasaLix
 					_fHeaderHeight = _fHeaderRowHeight*1 + _fHeaderGridMargin;
                     _bDrawCalibrationTyp = false;
 				}
+				else
+				{
+					_fHeaderHeight = _fHeaderRowHeight*2 + _fHeaderGridMargin;
+					_bDrawCalibrationTyp = true;
+				}
 
 				// For percent and normalisation the absolute column is relabelled as percent. For
 				// other methods the unit is appended to the title.
@@ -423,6 +428,8 @@ namespace QuasaLix
 								// Any earlier bracketed unit is stripped first, so repeated loads
 								// do not stack units. For example, "Amount [mg]" with units "µg"
 								// becomes "Amount [µg]".
+								if(_ColumnSet[i].Text == GetResourceString("ResultHeaderPercent"))
+									_ColumnSet[i].Text = GetResourceString("ResulColumnAbsolute");
 								_ColumnSet[i].Text = GetFilteredResultName(_ColumnSet[i].Text) + " [" + sUnits + "]";
 								break;
 							}
@@ -555,9 +562,8 @@ namespace QuasaLix
 							case 17:
 								// The response is looked up by matching the peak name in the
 								// method's peak table, and the first match wins. With no match the
-								// cell stays empty. This case dereferences Method without a null
-								// check.
-								for(int k=0;k<Method.Calc[nChannel-1].PeakTable.Count;k++)
+								// cell stays empty, as it does when no method is given.
+								for(int k=0;Method!=null && k<Method.Calc[nChannel-1].PeakTable.Count;k++)
 								{
 									if(Method.Calc[nChannel-1].PeakTable[k].Peakname==ResultTable[j].Name)
 									{
@@ -787,7 +793,8 @@ namespace QuasaLix
 		{
 			// Rows are coloured by the same cached channel table that filled the grid, so row
 			// indices match. Rows beyond its count get no fill.
-			if(nRow < _Results[_nChannel-1].Count)
+			if(_Results != null && _nChannel >= 1 && _nChannel-1 < _Results.Length &&
+			   _Results[_nChannel-1] != null && nRow < _Results[_nChannel-1].Count)
 			{
 				if(_Results[_nChannel-1][nRow].DeviationResult == ResultEntry.DEVIATION_MIN)
 				{
