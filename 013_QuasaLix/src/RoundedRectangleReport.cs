@@ -56,8 +56,7 @@ namespace QuasaLix
                 {
                     // The old gradient brush is disposed and replaced by one fitted to the current
                     // rectangle, so the gradient always spans the frame being drawn. If creating
-                    // the new brush throws, _BackFill becomes null and later frames draw with no
-                    // fill.
+                    // the new brush throws, _BackFill keeps the old brush.
                     _BackFill = ScaleLinarGradientBrushRotated((System.Drawing.Drawing2D.LinearGradientBrush)_BackFill,
                             new System.Drawing.RectangleF(x, y, width, height), fGradientRotationAngel);
                 }
@@ -104,9 +103,9 @@ namespace QuasaLix
             }
             catch (Exception)
             {
-                // A null return stands for failure, and the caller stores it directly as the fill
-                // or the pen brush.
-                return null;
+                // On failure the old brush is returned undisposed, so the caller keeps it as the
+                // fill or the pen brush.
+                return b;
             }
         }
 
