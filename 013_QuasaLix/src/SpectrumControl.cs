@@ -291,9 +291,10 @@ namespace QuasaLix
         /// </summary>
         private void OnAddChannelButton(object sender, EventArgs e)
         {
-            if (!ChannelList.Items.Contains(ChannelNrNUD.Value))
+            int channel = (int)ChannelNrNUD.Value;
+            if (!ChannelList.Items.Contains(channel))
             {
-                ChannelList.Items.Add(ChannelNrNUD.Value);
+                ChannelList.Items.Add(channel);
             }
         }
 
