@@ -163,9 +163,9 @@ namespace QuasaLix
       // default on complete print text
       float fRowHight = _TextFont.GetHeight() * 0.3527F;
       float fHight = _PrintString.Length * fRowHight;
-      // When everything fits above fPrintEnd, the whole text is drawn in one call. The unsplit
-      // _Text is wrapped by DrawString itself inside the rectangle.
-      if (CorrectedPrintLocation.Y + fHight <= fPrintEnd)
+      // When printing starts at the first row and everything fits above fPrintEnd, the whole text
+      // is drawn in one call. The unsplit _Text is wrapped by DrawString itself inside the rectangle.
+      if (!(ContinuePrintData is int) && CorrectedPrintLocation.Y + fHight <= fPrintEnd)
       {
         g.DrawString(_Text, _TextFont, _TextBrush, new RectangleF(CorrectedPrintLocation.X, CorrectedPrintLocation.Y, Bounds.Width, fHight));
         return null;
