@@ -139,6 +139,7 @@ namespace BraleTor
             {
                 if (++nResult >= DisabledAreas.Count ) break;
                 Bounds = DisabledAreas[nResult].Bounds; // 다음 에리아를 Bounds에 넣는다.
+                Bounds.Y += (int)Owner.CurrentBodyScrollOffset - DisabledAreas[nResult].nAddScrollOffset;
             }
 
             return DisabledAreas.Count - nResult;
