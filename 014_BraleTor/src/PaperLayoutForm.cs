@@ -83,7 +83,7 @@ namespace BraleTor
 					LetterRB.Checked=false;
 					CostumRB.Checked=false;
 				}
-				else if(PaperWidthNUD.Value==216 && PaperHeightNUD.Value==297)
+				else if(PaperWidthNUD.Value==216 && PaperHeightNUD.Value==279)
 				{
 					EnableSizeControls(false);
 					DinA4RB.Checked=false;
@@ -168,7 +168,7 @@ namespace BraleTor
       else if (LetterRB.Checked)
 			{
 				EnableSizeControls(false);
-				PaperHeightNUD.Value=297; // HÃ¶he
+				PaperHeightNUD.Value=279; // HÃ¶he
 				PaperWidthNUD.Value=216; // Breite
 			}
 			else
