@@ -205,7 +205,7 @@ namespace BraleTor
             }
             else
             {
-                _BodyScrollBar.Value = _BodyScrollBar.Minimum+1;
+                _BodyScrollBar.Value = _BodyScrollBar.Minimum;
             }
 
         }
@@ -579,6 +579,7 @@ namespace BraleTor
                                 }
                                 else
                                 {
+                                    sizeX = 0;
                                     dX = 0;
                                 }
                                 if(br.Size.Height+newY >= 2)
@@ -587,6 +588,7 @@ namespace BraleTor
                                 }
                                 else
                                 {
+                                    sizeY = 0;
                                     dY = 0;
                                 }
                                 #endregion
@@ -683,7 +685,7 @@ namespace BraleTor
             fRight = p.Owner.Report.Bounds.Width;
             if(pos >= 0)
             {
-                if(pos > 1)
+                if(pos > 0)
                 {
                     fLeft = p.Owner.LayoutPoints[pos-1].Position;
                 }
@@ -750,7 +752,7 @@ namespace BraleTor
         {
             PagePart Result;
             int Header = (int)((_ReportPage.TopBorder+_ReportPage.HeaderSize)*fScaling);
-            int Feeter = (int)(Height - (_ReportPage.BottomBorder-_ReportPage.HeaderSize)*fScaling);
+            int Feeter = (int)(Height - (_ReportPage.BottomBorder+_ReportPage.FooterSize)*fScaling);
             if(p.Y >= 0 && p.Y <= Header)
             {
                 Result = PagePart.PageHeader;
@@ -1608,7 +1610,7 @@ namespace BraleTor
         /// </summary>
         private float GetFeeterOffset()
         {
-            return Height - (_ReportPage.BottomBorder-_ReportPage.HeaderSize)*fScaling;
+            return Height - (_ReportPage.BottomBorder+_ReportPage.FooterSize)*fScaling;
         }
 
         /// <summary>
@@ -1904,6 +1906,7 @@ namespace BraleTor
                     CurrentLayerReports.Remove(Selection.SelectedReports[i].Report);
                 }
             }
+            _bChanged = true;
             Selection.ClearSelection();
             Invalidate();
         }
@@ -2614,7 +2617,7 @@ namespace BraleTor
                 // Footer drops are recomputed relative to the footer line.
                 if(CurrentPagePart == PagePart.PageFeeter)
                 {
-                    _DragReportToAdd.Location = new PointF(_DragReportToAdd.Location.X,(_DragReportToAdd.Location.Y*fScaling-GetFeeterOffset())/fScaling);
+                    _DragReportToAdd.Location = new PointF(_DragReportToAdd.Location.X,(_DragReportToAdd.Location.Y*fScaling+fBodyScrollOffset-GetFeeterOffset())/fScaling);
 
                 }
                 CurrentLayerReports.Add(_DragReportToAdd);
