@@ -132,12 +132,12 @@ namespace BraleTor
       // toolbox times the zoom factor, then centres it horizontally in that space. Example: Width
       // 1000, toolbox 200, factor 0.95 gives width 760 and x = 400 - 380 = 20. At factor 1.14 the
       // width is 912 and x = 400 - 456 = -56, so a zoomed designer can start left of the visible
-      // area. The top edge lines the designer's bottom up with Bottom but never goes above 30.
+      // area. The top edge lines the designer's bottom up with Height but never goes above 30.
       ReportDisigner.Height= (int)(Height*_STDZOOM);
 
       _ReportDisigner.Width= (int)((Width-this._ReportObjectSelector.Width)*fWidthScaleFac);
       _ReportDisigner.Location= new Point((Width-_ReportObjectSelector.Width)/2-_ReportDisigner.Width/2,
-        Math.Max(Bottom-_ReportDisigner.Height, _EDITOR_LOCATION_Y_MIN));
+        Math.Max(Height-_ReportDisigner.Height, _EDITOR_LOCATION_Y_MIN));
       // The designer is anchored to top and bottom only, so the layout engine stretches it
       // vertically but never moves it horizontally. That is why every resize calls SetDisignerPos
       // again.
