@@ -470,6 +470,9 @@ namespace BraleTor
 								// entries, such as saves and the module close, then carry that
 								// user's name.
 								_LoggedUser = ChomUser;
+								_bNoSave				= (_LoggedUser.UserLevel.bCanNotSaveReport == true);
+								SaveTSItem.Enabled		= !_bNoSave && !_bDemoVersion;
+								SaveAsTSItem.Enabled	= !_bNoSave && !_bDemoVersion;
 							}
 						}
 						else
