@@ -147,14 +147,22 @@ namespace BraleTor
 
             // nYlocation holds the unscrolled bottom of the content, while the groups themselves
             // were placed with the offset added.
-            if ((nYlocation - nVScrollOffset) > ItemDisplayRect.Bottom)
+            if (nYlocation > ItemDisplayRect.Bottom)
             {
                 //more controles than can be shown
                 _VScrollBar.Maximum = nYlocation - ItemDisplayRect.Bottom + 5;
                 _VScrollBar.Show();
             }
             else
+            {
                 _VScrollBar.Hide();
+                if (nVScrollOffset != 0)
+                {
+                    nVScrollOffset = 0;
+                    _VScrollBar.Value = 0;
+                    CalculateItemsPositions();
+                }
+            }
         }
 
         #endregion
@@ -236,6 +244,11 @@ namespace BraleTor
         private void OnResize(object sender, EventArgs e)
         {
             CalulateBackground();
+            if (_VScrollBar != null)
+            {
+                CalculateItemsPositions();
+                Invalidate();
+            }
         }
 
         #endregion
