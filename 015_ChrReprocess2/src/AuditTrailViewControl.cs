@@ -129,6 +129,7 @@ namespace ChrReprocess2
                 // placeholders and the error message.
                 if (this.AuditTrail.Load(filename) != 0)
                 {
+                    this.AuditTrailGrid.Rows.Clear();
                     throw new Exception("Can not load The Audittrail");
                 }
              
