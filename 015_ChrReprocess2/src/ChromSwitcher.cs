@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Microsoft.Win32;
+using System.Threading;
 
 namespace ChrReprocess2
 {
@@ -22,6 +23,7 @@ namespace ChrReprocess2
         private FileContent[] PathContent;
         private FileSystemWatcher SystemWatcher;
         private string _LastReturnFileName;
+        private SynchronizationContext _SyncContext;
 
         private int _nSortMode;
         #endregion //Private data
@@ -36,6 +38,7 @@ namespace ChrReprocess2
             // Only file name changes are reported, so editing a file's contents does not trigger a
             // reload.
             SystemWatcher.NotifyFilter = NotifyFilters.FileName;
+            _SyncContext = SynchronizationContext.Current;
             SystemWatcher.Renamed += new RenamedEventHandler(SystemWatcher_Renamed);
             SystemWatcher.Changed += new FileSystemEventHandler(SystemWatcher_Changed);
             SystemWatcher.Deleted += new FileSystemEventHandler(SystemWatcher_Deleted);
@@ -60,22 +63,30 @@ namespace ChrReprocess2
 
         void SystemWatcher_Created(object sender, FileSystemEventArgs e)
         {
-            Reload();
+            QueueReload();
         }
 
         void SystemWatcher_Deleted(object sender, FileSystemEventArgs e)
         {
-            Reload();
+            QueueReload();
         }
 
         void SystemWatcher_Changed(object sender, FileSystemEventArgs e)
         {
-            Reload();
+            QueueReload();
         }
 
         void SystemWatcher_Renamed(object sender, RenamedEventArgs e)
         {
-            Reload();
+            QueueReload();
+        }
+
+        private void QueueReload()
+        {
+            if (_SyncContext != null)
+                _SyncContext.Post(delegate { Reload(); }, null);
+            else
+                Reload();
         }
 
         public void DisableValueView()
@@ -93,7 +104,14 @@ namespace ChrReprocess2
         /// </summary>
         private void Reload()
         {
-            SearchForContent(_LastReturnFileName);
+            try
+            {
+                SearchForContent(_LastReturnFileName);
+            }
+            catch (Exception )
+            {
+                return;
+            }
             if (DirectoryChanged != null)
                 DirectoryChanged(this, EventArgs.Empty);
         }
