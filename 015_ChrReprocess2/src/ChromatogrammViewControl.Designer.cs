@@ -521,7 +521,7 @@ namespace ChrReprocess2 {
             DisplayResults(this.ResultView, CurrentResults);
 					}
 			LoadAndDisplayAnnotation();
-			if (nChannel >  0 && nChannel <= 8) {
+			if (Method != null && nChannel >  0 && nChannel <= 8) {
         SetResultHeader(LoadResultHeaderFormReg(), Method.Calc[nChannel - 1].CalcMethod == SolbeVo.Method.Calculation.PERCENT || Method.Calc[nChannel - 1].CalcMethod == SolbeVo.Method.Calculation.NORMALISATION);
 			}
 			else {
@@ -758,7 +758,7 @@ namespace ChrReprocess2 {
     #region PeackWindow
     private void LoadPeakWindow(SolbeVo.Method.MethodContainer method, int nChannel) {
       _PeakWindow.Clear();
-      if (nChannel <= method.Calc.Count && nChannel >= 1) {
+      if (method != null && nChannel <= method.Calc.Count && nChannel >= 1) {
         for (int i = 0; i < method.Calc[nChannel - 1].PeakTable.Count; i++) {
           LoadPeakWindowIntoList(method.Calc[nChannel-1].PeakTable[i].timeStart, method.Calc[nChannel-1].PeakTable[i].timeEnd, method.Calc[nChannel-1].PeakTable[i].Peakname);
         }
@@ -1140,6 +1140,9 @@ namespace ChrReprocess2 {
                 value += "\t";
               }
             }
+          }
+          if (value.EndsWith("\t")) {
+            value = value.Remove(value.Length - 1) + "\r\n";
           }
         }
         if (value.EndsWith("\t")) {
