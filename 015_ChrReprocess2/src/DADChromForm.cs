@@ -619,9 +619,10 @@ namespace ChrReprocess2
                         SampleLine.intStd, SampleLine.Level, 0, fdata, fdata.Length,
                         DADData.LoadedFile, "Test") != 0)
                         {
-                            // A non-zero result is a failed save and throws out of the click
-                            // handler.
-                            throw new Exception("Can not Save ne New Chrom");
+                            // A non-zero result is a failed save; it is shown and the dialog
+                            // stays open.
+                            MessageBox.Show("Can not Save ne New Chrom");
+                            this.DialogResult = DialogResult.None;
                         }
                 }
                 else
@@ -634,7 +635,8 @@ namespace ChrReprocess2
                         0.0f, 0, 0, fdata, fdata.Length,
                         DADData.LoadedFile, "Test") != 0)
                 {
-                    throw new Exception("Can not Save ne New Chrom");
+                    MessageBox.Show("Can not Save ne New Chrom");
+                    this.DialogResult = DialogResult.None;
                 }
             }
         }
