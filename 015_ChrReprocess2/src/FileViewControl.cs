@@ -868,6 +868,7 @@ namespace ChrReprocess2
         /// </summary>
         public void Reload(string Filename)
         {
+            bool bOldWriteProtection = _bWriteProtection;
             try
             {
                 if (_bWriteProtection == false)
@@ -898,12 +899,27 @@ namespace ChrReprocess2
                 // MethodView is bound to a file name at construction, so a new one is created for
                 // the new temp file. The old one is removed and disposed first.
                 MetView = new MethodView(CurrentFileName, BaseFileName, _LoggedUser, false);
+                MetView.OnIntegrationParamterChanged += new EventHandler(MetView_OnIntegrationParamterChanged);
+                MetView.OnAddToAuditTrail += new MethodView.AddToAuditTrail(AddToAuditTrail);
+                MetView.OnIntergrationParameterUpdated += new EventHandler(OnIntegrationParameterImported);
                 MetView.Dock = DockStyle.Fill;
                 SelectionViewSplitter.Panel2.Controls.Add(MetView);
                 // Hides the new MetView along with the others before Reload(true) restores the
                 // selection.
                 HideViews();
                 Reload(true);
+            }
+            else if (bOldWriteProtection == false)
+            {
+                // The current file stays displayed, so this session claims it again.
+                try
+                {
+                    FlagFile.DoOpenFlagFile(BaseFileName, "Reprocess");
+                    _bWriteProtection = false;
+                }
+                catch (Exception)
+                {
+                }
             }
 
         }
@@ -1336,6 +1352,19 @@ namespace ChrReprocess2
             {
                 if (MessageBox.Show(this, rm.GetString("DoSignature"), "Reprocess", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
+                    bool bAuditLoaded = false;
+                    try
+                    {
+                        bAuditLoaded = new SolbeVo.AuditTrail.AuditContainerControl().Load(CurrentFileName) == 0;
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    if (!bAuditLoaded)
+                    {
+                        MessageBox.Show(this, rm.GetString("CannotUpdateAuditTrail"), "Reprocess", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                     AddToAuditTrail(SolbeVo.AuditTrail.AuditContainerControl.SIGNUM_PREFIX + ": " + _LoggedUser.Signum);
                     Save();
                     Reload(false);
@@ -2250,6 +2279,7 @@ namespace ChrReprocess2
                             {
                                 Cfg.ReadFile();
                                 SolbeVo.ConfigFileContainer.ConfigFileStoreControl.Store(CurrentFileName, O.FileName);
+                                System.IO.File.Copy(O.FileName, ZeroName, true);
                             }
                             catch (Exception)
                             {
@@ -2313,7 +2343,10 @@ namespace ChrReprocess2
                         }
                     }
                     catch (Exception)
-                    { }
+                    {
+                        bAddToAudit = false;
+                        MessageBox.Show(this, rm.GetString("CannotUpdateAuditTrail"), "ChrReporcess", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
 
 
                     // The tag is unboxed as uint and then converted. Affiliations of 1000 and
