@@ -155,7 +155,7 @@ namespace ChrReprocess2
 		{
 			if (e.CloseReason == CloseReason.UserClosing)
 			{
-				if (this._CurrentParameterEdit != null)
+				if (this._CurrentParameterEdit != null || this._CurrentWindowParameterEdit != null)
 				{
 					this.StopParameterEdit();
 				}
@@ -180,7 +180,7 @@ namespace ChrReprocess2
 		{
 			// The edit is closed only when the view changes, since it lives on the old view's
 			// pane.
-			if (this._CurrentParameterEdit != null && v != this.ViewToIntegrate)
+			if ((this._CurrentParameterEdit != null || this._CurrentWindowParameterEdit != null) && v != this.ViewToIntegrate)
 			{
 				this.StopParameterEdit();
 			}
@@ -353,7 +353,9 @@ namespace ChrReprocess2
 			{
 				if (this.ViewToIntegrate.OnlineHelp != null)
 				{
+					this.ViewToIntegrate.OnlineHelp.PreviewKeyDown -= new PreviewKeyDownEventHandler(this.OnlineHelp_PreviewKeyDown);
 					this.ViewToIntegrate.OnlineHelp.PreviewKeyDown += new PreviewKeyDownEventHandler(this.OnlineHelp_PreviewKeyDown);
+					this.ViewToIntegrate.OnlineHelp.ToolTipForm.PreviewKeyDown -= new PreviewKeyDownEventHandler(this.ToolTipForm_PreviewKeyDown);
 					this.ViewToIntegrate.OnlineHelp.ToolTipForm.PreviewKeyDown += new PreviewKeyDownEventHandler(this.ToolTipForm_PreviewKeyDown);
 					this.ViewToIntegrate.OnlineHelp.ToolTipForm.AddTemporaryHelp(c);
 					this.ViewToIntegrate.OnlineHelp.ShowHelp();
