@@ -119,10 +119,14 @@ namespace ChrReprocess2
             LUser = Controler.AuthUser(LoginForm.Username, LoginForm.Passwort);
             if (LUser != null)
             {
-              // A different account may unlock the screen. It then becomes LoggedUser, but
-              // ApplyPermission and the status bar are not run again here.
+              // A different account may unlock the screen. It then becomes LoggedUser, and
+              // ApplyPermission and the status bar are run again here.
               if (LUser != LoggedUser)
+              {
                 LoggedUser = LUser;
+                DisplayUsernameInStatusBar();
+                ApplyPermission();
+              }
             }
             else
               Controler.LogInFailedMessage();
@@ -188,7 +192,7 @@ namespace ChrReprocess2
     #region CheckPermission
     /// <summary>
     /// Apply permissions to the Module.
-    /// Call this function only once
+    /// Call this function again whenever LoggedUser changes
     /// Disables the menu and toolbar items for operations which are not permitted.
     /// </summary>
     private void ApplyPermission()
