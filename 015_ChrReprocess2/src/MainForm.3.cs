@@ -408,6 +408,7 @@ namespace ChrReprocess2
 
         private bool CloseFile(ChrReprocess2.FileViewControl FileCtrl)
         {
+            System.Windows.Forms.TabPage ownerTab = FileCtrl.Parent as System.Windows.Forms.TabPage ?? MainTab.SelectedTab;
             // The save prompt appears only for changed files outside the Lite licence. In Lite, or
             // when nothing changed, the file is destroyed and disposed with no question asked.
             if (FileCtrl.MarkedAsChanged && _Licens.Version != LicensData.Licens.ChromStar7Version.Light)
@@ -421,15 +422,14 @@ namespace ChrReprocess2
                         FileCtrl.Save();
                         FileCtrl.Destroy();
                         FileCtrl.Dispose();
-                        // CloseFile disposes whichever tab is currently selected, not the tab that
-                        // holds FileCtrl. This is only right when FileCtrl sits on the selected
-                        // tab.
-                        MainTab.SelectedTab.Dispose();
+                        // CloseFile disposes the tab that holds FileCtrl, whichever tab is
+                        // currently selected.
+                        ownerTab.Dispose();
                         break;
                     case System.Windows.Forms.DialogResult.No:
                         FileCtrl.Destroy();
                         FileCtrl.Dispose();
-                        MainTab.SelectedTab.Dispose();
+                        ownerTab.Dispose();
                         break;
                     case System.Windows.Forms.DialogResult.Cancel:
                         return false;
@@ -440,7 +440,7 @@ namespace ChrReprocess2
             // closed.
             FileCtrl.Destroy();
             FileCtrl.Dispose();
-            MainTab.SelectedTab.Dispose();
+            ownerTab.Dispose();
             return true;
         }
 
@@ -591,9 +591,8 @@ namespace ChrReprocess2
                 }
             }
 
-            // OnFormClosing closes files in a list taken from the tab controls, yet each CloseFile
-            // call disposes MainTab.SelectedTab. When more than one tab is open, the tab that gets
-            // removed may not be the one whose control was just closed.
+            // OnFormClosing closes files in a list taken from the tab controls, and each CloseFile
+            // call disposes the tab page that holds the control being closed.
             foreach (ChrReprocess2.FileViewControl tabPage in file_list)
             {
                 // The first Cancel answer stops the loop and cancels the close of the whole form.
