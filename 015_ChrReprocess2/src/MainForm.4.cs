@@ -26,7 +26,8 @@ namespace ChrReprocess2
             {
                 InstrumentSelection OptionDialog = new InstrumentSelection();
                 OptionDialog.LoadInstruments(Application.StartupPath + @"\System\", LoggedUser.AllowedConfigFileList, true);
-                OptionDialog.ShowDialog(this);
+                if (OptionDialog.ShowDialog(this) != DialogResult.OK)
+                    return;
                 try
                 {
                     if (SolbeVo.ConfigFileContainer.ConfigFileStoreControl.Store(Control.LoadedTmpFile, OptionDialog.GetSelInstrument().Filename) != 0)
