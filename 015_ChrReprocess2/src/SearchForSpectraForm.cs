@@ -142,6 +142,7 @@ namespace ChrReprocess2
                 int nDataLength = 0;
                 int state = 0;
                 CultureInfo Culture = new CultureInfo("en-us");
+                _nLastReturnedIndex = -1;
                 _FileName = JCampFile;
                 _bUseDisplayCorrection = false;
                 try
@@ -233,9 +234,11 @@ namespace ChrReprocess2
             }
 
             /// <summary>
-            /// Parses one line of the X++(Y..Y) table. Only the leading digits form the X value,
-            /// scaled by xFactor. A line without them fails to parse and is skipped whole. Each
-            /// following token runs from a non-digit character up to the next non-digit character.
+            /// Parses one line of the X++(Y..Y) table. Only the leading digits and decimal points
+            /// form the X value, scaled by xFactor. A line without them fails to parse and is
+            /// skipped whole. Each following token runs from a non-digit character up to the next
+            /// non-digit character other than a decimal point, or to the end of the line. Leading
+            /// blanks stay with the token that follows them.
             /// Each stored value moves X on by xInkrement, the RESOLUTION header value, which
             /// defaults to 1. A token that fails to parse leaves its slot unchanged but still
             /// advances X.
@@ -248,7 +251,7 @@ namespace ChrReprocess2
                 float lastValue = 0f;
                 CultureInfo Culture = new CultureInfo("en-us");
                 int i = 0;
-                while (i < line.Length && Char.IsDigit(line[i]))
+                while (i < line.Length && (Char.IsDigit(line[i]) || line[i] == '.'))
                     xItem += line[i++];
                 try
                 {
@@ -266,7 +269,7 @@ namespace ChrReprocess2
                         if (xItem == null)
                             xItem = "";
                         xItem += line[i++];
-                        if (i < line.Length && !Char.IsDigit(line[i]))
+                        if (i >= line.Length || (!Char.IsDigit(line[i]) && line[i] != '.' && xItem.Trim().Length > 0))
                         {
                             try
                             {
@@ -277,7 +280,7 @@ namespace ChrReprocess2
                                 nIndex = (int)((nmStartLine - _fXMin) / ((_fXMax - _fXMin) / _Data.Length));
                                 if (nIndex < 0)
                                     nIndex *= -1;
-                                _Data[Math.Min(_Data.Length - 1, nIndex)] = (float)ParseJCampValue(xItem, lastValue, yFactor);
+                                _Data[Math.Min(_Data.Length - 1, nIndex)] = (float)ParseJCampValue(xItem.Trim(), lastValue, yFactor);
                                 // lastValue is already scaled and belongs to this line only. A
                                 // difference token at the start of a line therefore adds to 0.
                                 lastValue = _Data[Math.Min(_Data.Length - 1, nIndex)];
