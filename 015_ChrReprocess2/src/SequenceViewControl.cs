@@ -29,8 +29,8 @@ namespace ChrReprocess2
 
         public void LoadData(string FileName)
         {
-            // The field is replaced before Load runs, so even when loading fails it stays non-null
-            // and Print still hands it on.
+            // The field is replaced before Load runs; when loading fails it is cleared again
+            // so Print skips it.
             _Sequence = new Sequence();
             try
             {
@@ -59,17 +59,19 @@ namespace ChrReprocess2
                     _AutoEditor.MakeBackgroundWhite();                  
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Load and editor errors are swallowed, so callers get no signal; the view is left
+                // Load and editor errors are reported to the user; the view is left
                 // blank or partly built.
+                _Sequence = null;
+                MessageBox.Show(this, ex.Message);
                 return;
             }
         }
 
         public void Print(string OriginalFileName)
         {
-            // Null only before the first LoadData call, in which case printing is skipped.
+            // Null before the first LoadData call or after a failed one, in which case printing is skipped.
             if (_Sequence != null)
             {
                 ChrSequence.MainForm.UserPrintSequence(this, OriginalFileName, _Sequence);
