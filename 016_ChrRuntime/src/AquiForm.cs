@@ -554,7 +554,7 @@ namespace ChrRuntime
 			foreach (BaseLineData B in _BaseLineTracks)
 			{
 
-				if (B != null)
+				if (B != null && B.Data.Count > 0)
 				{
 					float fAcqStartTime = (float)B.Data[B.Data.Count - 1].X;
 					for (int i = 0; i < B.Data.Count; i++)
