@@ -203,7 +203,7 @@ namespace ChrRuntime
 
                         //save the single results as well with amounts and the results so that it can look the same as onePoint calib files
 
-                        if (SequensCalTyp == MethodContainer.CALIBRATION_AVERAGE)
+                        if (SequensCalTyp == AutosamplerLine.CALCTYP_AVERAGE)
                         {
                             if (AverageCalibResults != null)
                             {
@@ -222,7 +222,7 @@ namespace ChrRuntime
                             else
                                 throw new Exception("Can not save save the calibration results");
                         }
-                        else if (SequensCalTyp == MethodContainer.CALIBRATION_MULTI)
+                        else if (SequensCalTyp == AutosamplerLine.CALCTYP_MULTI)
                         {
                             if (MultiCalibs != null)
                             {
