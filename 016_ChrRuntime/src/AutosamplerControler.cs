@@ -149,7 +149,7 @@ namespace ChrRuntime
 
 			// Example with Injections = 3: nCurrentInj steps 0, 1, 2, then returns to 0 and the
 			// vial advances; past LastVial the next table line is set up.
-			if ( bStarted || !bError)
+			if ( bStarted && !bError)
 			{
 				if( (++nCurrentInj) >= MethodControler.GetMethod().AutosamplerTable[nCurrentASLine-1].Injections )
 				{			// InjLoop abgelaufen, nächste Vial
@@ -423,12 +423,14 @@ namespace ChrRuntime
             get
             {
                 // At the last vial of a line this reads the next table row; on the last line that
-                // row does not exist.
+                // row does not exist and the current vial is returned.
                 if ((nCurrentInj+1) >= MethodControler.GetMethod().AutosamplerTable[nCurrentASLine - 1].Injections)
                 {
                     // Next Vial
                     if (nCurrentVial+1 > MethodControler.GetMethod().AutosamplerTable[nCurrentASLine - 1].LastVial)
-                        return MethodControler.GetMethod().AutosamplerTable[nCurrentASLine].FirstVial;
+                        return nCurrentASLine < MethodControler.GetMethod().AutosamplerTable.Count
+                            ? MethodControler.GetMethod().AutosamplerTable[nCurrentASLine].FirstVial
+                            : nCurrentVial;
                     else
                         return nCurrentVial+1;
                 }
