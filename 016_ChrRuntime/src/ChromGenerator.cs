@@ -21,6 +21,7 @@ namespace ChrRuntime
         //is data currently be saved
         //avoid double performing on save state
         private bool _IsSaving;
+        private readonly object _SaveLock = new object();
         private string User;
         private string _CurrentFileName;
         private int _nInjectionVial;
@@ -45,15 +46,14 @@ namespace ChrRuntime
                 // Spins the UI message loop until a running save finishes, so a timer save and a
                 // manual save never write the same files at once; called on the UI thread this
                 // keeps the form responsive while waiting.
-                while (_IsSaving)
+                while (!TryBeginSave())
                 {
                     System.Windows.Forms.Application.DoEvents();
                 }
-                _IsSaving = true;
                 string LastSample = null;
 
                 //save all chromatograms to file
-                foreach (ChromatogrammProperties cp in ChromsToSave)
+                foreach (ChromatogrammProperties cp in SnapshotChroms())
                 {
                     LastSample = cp.SampleID;
                     // The min/max passed here widen the stored y-range by 10% of the span on each
@@ -99,14 +99,13 @@ namespace ChrRuntime
         {
             try
             {
-                while (_IsSaving) 
+                while (!TryBeginSave()) 
                 {
                     System.Windows.Forms.Application.DoEvents();
                 }
-                _IsSaving = true;
 
                 //find the channel
-                foreach (ChromatogrammProperties iter in ChromsToSave)
+                foreach (ChromatogrammProperties iter in SnapshotChroms())
                 {
                     if (iter.channel == Channel)
                     {
@@ -186,7 +185,7 @@ namespace ChrRuntime
             // channel.
             Temp.CanBeSaved = false;
 
-            ChromsToSave.Add(Temp);
+            lock (ChromsToSave) { ChromsToSave.Add(Temp); }
         }
 
         //Start to Save the chromatogram
@@ -235,7 +234,7 @@ namespace ChrRuntime
         //clear all chromatogram for saving
         public void ClearAll()
         {
-            ChromsToSave.Clear();
+            lock (ChromsToSave) { ChromsToSave.Clear(); }
         }
 
         public event SaveIntervall OnSaveIntervall;
@@ -415,8 +414,8 @@ namespace ChrRuntime
             catch (Exception)
             {
             }
-            // An exception while copying or saving returns true, as if the method were saved.
-            return true;
+            // An exception while copying or saving returns false.
+            return false;
         }
 
 
@@ -476,6 +475,27 @@ namespace ChrRuntime
             }
         }
 
+
+        //takes the saving flag if no save is running
+        private bool TryBeginSave()
+        {
+            lock (_SaveLock)
+            {
+                if (_IsSaving)
+                    return false;
+                _IsSaving = true;
+                return true;
+            }
+        }
+
+        //copy of the chromatogram list for saving
+        private ChromatogrammProperties[] SnapshotChroms()
+        {
+            lock (ChromsToSave)
+            {
+                return ChromsToSave.ToArray();
+            }
+        }
 
         //sets the save flag of a channel
         private bool SetChannelSaveFlat(int Channel, bool SaveFlag)
