@@ -58,6 +58,7 @@ namespace ChrRuntime.DeviceControl
 
         private StringBuilder _CommandOutPut;
         private StringBuilder _CommandPCInput;
+        private readonly object _NativeLock = new object();
         
 
         protected short _sPort;
@@ -86,7 +87,7 @@ namespace ChrRuntime.DeviceControl
             // The handle must stay loaded until Close, since every delegate below points into this
             // module.
             _Library = LoadLibrary(SharedLibrary);
-            if (_Library.ToInt32() == 0)
+            if (_Library == IntPtr.Zero)
             {
                 throw(new libSys.Exception("Can not open: " + SharedLibrary));
             }
@@ -177,12 +178,19 @@ namespace ChrRuntime.DeviceControl
         /// </summary>
         private void ChecMultCom(object sender, libSys.EventArgs e)
         {
-            _PC_Output_Func(_CommandPCInput);    
-            if (_CommandPCInput.Length > 0)
+            lock (_NativeLock)
             {
-                DataAvailable(_CommandPCInput.ToString());
+                if (_Library == IntPtr.Zero)
+                {
+                    return;
+                }
+                _PC_Output_Func(_CommandPCInput);    
+                if (_CommandPCInput.Length > 0)
+                {
+                    DataAvailable(_CommandPCInput.ToString());
+                }
+                DoDeviceCommunication();
             }
-            DoDeviceCommunication();
 
         }
 
@@ -211,9 +219,16 @@ namespace ChrRuntime.DeviceControl
         /// </summary>
         protected void DeviceDataAvaibale(string s)
         {
-            // Length is cast to short, so input over 32767 characters would wrap.
-            _Device_Input_Func(s, (short)s.Length);
-            DoDeviceCommunication();
+            lock (_NativeLock)
+            {
+                if (_Library == IntPtr.Zero)
+                {
+                    return;
+                }
+                // Length is cast to short, so input over 32767 characters would wrap.
+                _Device_Input_Func(s, (short)s.Length);
+                DoDeviceCommunication();
+            }
         }
 
         protected abstract void DeviceOutput(string s);
@@ -226,20 +241,23 @@ namespace ChrRuntime.DeviceControl
         {
             _MultComPoller.Stop();
 
-            try
+            lock (_NativeLock)
             {
-                _Stop_Thread();
-            }
-            catch (Exception)
-            {
-            }
+                if (_Library != IntPtr.Zero)
+                {
+                    try
+                    {
+                        _Stop_Thread();
+                    }
+                    catch (Exception)
+                    {
+                    }
 
-            if (_Library != IntPtr.Zero)
-            {
-                // After this the delegates are invalid; the handle is zeroed so a second Close
-                // skips the free.
-                FreeLibrary(_Library);
-                _Library = IntPtr.Zero;
+                    // After this the delegates are invalid; the handle is zeroed so a second Close
+                    // skips the stop and the free.
+                    FreeLibrary(_Library);
+                    _Library = IntPtr.Zero;
+                }
             }
         }
 #endregion
