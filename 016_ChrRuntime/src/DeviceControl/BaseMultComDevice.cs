@@ -492,11 +492,18 @@ namespace ChrRuntime.DeviceControl
                     throw new InvalidAnswerException();
             }
 
-            getter = new Regex(@"WAVE(.*)");
-            Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
+            try
+            {
+                getter = new Regex(@"WAVE(.*)");
+                Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
 
-            getter = new Regex(@"ABS(.*)");
-            Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
+                getter = new Regex(@"ABS(.*)");
+                Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
+            }
+            catch (Exception)
+            {
+                throw new InvalidAnswerException();
+            }
 
             return Status;
         }
@@ -560,8 +567,8 @@ namespace ChrRuntime.DeviceControl
                 Status.fVolume = float.Parse(GetCommandValue(getter.Match(AutoAnswer).Value),
                                                 System.Globalization.CultureInfo.CreateSpecificCulture("en-us"));
 
-                // The word boundary keeps "NOVIAL" in the status text from matching VIAL.
-                getter = new Regex(@"\bVIAL(.*)");
+                // The word boundary and the opening parenthesis keep the status text from matching VIAL.
+                getter = new Regex(@"\bVIAL\((.*)");
                 Status.nVial = System.Int32.Parse(GetCommandValue(getter.Match(AutoAnswer).Value));
 
                 getter = new Regex(@"LAST(.*)");
@@ -577,7 +584,8 @@ namespace ChrRuntime.DeviceControl
                 Status.nElapsed = System.Int32.Parse(GetCommandValue(getter.Match(AutoAnswer).Value));
 
                 getter = new Regex(@"OVEN(.*)");
-                Status.nOven = (int)float.Parse(GetCommandValue(getter.Match(AutoAnswer).Value));
+                Status.nOven = (int)float.Parse(GetCommandValue(getter.Match(AutoAnswer).Value),
+                                                System.Globalization.CultureInfo.CreateSpecificCulture("en-us"));
 
                 getter = new Regex(@"SETUP(.*)");
                 Status.nSetup = System.Int32.Parse(GetCommandValue(getter.Match(AutoAnswer).Value));
@@ -746,6 +754,7 @@ namespace ChrRuntime.DeviceControl
                 // Only overflow errors are handled here. Anything else is rethrown to the caller.
                 if (!(e is ArgumentOutOfRangeException || e is IndexOutOfRangeException))
                     throw;
+                Array.Clear(InkommingChars, 0, InkommingChars.Length);
                 InkommenArrayPos = 0;
                 SecoundsSinceEmitting = 0;
                 SendError("", ErrorCode.InkommingCommandToLong);
@@ -943,7 +952,7 @@ namespace ChrRuntime.DeviceControl
             int laddr = GetDeviceAddress(DeviceTyp.Pump);
             if (laddr != -1)
             {
-                EnqueueCommand("#" + laddr + "CYCLE=" + fCycle + "!", CommandTyp.PUMPCYCLE);
+                EnqueueCommand("#" + laddr + "CYCLE=" + fCycle.ToString(new System.Globalization.CultureInfo("en-us")) + "!", CommandTyp.PUMPCYCLE);
                 return true;
             }
             else
@@ -998,7 +1007,7 @@ namespace ChrRuntime.DeviceControl
             int a = GetDeviceAddress(DeviceTyp.Autosampler);
             if (a != -1)
             {
-                EnqueueCommand("#" + a + "VOLUME=" + fVolume + "!", CommandTyp.AUTOSVOLUME);
+                EnqueueCommand("#" + a + "VOLUME=" + fVolume.ToString(new System.Globalization.CultureInfo("en-us")) + "!", CommandTyp.AUTOSVOLUME);
                 return true;
             }
             else
@@ -1311,15 +1320,15 @@ namespace ChrRuntime.DeviceControl
                     }
                     else if (ttp.ProgrammableCommand == TimeTablePoint.TimeProgrammableCommands.PUMPVALUE)
                     {
-                        Temp.Append("VALUE=" + ttp.Value.ToString() + "!");
+                        Temp.Append("VALUE=" + ttp.Value.ToString(ci) + "!");
                     }
                     else if (ttp.ProgrammableCommand == TimeTablePoint.TimeProgrammableCommands.PUMPMIN)
                     {
-                        Temp.Append("MIN=" + ttp.Value.ToString() + "!");
+                        Temp.Append("MIN=" + ttp.Value.ToString(ci) + "!");
                     }
                     else if (ttp.ProgrammableCommand == TimeTablePoint.TimeProgrammableCommands.PUMPMAX)
                     {
-                        Temp.Append("MAX=" + ttp.Value.ToString() + "!");
+                        Temp.Append("MAX=" + ttp.Value.ToString(ci) + "!");
                     }
                     EnqueueCommand(Temp.ToString(), CommandTyp.PUMPGRAD);
                 }
