@@ -46,9 +46,8 @@ namespace ChrRuntime.DeviceControl
             }
 
             _Library = LoadLibrary(lib);
-            // ToInt32 keeps the zero check for a failed load; on a 64-bit process a handle above
-            // 32 bits would overflow here.
-            if (_Library.ToInt32() == 0)
+            // Comparing against IntPtr.Zero detects a failed load for handles of any width.
+            if (_Library == IntPtr.Zero)
             {
                 throw new Exception("Can not open: " + lib);
             }
