@@ -174,7 +174,7 @@ namespace ChrRuntime.DeviceControl
             // Only the entries after the current one are stepped through; once the last entry is
             // active, nothing is processed or interpolated and the handler only corrects the pump
             // flows.
-            if ((_CurrentTimeTableLine + 1) < _TimeTable.Count)
+            if ((_TimeTable != null) && ((_CurrentTimeTableLine + 1) < _TimeTable.Count))
             {
                 // Advances at most one entry per tick, so entries closer together than the timer
                 // interval are applied one per cycle, later than their scheduled time.
@@ -346,6 +346,8 @@ namespace ChrRuntime.DeviceControl
         /// </summary>
         public override void Close()
         {
+            _TimeTableTimer.Stop();
+            _PumpAskTimer.Stop();
             foreach (Device d in _Pumps)
             {
                 if (d.device != null)
@@ -411,7 +413,7 @@ namespace ChrRuntime.DeviceControl
                 dev.nPort = pumps[i].Port;
 
                 // Determine the interface type of the pump
-                if ((pumps[i].DriverDLL == "") && (pumps[i].IsNetChannel == false))
+                if ((pumps[i].DriverDLL == "") && (pumps[i].IsNetChannel == false) && (pumps[i].IsNetwork == false))
                 {
                     interfaceTyp = BaseDevice.InterfaceTyp.MultCom;
                 }
@@ -752,6 +754,7 @@ namespace ChrRuntime.DeviceControl
             // The program always restarts at its first line, and the run start time is taken here,
             // after all pumps have been started.
             _CurrentTimeTableLine = 0;
+            _bCurrentCommandProcceded = false;
             foreach (Device dev in _Pumps)
             {
                 if (dev != null && dev.device != null)
