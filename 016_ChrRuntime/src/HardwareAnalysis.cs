@@ -216,10 +216,10 @@ namespace ChrRuntime
             if (_SignalPoints[2] != null) _SignalPoints[2].Add(csp.TotalSeconds, MainForm.check_start(3));
             if (_SignalPoints[3] != null) _SignalPoints[3].Add(csp.TotalSeconds, MainForm.check_start(4));
             
-            if (_SignalPoints[4] != null) _SignalPoints[4].Add(csp.TotalSeconds, ReadJoyStick(0, 1));
-            if (_SignalPoints[5] != null) _SignalPoints[5].Add(csp.TotalSeconds, ReadJoyStick(0, 2));
-            if (_SignalPoints[6] != null) _SignalPoints[6].Add(csp.TotalSeconds, ReadJoyStick(1, 1));
-            if (_SignalPoints[7] != null) _SignalPoints[7].Add(csp.TotalSeconds, ReadJoyStick(1, 2));
+            try { if (_SignalPoints[4] != null) _SignalPoints[4].Add(csp.TotalSeconds, ReadJoyStick(0, 1)); } catch (Exception) { }
+            try { if (_SignalPoints[5] != null) _SignalPoints[5].Add(csp.TotalSeconds, ReadJoyStick(0, 2)); } catch (Exception) { }
+            try { if (_SignalPoints[6] != null) _SignalPoints[6].Add(csp.TotalSeconds, ReadJoyStick(1, 1)); } catch (Exception) { }
+            try { if (_SignalPoints[7] != null) _SignalPoints[7].Add(csp.TotalSeconds, ReadJoyStick(1, 2)); } catch (Exception) { }
 
             // The axis shows a fixed 30 s span. At 12 s it shows 0..30, and at 45 s it shows
             // 15..45.
