@@ -639,6 +639,7 @@ namespace ChrRuntime
                     ResourceControl.GetString("AuditTrailModuleName"),
                     _CloseReason);
                 base.Dispose();
+                return;
             }
 
             // Recent sequences are loaded before the menu is rebuilt from them.
