@@ -147,6 +147,8 @@ namespace ChrRuntime
             // MainInit needs _HardwareAnalysis and the restored _FormStates, so both are set up
             // before it runs.
             MainInit();
+            if (IsDisposed)
+                return;
 
             SetupRemoting();
 
@@ -311,12 +313,13 @@ namespace ChrRuntime
                 
 
                 // With an ADC configured but no usable channel, the form is disposed. The
-                // acquisition view has already been shown at this point, and the rest of MainInit
-                // still continues.
+                // acquisition view has already been shown at this point, and MainInit then
+                // returns.
                 if (ChannelSet.Count == 0)
                 {
                     MessageBox.Show(this, ResourceControl.GetString("NoChannalAvaible"), ResourceControl.GetString("GeneralMessageBoxTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Dispose();
+                    return;
                 }
                 else
                 {
