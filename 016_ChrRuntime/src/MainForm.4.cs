@@ -248,6 +248,10 @@ namespace ChrRuntime
 				StartStopPoller.OnStop += new AquisitionStartStopPoller.Stop(OnStopMethod);
 				StartStopPoller.StartPolling();
 			}
+			else if ( StartStopPoller != null )
+			{
+				StartStopPoller.StopPolling();
+			}
 	
 			if ( bDADInitSuccesfull == true )
 			{
@@ -1019,13 +1023,13 @@ namespace ChrRuntime
 						{
 							if(true == cUser.UserLevel.bCanRecord)
 							{
-								// The audit entry is written before LoggedUser is replaced, so it
-								// names the previous user.
+								// The audit entry is written before LoggedUser is replaced, and it
+								// names the new user.
 								if(cUser != LoggedUser)
 								{
 									if(bIsCollectiong)
 									{
-										ChromatogrammGenerator.AddStringToCurrentAuditTrail(ResourceControl.GetString("AuditNewUser") + LoggedUser.Username);
+										ChromatogrammGenerator.AddStringToCurrentAuditTrail(ResourceControl.GetString("AuditNewUser") + cUser.Username);
 									}
 
 									LoggedUser = cUser;
