@@ -857,8 +857,9 @@ namespace ChrRuntime
 						throw new System.Exception("The ADC Channel " + device.Channel.ToString() + " can not not be found in the Instrument Configuration");
 				}
 
-				// The first data control holding a buffer for the channel wins. data is not reset
-				// per channel, so when none is found it keeps the previous channel's buffer.
+				// The first data control holding a buffer for the channel wins. data is reset
+				// per channel, so when none is found the channel is not saved.
+				data = null;
 				foreach (AquiDataControl ctrl in DataControl)
 				{
 					data = ctrl.GetChannelBuffer(device.Channel);
