@@ -254,9 +254,9 @@ namespace ChrRuntime
                                 catch
                                 {
                                     // A failing read counts as zero samples, so the scaling loop
-                                    // below is skipped; nStatus keeps whatever value it had, which
-                                    // decides whether the do-loop repeats.
+                                    // below is skipped; nStatus is cleared so the do-loop ends.
                                     stDataResult = 0;
+                                    nStatus = 0;
                                 }
                                 try
                                 {
