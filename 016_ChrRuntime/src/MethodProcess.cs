@@ -668,6 +668,7 @@ namespace ChrRuntime
                     // The staged method replaces the running one only here, so the swap happens at
                     // a point the caller chooses.
                     Method = ToUpdateMethod;
+                    ToUpdateMethod = null;
                     if (_bTimeTablePumpChanged)
                     {   // Reinit the method if the pump time table is changed
                         // The pump timetable is reprogrammed only when ActualizeMethod found a
@@ -697,11 +698,12 @@ namespace ChrRuntime
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void OnProcessNextLCCommand(Object sender, ElapsedEventArgs e)
         {
             // SignalTime is compared with the absolute due time. Late ticks still run the command,
             // just delayed.
-            if (NextCommandTime <= e.SignalTime)
+            if (LCPrucedureTimer.Enabled && NextCommandTime <= e.SignalTime)
             {
                 ProcessNextLCCommand();
 
