@@ -81,7 +81,7 @@ namespace ChrRuntime
             if (m.Msg == Program.WM_COPYDATA && m.LParam != IntPtr.Zero)
             {
                 Program.COPYDATASTRUCT cd = (Program.COPYDATASTRUCT)Marshal.PtrToStructure(m.LParam, typeof(Program.COPYDATASTRUCT));
-                if (cd.dwData == RuntimeScriptCopyData)
+                if (cd.dwData == (UIntPtr)RuntimeScriptCopyData)
                 {
                     LoadRuntimeScript(cd.lpData);
                 }

@@ -16,9 +16,9 @@ namespace ChrRuntime
         public struct COPYDATASTRUCT
         {
             /// <summary>
-            /// Hier können Sie einen 32-Bit-Wert Anwendungs ​​definierten übergeben.
+            /// Hier können Sie einen zeigergroßen Wert Anwendungs ​​definierten übergeben.
             /// </summary>
-            public uint dwData;
+            public UIntPtr dwData;
 
             /// <summary>
             /// Die Anzahl der Bytes im zu übertragende Daten.
@@ -348,7 +348,7 @@ namespace ChrRuntime
                             cd.cbData = myVar.Length;
                             // The receiving window can check this value to recognise a run script
                             // sent by a second launch.
-                            cd.dwData = 42;
+                            cd.dwData = (UIntPtr)42;
                             // The import named PostMessage is bound to SendMessageW, so this call
                             // blocks until the receiving window has handled WM_COPYDATA, which
                             // keeps lpData valid for the whole transfer.

@@ -326,7 +326,7 @@ namespace Suite.Tests.ChrRuntimeProgram
             // What Program.Main of a second start for this configuration sends to the first one's window.
             Type copy = typeof(MainForm).Assembly.GetType("ChrRuntime.Program+COPYDATASTRUCT");
             object cd = Activator.CreateInstance(copy);
-            copy.GetField("dwData").SetValue(cd, 42u);
+            copy.GetField("dwData").SetValue(cd, new UIntPtr(42u));
             copy.GetField("cbData").SetValue(cd, sequence.Length);
             copy.GetField("lpData").SetValue(cd, sequence);
             IntPtr data = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(copy));
