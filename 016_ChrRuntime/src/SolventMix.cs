@@ -101,7 +101,13 @@ namespace ChrRuntime
                 fSolventC = 100 - fSolventA - fSolventB;
                 fSolventD = 100 - fSolventA - fSolventB - fSolventC;
             }
+            // Displaying the computed remainders raises TextChanged on B and C; keep the flags
+            // as they were so only user input counts as written.
+            bool bBWritten = bSolvBWasWritten;
+            bool bCWritten = bSolvCWasWritten;
             ShowSolvents();
+            bSolvBWasWritten = bBWritten;
+            bSolvCWasWritten = bCWritten;
         }
                
         private void OnWirteA(object sender, EventArgs e)
