@@ -1242,8 +1242,8 @@ namespace ChrSequence
 			DataGridViewColumn cItem= this.SampleTableDGV.Columns[e.ColumnIndex];
 			String sError = null;
 
-			if (e.Value == null) return;
-			if (e.Value==e.InheritedCellStyle.NullValue) return;
+			if (e.Value == null) { _bIsParsing = false; return; }
+			if (e.Value==e.InheritedCellStyle.NullValue) { _bIsParsing = false; return; }
 			// Out-of-range numbers are clamped, and an error is queued for display in CellEndEdit.
 			// Parse failures fall back to a per-column default.
 			if (cItem == this.InjectionsColumn) // Parse Vial Injections
@@ -1653,7 +1653,7 @@ namespace ChrSequence
 				// 7 is written to row 2.
 				for (int i = 0 ; i < value.Vials.Count;i ++ )
 				{
-					if ( ((value.Vials[i].VialNo - 1) - value.FirstVial) < this.SampleTableDGV.RowCount) // Hide Entries located in front of start row
+					if ( (value.Vials[i].VialNo - value.FirstVial) >= 0 && (value.Vials[i].VialNo - value.FirstVial) < this.SampleTableDGV.RowCount) // Hide Entries located in front of start row
 					{
 
 						this.SampleTableDGV[InjectionsColumn.Name,value.Vials[i].VialNo-value.FirstVial  ].Value = value.Vials[i].Injections;
@@ -1773,7 +1773,7 @@ namespace ChrSequence
 					}
 				}
 				// Lowering End rebuilds the rows, which drops the now-duplicated tail rows.
-				this.EndVialNUD.Value -= Rows.Count;
+				this.EndVialNUD.Value = Math.Max(this.EndVialNUD.Value - Rows.Count, this.EndVialNUD.Minimum);
 			}
 		}
 
