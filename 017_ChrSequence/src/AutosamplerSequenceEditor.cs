@@ -123,6 +123,7 @@ namespace ChrSequence
             Data.State = Changed.SequenceData;
             NextState.Changed.Add(Data);
             _UndoStack.Push(NextState);
+            _RedoStack.Clear();
         }
 
 
@@ -168,8 +169,8 @@ namespace ChrSequence
 
         /// <summary>
         /// Undo always keeps the bottom level as the baseline. It pops the newest level, restores
-        /// the one beneath it (the state before that change) and moves the popped level to the redo
-        /// stack.
+        /// the newest full level beneath it and the single levels above that (the state before that
+        /// change) and moves the popped level to the redo stack.
         /// </summary>
         public void DoUndo()
         {
@@ -182,7 +183,10 @@ namespace ChrSequence
                 if (_UndoStack.Count > 1)
                 {
                     UndoLevel Pop = _UndoStack.Pop();
-                    RestoreLevel(_UndoStack.Peek());
+                    UndoLevel[] Levels = _UndoStack.ToArray();
+                    int Start = 0;
+                    while (Start < Levels.Length - 1 && !Levels[Start].UpdateProgression) Start++;
+                    for (int i = Start; i >= 0; i--) RestoreLevel(Levels[i]);
                     _RedoStack.Push(Pop);
                 }
             }
