@@ -1147,9 +1147,15 @@ namespace ChrSequence
                 {
                     if (PreviewDGV.Columns["Volumne"] != null)
                     {
-                        // This is parsed as an integer even though Volumen is a float, so a value
-                        // with a decimal part falls back to 1.
-                        clTemp.Volumen = int.Parse((string)PreviewDGV["Volumne", i].Value);
+                        // This is parsed as a float through the chosen decimal mark culture.
+                        if ((DecimalPointCB.SelectedItem as DecimalPoint).PointTyp == DecimalPoint.DecimalPointTyp.Point)
+                        {
+                            clTemp.Volumen = float.Parse((string)PreviewDGV["Volumne", i].Value, System.Globalization.CultureInfo.CreateSpecificCulture("en"));
+                        }
+                        else
+                        {
+                            clTemp.Volumen = float.Parse((string)PreviewDGV["Volumne", i].Value, System.Globalization.CultureInfo.CreateSpecificCulture("de"));
+                        }
                     }
                     else
                     {
@@ -1306,6 +1312,12 @@ namespace ChrSequence
                 catch (Exception)
                 {
                     clTemp.Info = "";
+                }
+
+                // The list shows file names of the templates folder; the line keeps the full path.
+                if (ReportCB.Checked && !string.IsNullOrEmpty(ReportListCB.SelectedItem as string))
+                {
+                    clTemp.Report = System.IO.Path.Combine(Application.StartupPath + "\\System\\Templates", (string)ReportListCB.SelectedItem);
                 }
 
                 Data.Add(clTemp);
