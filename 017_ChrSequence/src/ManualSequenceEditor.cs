@@ -295,6 +295,7 @@ namespace ChrSequence
                     if (SampleTableDGV.Columns[c.ColumnIndex] != InjectionColumn)
                     {
                         c.Value = null;
+                        _bChanged = true;
                     }
                 }
             }
@@ -447,6 +448,7 @@ namespace ChrSequence
                 if (_PushingLevel == null)
                 {
                     _UndoStack.Push(l);
+                    _RedoStack.Clear();
                 }
             }
         }
@@ -639,7 +641,7 @@ namespace ChrSequence
                 GrowTable(100);
 
                 // Notfallgrow... Höchste Injektion suchen...
-                if (m.Injections.Count > 0)
+                if (m != null && m.Injections.Count > 0)
                 {
                     GrowTable(m.Injections[m.Injections.Count - 1].InjectionNumber);
                 }
@@ -647,7 +649,7 @@ namespace ChrSequence
                 // Die Einspritzungen darstellen
                 // Sind im Array nicht alle vorhanden wird der Wert ignoriert
                 int nRowIndex;
-                for (int i = 0; i < m.Injections.Count; i++)
+                for (int i = 0; m != null && i < m.Injections.Count; i++)
                 {
                     // Injection numbers are 1-based row positions, so injection 7 goes into row
                     // index 6. Rows with no injection stay empty.
