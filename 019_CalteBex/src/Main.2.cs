@@ -9,7 +9,7 @@ namespace CalteBex {
 	/// This class is the main class for the skin administration.
 	/// It contains the user object and the data file.
 	/// </summary>
-	class Main : ChrForm {
+	partial class Main : ChrForm {
 
 		/// <summary>
 		/// The data file containing the Skin objects.
@@ -26,6 +26,8 @@ namespace CalteBex {
 		/// </summary>
 		/// <param name="User">The current user.</param>
 		public Main(ChromUser User) {
+			InitializeComponent();
+
 			// Reload the data file
 			this.SkinData = new SkinFile();
 
