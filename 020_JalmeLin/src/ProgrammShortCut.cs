@@ -124,7 +124,7 @@ namespace JalmeLin
                     {
                         // Bounds are reset before Zoom(1.0) because Zoom multiplies the current
                         // size; without the reset the icon would stay enlarged.
-                        _Bounds = _DefaultBounds;
+                        _Bounds = new Rectangle(_Bounds.X, _Bounds.Y, _DefaultBounds.Width, _DefaultBounds.Height);
                         Zoom(1.0f);
                     }
                     else
