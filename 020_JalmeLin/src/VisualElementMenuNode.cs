@@ -41,7 +41,7 @@ namespace JalmeLin
        #region CTOR
        /// <summary>
        /// Font and brushes stay null until Location is set, so a node whose location was never set
-       /// draws no text. MeasureString in Draw also gets a null font then.
+       /// draws no text. Draw then treats the text width as zero.
        /// </summary>
        public VisualElementMenuNode(string Text, Image i, SizeF Size, DisplayStyle Style, object Tag)
        {
@@ -84,7 +84,7 @@ namespace JalmeLin
 
            if (_bIsVisible)
            {
-               SizeF LenghtOfText = g.MeasureString(_Text, _Font);
+               SizeF LenghtOfText = _Font != null ? g.MeasureString(_Text, _Font) : SizeF.Empty;
 
                _Bounds = new RectangleF(_Bounds.X, _Bounds.Y, _Bounds.Height + LenghtOfText.Width + 2, _Bounds.Height);
 
