@@ -63,7 +63,11 @@ namespace ChrUpdate
         // process when the download is finisched
         private void OnDownloadComplete(object sender, AsyncCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (e.Error != null)
+            {
+                this.Invoke(new MethodInvoker(delegate { MessageBox.Show(this, _rm.GetString("DownloadFailed"), "ChromStar Update", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+            }
+            else if (!e.Cancelled)
             {
                 this.Invoke(new ThreadStart(this.OnDownloadFinished));
             }
@@ -188,8 +192,11 @@ namespace ChrUpdate
             _Versions = new List<VersionMerger>();
             if (VersionNode.SelectSingleNode("NoData") != null)
             {
-                UpdateButton.Enabled = false;
-                MessageBox.Show(this, _rm.GetString("NoUpdatesAvailable"), "ChromStar Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    UpdateButton.Enabled = false;
+                    MessageBox.Show(this, _rm.GetString("NoUpdatesAvailable"), "ChromStar Update", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }));
                 return;
             }
             try
