@@ -214,7 +214,7 @@ namespace ChrUpdateInstaller
 						string lastDAD = File.ReadAllText(Application.StartupPath + "\\DADUpdate.txt");
 						// The first line names a folder under Install. Its top-level files are
 						// copied flat into the application folder.
-						lastDAD = lastDAD.Split('\n')[0];
+						lastDAD = lastDAD.Split('\n')[0].TrimEnd('\r');
 
 						WriteLogLineInvoke("Installing " + lastDAD);
 
@@ -303,9 +303,8 @@ namespace ChrUpdateInstaller
 		}
 		private void CloseButton_Click(object sender, EventArgs e)
 		{
-			// A worker inside Sleep or Invoke is in WaitSleepJoin, not Running, and is not
-			// aborted.
-			if(_Updater.ThreadState == System.Threading.ThreadState.Running)
+			// A worker that is still alive is aborted, also when it is inside Sleep or Invoke.
+			if(_Updater.IsAlive)
             {
 				try
 				{
