@@ -651,6 +651,12 @@ namespace EvtaVan
                     end_year = fi.CreationTime.Year.ToString();
 
                     DocumentationFileName = Path.Combine(DocumentationDir, "GAT " + end_day + "-" + end_month + "-" + end_year + ".cbin");
+                    int index = 1;
+                    while(File.Exists(DocumentationFileName))
+                    {
+                        DocumentationFileName = Path.Combine(DocumentationDir, "GAT " + end_day + "-" + end_month + "-" + end_year + " (" + index + ").cbin");
+                        index++;
+                    }
                     #endregion
 
 
