@@ -79,15 +79,14 @@ namespace ConductivityControl
                     FireCommunicationEvent(this, " ...TimeOut");
 
                     // A timeout on the first try resends once; a timeout on the second try gives
-                    // up. A command in FirstError state matches neither branch and is not ended by
-                    // a timeout.
+                    // up, as does a timeout on the resend that follows a bad reply (FirstError).
                     if (_CurrentCommand.CommandStatus == S3315Command.Status.FirstTry)
                     {
                         _SendTime = DateTime.Now;
                         _CurrentCommand.CommandStatus = S3315Command.Status.SecoundTry;
                         SendCommandToDevice(_CurrentCommand);
                     }
-                    else if (_CurrentCommand.CommandStatus == S3315Command.Status.SecoundTry)
+                    else if (_CurrentCommand.CommandStatus == S3315Command.Status.SecoundTry || _CurrentCommand.CommandStatus == S3315Command.Status.FirstError)
                     {
                         _TimeOutTimer.Stop();
                         _CurrentCommand.CommandStatus = S3315Command.Status.TimeOut;
