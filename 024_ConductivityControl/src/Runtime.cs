@@ -108,9 +108,9 @@ namespace ConductivityControl
         XmlNodeList Nodes = Configuration.SelectNodes("ChromStarConfiguration/ADCSource/PlugIn");
 				foreach (XmlNode node in Nodes)
 				{
-          // Matching is by substring, so a port number that appears inside a longer one (for
-          // example 1 within 11) also matches; the first matching node wins.
-          if (node.Attributes["Parameter"].InnerText.Contains(_Config.Port.ToString()))
+          // The port number must stand alone, so it does not match inside a longer one (for
+          // example 1 within 11); the first matching node wins.
+          if (ContainsNumber(node.Attributes["Parameter"].InnerText, _Config.Port.ToString()))
           {
             _DataSourceFile = node.Attributes["Location"].InnerText;
             break;
@@ -120,6 +120,19 @@ namespace ConductivityControl
 			catch (Exception) { }
 
 	    _bVisualizationAvailable = Configuration.SelectSingleNode("ChromStarConfiguration/Visualization") != null;
+    }
+
+    private static bool ContainsNumber(string text, string number)
+    {
+      int i = text.IndexOf(number, StringComparison.Ordinal);
+      while (i >= 0)
+      {
+        int end = i + number.Length;
+        if ((i == 0 || !char.IsDigit(text[i - 1])) && (end >= text.Length || !char.IsDigit(text[end])))
+          return true;
+        i = text.IndexOf(number, i + 1, StringComparison.Ordinal);
+      }
+      return false;
     }
 
 
