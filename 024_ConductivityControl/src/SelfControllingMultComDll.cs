@@ -19,7 +19,7 @@ namespace ConductivityControl
             string libName = MultComDll;
             _Library = LoadLibrary(libName);
             // Checks the handle for zero, which LoadLibrary returns when it fails.
-            if (_Library.ToInt32() == 0)
+            if (_Library == IntPtr.Zero)
             {
                 throw new Exception("Can not open: " + libName);
             }
