@@ -333,8 +333,8 @@ namespace nChromConfig
             InitMyComponent();
             pNoInstrument.Location = new Point(132, 64);
 
-            sbADC1 = new StringBuilder("");
-            sbADC2 = new StringBuilder("");
+            sbADC1 = new StringBuilder("", 256);
+            sbADC2 = new StringBuilder("", 256);
         }
 
         protected override void Dispose(bool disposing)
@@ -2233,7 +2233,8 @@ namespace nChromConfig
                     try
                     {
                         str = Application.StartupPath + "\\System\\" + sbPicture.ToString();
-                        Z = new Bitmap(str);
+                        using (Bitmap Src = new Bitmap(str))
+                            Z = new Bitmap(Src);
                     }
                     catch
                     {
@@ -2275,8 +2276,8 @@ namespace nChromConfig
             // delete and move. If the process is interrupted between File.Delete and MoveTo, only
             // the temporary copy remains.
             string TmpFile = Path.GetDirectoryName(FileName) + "~" + Path.GetFileName(FileName);
-            StreamReader Tmp = new StreamReader(FileName);
-            StreamWriter Tmf = new StreamWriter(TmpFile);
+            StreamReader Tmp = new StreamReader(FileName, Encoding.Default);
+            StreamWriter Tmf = new StreamWriter(TmpFile, false, Encoding.Default);
 
             string s, t = new string(' ', 1);
             while ((s = Tmp.ReadLine()) != null)
@@ -2403,11 +2404,14 @@ namespace nChromConfig
 
             // Rebuilds the whole button list from disk, so the new file appears and every
             // ButtonIndex again matches its position in configuration_files.
+            string szActFile = (actchannel >= 0) ? configuration_files[actchannel] : null;
             while (ExInstLayout.Controls.Count > 0)
             {
                 ExInstLayout.Controls.Remove(ExInstLayout.Controls[0] as Button);
             }
             InitMyComponent();
+            if (szActFile != null)
+                actchannel = Array.IndexOf(configuration_files, szActFile);
             pCreate.Visible = false;
             // Selects the new setup by matching the button's Name, which holds the picture file
             // name, against the picture just chosen. Setups sharing a picture select the first
@@ -2551,7 +2555,8 @@ namespace nChromConfig
             //  Saving Global Section
             // *****************************************************************    
 
-            StoreProperties(ChannelTab.SelectedIndex, true);
+            if ((ChannelTab.SelectedIndex >= 0) && (ChannelTab.SelectedIndex < iChannelNo.Length))
+                StoreProperties(ChannelTab.SelectedIndex, true);
             StoreProperties(tInstrumentTypes.SelectedIndex, false);
 
             WritePrivateProfileStringA("Directories", "DataDir", tDefDir.Text.Trim(), configuration_files[Index]);
@@ -2838,7 +2843,7 @@ namespace nChromConfig
                         WritePrivateProfileStringA(InstKey, "Programmable1", szOpName[DevIndex, 0].ToString(), configuration_files[FileIndex]);
                     else
                         if (GetPrivateProfileStringA(InstKey, "Programmable1", "", tmp, 256, configuration_files[FileIndex]) > 0)
-                            DeletePrivateProfileStringA(InstKey, tmp.ToString(), configuration_files[FileIndex]);
+                            DeletePrivateProfileStringA(InstKey, "Programmable1", configuration_files[FileIndex]);
 
                     if (szOpName[DevIndex, 1].Trim() != "")
                     {
@@ -2849,7 +2854,7 @@ namespace nChromConfig
                             WritePrivateProfileStringA(InstKey, "Programmable2", szOpName[DevIndex, 1].ToString(), configuration_files[FileIndex]);
                         else
                             if (GetPrivateProfileStringA(InstKey, "Programmable2", "", tmp, 256, configuration_files[FileIndex]) > 0)
-                                DeletePrivateProfileStringA(InstKey, tmp.ToString(), configuration_files[FileIndex]);
+                                DeletePrivateProfileStringA(InstKey, "Programmable2", configuration_files[FileIndex]);
 
                         if (szOpName[DevIndex, 2].Trim() != "")
                         {
@@ -2860,7 +2865,7 @@ namespace nChromConfig
                                 WritePrivateProfileStringA(InstKey, "Programmable3", szOpName[DevIndex, 2].ToString(), configuration_files[FileIndex]);
                             else
                                 if (GetPrivateProfileStringA(InstKey, "Programmable3", "", tmp, 256, configuration_files[FileIndex]) > 0)
-                                    DeletePrivateProfileStringA(InstKey, tmp.ToString(), configuration_files[FileIndex]);
+                                    DeletePrivateProfileStringA(InstKey, "Programmable3", configuration_files[FileIndex]);
 
                             if (szOpName[DevIndex, 3].Trim() != "")
                             {
@@ -2871,7 +2876,7 @@ namespace nChromConfig
                                     WritePrivateProfileStringA(InstKey, "Programmable4", szOpName[DevIndex, 3].ToString(), configuration_files[FileIndex]);
                                 else
                                     if (GetPrivateProfileStringA(InstKey, "Programmable4", "", tmp, 256, configuration_files[FileIndex]) > 0)
-                                        DeletePrivateProfileStringA(InstKey, tmp.ToString(), configuration_files[FileIndex]);
+                                        DeletePrivateProfileStringA(InstKey, "Programmable4", configuration_files[FileIndex]);
 
                             }
                             else
@@ -3426,6 +3431,7 @@ namespace nChromConfig
             actchannel = BP.ButtonIndex - 1;
             tslInstName.Text = BP.ButtonName;
             lastdevice = 0;
+            lastchannel = 0;
             nudPort.Value = 0;
             nudAdr.Value = 1;
             tDllName.Text = "";
@@ -3797,7 +3803,7 @@ namespace nChromConfig
         private void OnLostFocus(object sender, System.EventArgs e)
         {
             int Index = ChannelTab.SelectedIndex;
-            if (Index >= 0)
+            if ((Index >= 0) && (Index < iChannelNo.Length))
                 StoreProperties(Index, true);
         }
 
@@ -3821,6 +3827,10 @@ namespace nChromConfig
                     Dokumentation.Dispose();
                 }
 
+                for (int i = 0; i < 4; i++)
+                    bloaded[i] = false;
+                for (int i = 0; i < 5; i++)
+                    bInsloaded[i] = false;
                 LoadParameters();
                 ChannelTab.SelectTab(0);
                 Dokumentation = new Doku(configuration_files[actchannel]);
@@ -3885,6 +3895,8 @@ namespace nChromConfig
             int n = 0;
             if (ChannelTab.TabPages[LastIndex - 1].Name == "DADTab")
                 n = 1;
+            if (LastIndex - n >= iChannelNo.Length)
+                return;
 
             iChannelNo[LastIndex - n] = LastIndex + 1 - n;
             szChannelName[LastIndex - n] = GetResourceString("Channel") + iChannelNo[LastIndex - n].ToString();
