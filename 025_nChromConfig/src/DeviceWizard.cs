@@ -202,11 +202,12 @@ namespace nChromConfig
                         {
                             waitCount++;
                             // A silent device closes the port and moves to the next one without
-                            // querying the remaining devices; deviceCount is not reset here.
+                            // querying the remaining devices; deviceCount is reset for the next port.
                             if (waitCount > 40)
                             {
                                 serialPort.Close();
                                 waitCount = 0;
+                                deviceCount = 0;
                                 PortNo++;
                                 eS = eSearchStatus.Idle;
                             }
