@@ -214,9 +214,9 @@ namespace nChromConfig
                 // k steps over the grids at odd positions; k-1 is the matching header panel.
                 for (int k = 1; k < flowLayout.Controls.Count; k+=2)
                 {
-                    // An empty header stops the save, dropping this and all later groups.
+                    // An empty header skips this group; later groups are still saved.
                     if ((flowLayout.Controls[k-1] as Panel).Controls[0].Text.Length == 0)
-                        break;
+                        continue;
                     if ((flowLayout.Controls[k-1] as Panel).Controls[0].Text.ToString() == "--deleted--")
                         continue;
 
