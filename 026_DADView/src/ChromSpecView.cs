@@ -851,7 +851,7 @@ private float GetCaptionValueForY(int nDash)
       if (Orientation == ViewSyle.Horizontal)
           return (float)((nDash) ) * (fScaleYMax - fScaleYMin) / nDashCountY + fScaleYMin;
       else
-          return (float)PlotObj.GetWaveFromDiode(DADData,((WaveFromWaveLength(fScaleYMax) - WaveFromWaveLength(fScaleYMin)) * (nDash) / nDashCountY));
+          return (float)PlotObj.GetWaveFromDiode(DADData,((WaveFromWaveLength(fScaleYMax) - WaveFromWaveLength(fScaleYMin)) * (nDash) / nDashCountY + WaveFromWaveLength(fScaleYMin)));
   }
 }
 
@@ -878,7 +878,7 @@ private void DrawYAxe(Graphics g)
     // Shows the label as a percentage of the visible range. With a range of 0..200, a value of 50
     // becomes 25.0.
     if (bUsePercentYScale)
-        f = f * 100 / (fScaleYMax - fScaleYMin);
+        f = (f - fScaleYMin) * 100 / (fScaleYMax - fScaleYMin);
 
 
     if (bUsePercentYScale)
@@ -1031,9 +1031,9 @@ public void CalcualteChromPoints()
     {
       if (fScaleXMax != 0)
       {
-      // The span is the pixel position of the last tick. With Left 50, width 400 and 10 ticks it
-      // is 9*40+50 = 410. With DataScalingByWidth it is the plain DataRect.Width.
-      nLastDashOnXAxePos = (nDashCountX - 1) * ((DataRect.Right - DataRect.Left) / nDashCountX) + DataRect.Left;
+      // The span is the tick spacing times the tick count. With width 400 and 10 ticks it
+      // is 10*40 = 400. With DataScalingByWidth it is the plain DataRect.Width.
+      nLastDashOnXAxePos = nDashCountX * ((DataRect.Right - DataRect.Left) / nDashCountX);
       if (bDataScalingByWidth)
         nLastDashOnXAxePos = DataRect.Width;
         int j=0;
@@ -1059,6 +1059,10 @@ public void CalcualteChromPoints()
 
                   // One point per slice, at the diode for fViewWave.
                   ViewPoints[e] = new Point(GetXOnTime(GetTimeFromSlice((j +e))), GetYOnIntensity(DADData.m_DADData[j+e, nWave]));
+              }
+              else
+              {
+                  ViewPoints[e] = new Point(GetXOnIntensity(DADData.m_DADData[j+e, nWave]), GetYOnTime(GetTimeFromSlice((j +e))));
               }
           }
        FilterPositionArray();
@@ -1091,13 +1095,13 @@ public void CalcualteSpeccPoints()
   {
     if (fScaleXMax != 0 && DADData.m_DADData != null)
     {
-      nLastDashOnXAxePos = (nDashCountX - 1) * ((DataRect.Right - DataRect.Left) / nDashCountX) + DataRect.Left;
+      nLastDashOnXAxePos = nDashCountX * ((DataRect.Right - DataRect.Left) / nDashCountX);
       if (bDataScalingByWidth)
         nLastDashOnXAxePos = DataRect.Width;
 
 
       int i = DADData.m_nSpecNo;
-      if (ViewPoints == null || (ViewPoints != null && ViewPoints.Length < i))
+      if (ViewPoints == null || (ViewPoints != null && ViewPoints.Length != i))
       {
         ViewPoints = new Point[i];
       }
@@ -1126,7 +1130,7 @@ public void CalcualteSpeccPoints(float[] Spectrum, bool bAutoScale)
     {
         if (fScaleXMax != 0 && Spectrum != null)
         {
-            nLastDashOnXAxePos = (nDashCountX - 1) * ((DataRect.Right - DataRect.Left) / nDashCountX) + DataRect.Left;
+            nLastDashOnXAxePos = nDashCountX * ((DataRect.Right - DataRect.Left) / nDashCountX);
             if (bDataScalingByWidth)
                 nLastDashOnXAxePos = DataRect.Width;
 
@@ -1228,7 +1232,7 @@ private int GetXOnTime(float fTime)
 private int GetYOnTime(float fTime)
 {
   if (PointOfOrigin == CoordBeginning.ButtonLeft)
-    return (int)((fTime - fScaleYMin) * (DataRect.Bottom - DataRect.Top) / (fScaleYMax - fScaleYMin)) + DataRect.Top;
+    return DataRect.Bottom - (int)((fTime - fScaleYMin) * (DataRect.Bottom - DataRect.Top) / (fScaleYMax - fScaleYMin));
   else
     return DataRect.Bottom - (int)((fTime - fScaleYMin) * (DataRect.Bottom - DataRect.Top) / (fScaleYMax - fScaleYMin));
 }
