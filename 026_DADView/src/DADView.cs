@@ -276,7 +276,7 @@ namespace DADView
 								plan.PlaneView.BltToSlice = nCurSlice;
 							if(_fFirstWaveMinDisplayLimit != float.MinValue)
 								plan.PlaneView.ScaleZMin = _fFirstWaveMinDisplayLimit;
-							if(_fFirstWaveMaxDisplayLimit != float.MinValue)
+							if(_fFirstWaveMaxDisplayLimit != float.MaxValue)
 								plan.PlaneView.ScaleZMax = _fFirstWaveMaxDisplayLimit;
 						}
 						break;
