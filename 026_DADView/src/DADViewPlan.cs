@@ -507,10 +507,11 @@ namespace DADView
         }
         unsafe public void UpdatePlaneData()
         {
+            System.Drawing.Imaging.BitmapData d = null;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                System.Drawing.Imaging.BitmapData d = Plane.LockBits(new Rectangle(0, 0, Plane.Width, Plane.Height),
+                d = Plane.LockBits(new Rectangle(0, 0, Plane.Width, Plane.Height),
                     System.Drawing.Imaging.ImageLockMode.ReadWrite, Plane.PixelFormat);
 
                 int* nPixel;
@@ -538,10 +539,14 @@ namespace DADView
                     }
                 }
                 Plane.UnlockBits(d);
+                d = null;
                 this.Cursor = Cursors.Arrow;
             }
             catch (Exception)
             {
+                if (d != null)
+                    Plane.UnlockBits(d);
+                this.Cursor = Cursors.Arrow;
                 throw (new Exception("Can not write the 2D-Plot. Check the DAD-Parameter"));
             }
         }
@@ -554,9 +559,9 @@ namespace DADView
 
             int nWavelength = WaveFromWaveLength(fWaveLength);
             int nSlice = GetSliceFromTime(fTime);
-            // Only the upper bounds are checked. Anything past the last slice or diode reads as
+            // Anything before the first slice, or past the last slice or diode, reads as
             // intensity 0.
-            if (nSlice < DADData.m_DADData.GetLength(0) && nWavelength < DADData.m_DADData.GetLength(1))
+            if (nSlice >= 0 && nSlice < DADData.m_DADData.GetLength(0) && nWavelength < DADData.m_DADData.GetLength(1))
                 return DADData.m_DADData[nSlice, nWavelength];
             else
                 return 0.0f;
@@ -764,10 +769,10 @@ namespace DADView
         {
             if (e.Button == MouseButtons.Left)
             {
-                // A press inside the current zoom window starts moving it. Otherwise Shift
+                // In zoom-map mode, a press inside the current zoom window starts moving it. Otherwise Shift
                 // (bEnableZoom) starts a new zoom frame, and without Shift the crosshair starts if
                 // it is enabled.
-                if (!Zoom.IntersectsWith(new Rectangle(e.X, e.Y, 1, 1)))
+                if (!bIsZoomMap || !Zoom.IntersectsWith(new Rectangle(e.X, e.Y, 1, 1)))
                 {
                     if (bEnableZoom)
                     {
@@ -842,11 +847,12 @@ namespace DADView
             }
             //calculate new z axe
             int nWVekStart = WaveFromWaveLength(fScaleZMin);
+            int nWVekEnd = WaveFromWaveLength(fScaleZMax);
 
-            // Pixel offsets are turned into diode indices starting from the diode of fScaleZMin.
-            // The cast truncates toward zero.
-            int nWLenStart = (int)(((fScaleZMax - fScaleZMin) * (Zoom.Y - PlanData.Y)) / PlanData.Height) + nWVekStart;
-            int nWLenEnd = (int)(((fScaleZMax - fScaleZMin) * (Zoom.Height + Zoom.Y - PlanData.Y)) / PlanData.Height);
+            // Pixel offsets, flipped to match the bottom-up bitmap, are turned into diode indices
+            // starting from the diode of fScaleZMin. The division truncates toward zero.
+            int nWLenStart = (int)(((nWVekEnd - nWVekStart) * (PlanData.Height - 1 - (Zoom.Height + Zoom.Y - PlanData.Y))) / PlanData.Height) + nWVekStart;
+            int nWLenEnd = (int)(((nWVekEnd - nWVekStart) * (PlanData.Height - 1 - (Zoom.Y - PlanData.Y))) / PlanData.Height);
             nWLenEnd += nWVekStart;
 
             if (!bIsZoomMap)
