@@ -613,6 +613,7 @@ namespace DADView
 
 			if(_Chromatogram!=null)
 			{
+				_Chromatogram.CurveList.Clear();
 				_ChromatogramData = new ChromatogramDisplayData(dad);
 				l = _Chromatogram.AddCurve("Chromatogram",_ChromatogramData,Color.Black,SymbolType.None);
 				ApplyCurveStype(l);
@@ -625,6 +626,7 @@ namespace DADView
 			}
 			if(_Spectrum!=null)
 			{
+				_Spectrum.CurveList.Clear();
 				_SpektrumData = new SpectrumDisplayData(dad,true);
 				l = _Spectrum.AddCurve("Spectrum",_SpektrumData,Color.Black,SymbolType.None);
 				ApplyCurveStype(l);
@@ -942,24 +944,28 @@ namespace DADView
 		{
 			if(_ZoomRect!=Rectangle.Empty)
 			{
-				//calc what we need to set the axis scale to the zoom area
-				_GraphPane.XAxis.Scale.Min=_GraphPane.XAxis.Scale.ReverseTransform(_ZoomRect.Left);
-				_GraphPane.XAxis.Scale.Max=_GraphPane.XAxis.Scale.ReverseTransform(_ZoomRect.Right);
-				// Screen Y grows downward, so the box bottom gives the lower wavelength.
-				_GraphPane.Y2Axis.Scale.Min=_GraphPane.Y2Axis.Scale.ReverseTransform(_ZoomRect.Bottom);
-				_GraphPane.Y2Axis.Scale.Max=_GraphPane.Y2Axis.Scale.ReverseTransform(_ZoomRect.Top);
+				if(_ZoomRect.Width>0 && _ZoomRect.Height>0)
+				{
+					//calc what we need to set the axis scale to the zoom area
+					_GraphPane.XAxis.Scale.Min=_GraphPane.XAxis.Scale.ReverseTransform(_ZoomRect.Left);
+					_GraphPane.XAxis.Scale.Max=_GraphPane.XAxis.Scale.ReverseTransform(_ZoomRect.Right);
+					// Screen Y grows downward, so the box bottom gives the lower wavelength.
+					_GraphPane.Y2Axis.Scale.Min=_GraphPane.Y2Axis.Scale.ReverseTransform(_ZoomRect.Bottom);
+					_GraphPane.Y2Axis.Scale.Max=_GraphPane.Y2Axis.Scale.ReverseTransform(_ZoomRect.Top);
 
-				//rescale graph
-				_GraphPane.AxisChange();
+					//rescale graph
+					_GraphPane.AxisChange();
 
-				ApplyMainClipToExternPanes();
-				//do layout, need to refresh rectangles
-				DoLayout();
+					ApplyMainClipToExternPanes();
+					//do layout, need to refresh rectangles
+					DoLayout();
+				}
 
 
 				//we did not zoom since
 				_ZoomRect=Rectangle.Empty;
 				_StartZoom=Point.Empty;
+				this.Invalidate();
 			}
 		}
 
