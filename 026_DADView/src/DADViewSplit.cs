@@ -482,7 +482,7 @@ namespace DADView
 		private void OnMouseUp( object sender, MouseEventArgs e )
 		{
 			//拡大以来がされていた
-			if( _ZoomRect != Rectangle.Empty )
+			if( _ZoomRect.Width > 0 && _ZoomRect.Height > 0 )
 			{
 				//どのGraphに囲み通知が来たかを判別する
 				GraphPane ActiveRect;
