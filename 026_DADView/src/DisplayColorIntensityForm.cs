@@ -51,7 +51,8 @@ namespace DADView
                     float valueHeight = _Pallete.ColorPalette[i].fMin;
                     DrawIntensityLabel(graph, valueHeight);
                 }
-                DrawIntensityLabel(graph, _Pallete.ColorPalette[_Pallete.ColorPalette.Length - 1].fMax);
+                if (_Pallete.ColorPalette.Length > 0)
+                    DrawIntensityLabel(graph, _Pallete.ColorPalette[_Pallete.ColorPalette.Length - 1].fMax);
             }
         }
 
