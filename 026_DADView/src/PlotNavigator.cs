@@ -268,6 +268,11 @@ namespace DADView
         protected override void OnResize(System.EventArgs e)
         {
             CalculateLayout();
+            if (_bFileSet)
+            {
+                _Graph.AxisChange();
+                CalculateLayout();
+            }
             Invalidate();
         }
 
