@@ -98,7 +98,7 @@ namespace DADView
 			else
 				fScaleZMin= (float)PlotObj.GetWaveFromDiode(m_BaseData,0);
 
-			if(_fWaveMaxLimit!=float.MinValue)
+			if(_fWaveMaxLimit!=float.MaxValue)
 				fScaleZMax=_fWaveMaxLimit;
 			else
 				fScaleZMax=(float)PlotObj.GetWaveFromDiode(m_BaseData,m_BaseData.m_DADData.GetLength(1));
@@ -367,12 +367,12 @@ namespace DADView
 
 			// Converts the count of loaded slices into grid columns. Example: nResX 200,
 			// m_nChromNo 1000, nBlitToSlice 250 gives column 50. With the mirrored time axis the
-			// value is shifted down by nFieldResulotionX, so the test below uses i >= instead of i
+			// value is mirrored as nFieldResulotionX minus it, so the test below uses i >= instead of i
 			// <.
 			int nLastBlittedSlice=(nFieldResulotionX*nBlitToSlice)/m_BaseData.m_nChromNo;
 			int nInvalidDataCol=Color.Gray.ToArgb();
 			if(_bLeftZeroXScale)
-				nLastBlittedSlice=nLastBlittedSlice - nFieldResulotionX;
+				nLastBlittedSlice=nFieldResulotionX - nLastBlittedSlice;
 
 			for (int i = 0; i < nFieldResulotionX; i++)
 			{
