@@ -277,7 +277,7 @@ namespace DADView
                 {
                     if ((t - i) % 5 == 0)
                     {
-                        fIncrement = (t - i) / 1000000.0f;	//falls die Anzahl-i durch 5 teilbar ist
+                        fIncrement = (t - i) / 100000000.0f;	//falls die Anzahl-i durch 5 teilbar ist
                         return;
                     }
                 }
