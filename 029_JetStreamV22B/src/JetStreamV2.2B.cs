@@ -161,7 +161,7 @@ namespace JetStreamV22B
             //close controller
             if (_Controller != null)
                 _Controller.Close();
-            // The controller's timeout timer is not stopped here.
+            // The controller's timeout timer is stopped by its Close.
             _Controller = null;
         }
 
@@ -250,6 +250,12 @@ namespace JetStreamV22B
         private bool _bErrorDisplayed;
         private int _nTimeOutCommands;
 
+        /// <summary>
+        /// UI thread context that serial data handling is posted to
+        /// </summary>
+        private System.Threading.SynchronizationContext _SyncContext;
+        private int _nOwnerThreadId;
+
         #endregion
 
         /// <summary>
@@ -262,6 +268,8 @@ namespace JetStreamV22B
             _DriverInterface = DriverInterface;
             _CommandQueue = new Queue<JetStreamCommand>();
             _ProcessingCommand = null;
+            _SyncContext = System.Threading.SynchronizationContext.Current;
+            _nOwnerThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
 
 
             //create serial port
@@ -334,6 +342,8 @@ namespace JetStreamV22B
         /// </summary>
         public void Close()
         {
+            _TimeOutTimer.Stop();
+            _TimeOutTimer.Dispose();
             if (_Port != null)
                 _Port.Close();
         }
@@ -346,11 +356,18 @@ namespace JetStreamV22B
         /// <param name="e"></param>
         private void OnSerialDataAavilable(object sender, SerialDataReceivedEventArgs e)
         {
+            if (_SyncContext != null && System.Threading.Thread.CurrentThread.ManagedThreadId != _nOwnerThreadId)
+            {
+                _SyncContext.Post(delegate { OnSerialDataAavilable(sender, e); }, null);
+                return;
+            }
+            if (!_Port.IsOpen)
+                return;
             if (_ProcessingCommand != null)
             {
                 // DataReceived may deliver a reply in several pieces, so the input is collected
-                // until ParseCommand recognises a complete answer. This handler runs on a serial
-                // port thread, not the UI thread.
+                // until ParseCommand recognises a complete answer. The handling is posted to the
+                // thread that created the controller.
                 _ProcessingCommand.CommanInput += _Port.ReadExisting();
 
                 //succeeded
