@@ -156,9 +156,12 @@ namespace Mistral
 						{
 							// Not important
 						}
-						// The resend writes to the port directly and does not check IsOpen, unlike
-						// DoQueue.
-						_Port.Write(str);
+						// The resend writes to the port directly and checks IsOpen, as DoQueue
+						// does.
+						if (_Port.IsOpen)
+						{
+							_Port.Write(str);
+						}
 					}
 					else
 					{
