@@ -601,11 +601,10 @@ namespace ZedGraph
                                 if (FindBorders (_BaseLine.PeakArrayData, _nSelectedBaseLinePart,
                                    ref _fBorderLeft, ref _fBorderRight, true))
                                 {
-                                    // This condition tests the end point's current X, not the
-                                    // cursor, against the borders. A point that is already inside
-                                    // the borders may therefore be moved anywhere.
-                                    if (_fBorderLeft < _BaseLine.PeakArrayData[nTemp].X && 
-                                        _BaseLine.PeakArrayData[nTemp].X < _fBorderRight)
+                                    // This condition tests the cursor against the borders, so the
+                                    // point stays between its neighbours.
+                                    if (_fBorderLeft < _fCursorX && 
+                                        _fCursorX < _fBorderRight)
                                     {
                                         _BaseLine.PeakArrayData[nTemp].X = _fCursorX;
                                         _BaseLine.PeakArrayData[nTemp].Y = _fCursorY;
@@ -644,8 +643,8 @@ namespace ZedGraph
                                 if (FindBorders(_BaseLine.PeakArrayData, nTemp,
                                                               ref _fBorderLeft, ref _fBorderRight, false))
                                 {
-                                    if (_BaseLine.PeakArrayData[nTemp].X > _fBorderLeft &&
-                                        _BaseLine.PeakArrayData[nTemp].X < _fBorderRight)
+                                    if (_fCursorX > _fBorderLeft &&
+                                        _fCursorX < _fBorderRight)
                                     {
                                         _BaseLine.PeakArrayData[nTemp].X = _fCursorX;
                                         _BaseLine.PeakArrayData[nTemp].Y = _fCursorY;
@@ -792,6 +791,9 @@ namespace ZedGraph
 
                 nTemp = _nSelectedBaseLinePart;
 
+                // save baseline for undo
+                CloneBaselineToStack(_UndoStack);
+
                 // Deleting a baseline collects all points from the start up to its end (3),
                 // including lots and skims on it. A shared point 6 at the far end becomes a plain
                 // start (1), so the next baseline survives.
@@ -803,10 +805,10 @@ namespace ZedGraph
                         // before it. Collection starts at the next point.
                         _BaseLine.PeakArrayData[nTemp++].Code = 3;
                     }
-                    // The list is indexed before the count check, so a baseline that runs to the
-                    // end of the list reads past it.
-                    while (_BaseLine.PeakArrayData[nTemp].Code != 3 && _BaseLine.PeakArrayData[nTemp].Code != 6 &&
-                        nTemp < _BaseLine.PeakArrayData.Count)
+                    // The count is checked before the list is indexed, so a baseline that runs to
+                    // the end of the list stops there.
+                    while (nTemp < _BaseLine.PeakArrayData.Count &&
+                        _BaseLine.PeakArrayData[nTemp].Code != 3 && _BaseLine.PeakArrayData[nTemp].Code != 6)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp++]);
                     }
@@ -830,11 +832,11 @@ namespace ZedGraph
                 {
                     // An exponential skim is deleted from its leading point up to and including
                     // its trailing point (9).
-                    while (_BaseLine.PeakArrayData[nTemp].Code != 9 && nTemp < _BaseLine.PeakArrayData.Count)
+                    while (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code != 9)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp++]);
                     }
-                    if (_BaseLine.PeakArrayData[nTemp].Code == 9)
+                    if (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code == 9)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp]);
                     }
@@ -842,11 +844,11 @@ namespace ZedGraph
                 else if (nType == 9)
                 {
                     // A trailing skim (9) is deleted up to and including the next 8.
-                    while (_BaseLine.PeakArrayData[nTemp].Code != 8 && nTemp < _BaseLine.PeakArrayData.Count)
+                    while (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code != 8)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp++]);
                     }
-                    if (_BaseLine.PeakArrayData[nTemp].Code == 8)
+                    if (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code == 8)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp]);
                     }
@@ -857,18 +859,15 @@ namespace ZedGraph
                 {
                     // A tangential skim is deleted from its high point (14) through its low point
                     // (12).
-                    while (_BaseLine.PeakArrayData[nTemp].Code != 12 && nTemp < _BaseLine.PeakArrayData.Count)
+                    while (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code != 12)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp++]);
                     }
-                    if (_BaseLine.PeakArrayData[nTemp].Code == 12)
+                    if (nTemp < _BaseLine.PeakArrayData.Count && _BaseLine.PeakArrayData[nTemp].Code == 12)
                     {
                         TempList.Add(_BaseLine.PeakArrayData[nTemp]);
                     }
                 }
-                // save baseline for undo
-                CloneBaselineToStack(_UndoStack);
-
                 foreach (PeakArray.PeakArrayPoint TempElement in TempList)
                 {
                     // Points are removed by reference, so every point held in the temporary list
@@ -2005,7 +2004,7 @@ namespace ZedGraph
             {
                 // The last baseline start at or before fTime whose end is at or after fTime is
                 // used. The end X is inclusive, so a time exactly at the end still finds the line.
-                if (_BaseLine.PeakArrayData[i].Code == 1 &&
+                if ((_BaseLine.PeakArrayData[i].Code == 1 || _BaseLine.PeakArrayData[i].Code == 6) &&
                         _BaseLine.PeakArrayData[i].X <= fTime)
                 {
                     nStart = i;
