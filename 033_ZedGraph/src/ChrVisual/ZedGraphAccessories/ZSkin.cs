@@ -460,6 +460,7 @@ namespace ChrVisual.ZedGraphAccessories
                 // Save writes no ChartBackground for a chart without a brush: it must not inherit
                 // the background brush read above.
                 b = null;
+                fRotation = 0;
                 LoadBrush(node, "ChartBackground", ref b, ref fRotation);
                 this._ChartBackground = new Fill(b);
                 this._ChartBackground.GradientSerialAngle = fRotation;
