@@ -107,8 +107,10 @@ namespace ZedGraph {
         }
 
         public void HideTemporaryHelp() {
+            _Current = _StdHelp;
             _ControlStorer.Controls.Clear();
             _ControlStorer.Controls.Add(_StdHelp);
+            FitSize();
             Invalidate();
         }
 
