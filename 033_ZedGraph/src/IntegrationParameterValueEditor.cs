@@ -255,6 +255,7 @@ namespace ZedGraph {
     public void MouseUp (MouseEventArgs e, GraphPane pane) {
       //Timescale재정의된 다음 빈 파라미터 즉 생성만 해두고 수정되지 않은 항목이 있을경우 삭제 
       //이 때 중복된 항목이 있을 경우 하나를 삭제도 포함되어 있음.      
+      SortIntegrationList ();
       if (OptimizeParameter ()) {
         _Hover = null;
       }
