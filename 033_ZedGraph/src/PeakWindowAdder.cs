@@ -251,6 +251,8 @@ namespace ZedGraph
                         //윈도우의 변경 여부.
                         bool bNeedInvoke = false;
                         PeakWindow peakWnd = _PeakWnds[i];
+                        if (peakWnd.SelectedEnd || peakWnd.SelectedStart)
+                            bAdjusted = true;
 
                         // An edge follows the pointer only while it stays on its own side of the
                         // other edge. With Start=2 and End=5, dragging End to 1.5 leaves End at 5.
