@@ -154,7 +154,7 @@ namespace ZedGraph
 						c = c / _CurveSlirt;
 						c = (int)c;
 						if (c < _SelectionCurve.Length && c >= 0)
-							_SelectedPointOnCurve = new PointF(c * _CurveSlirt / 60000, (int)_SelectionCurve[(int)c]);
+							_SelectedPointOnCurve = new PointF(c * _CurveSlirt / 60000, _SelectionCurve[(int)c]);
 						if (_Start != PointF.Empty && _SelectedPointOnCurve != PointF.Empty)
 						{
 							// _Start.X holds a sample index, so it is converted back to axis units
