@@ -126,11 +126,13 @@ namespace OvenControl
     
     /// <summary>
     /// The target is stored before it is sent to the driver. If the driver throws, _fSetTemperature
-    /// already holds the new value and the target label is not updated. _Oven must not be null
-    /// here.
+    /// already holds the new value and the target label is not updated. If _Oven is null,
+    /// nothing is done.
     /// </summary>
     void SetTemperatire(float fValue)
     {
+      if (_Oven == null)
+        return;
       _fSetTemperature = fValue;
       _Oven.SetTemperature(fValue);
       CallUpdateVisualization(_Config.IdealVisualizationLabelID, fValue.ToString() + " °C");
