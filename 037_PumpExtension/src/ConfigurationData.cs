@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
+using System.Globalization;
 using System.IO.Ports;
 using SolbeVo.Configuration;
 using PumpExtension.Properties;
@@ -113,9 +114,9 @@ namespace PumpExtension
                 // The element names, including the spelling "Adress", must stay identical to those
                 // Load reads. A renamed element makes Load stop at that field.
                 root.AppendChild(d.CreateElement("Adress")).InnerText = _Adr.ToString();
-                root.AppendChild(d.CreateElement("Cycle")).InnerText = _Cycle.ToString();
+                root.AppendChild(d.CreateElement("Cycle")).InnerText = _Cycle.ToString(CultureInfo.InvariantCulture);
                 root.AppendChild(d.CreateElement("DriverDLL")).InnerText = _DriverDLL.ToString();
-                root.AppendChild(d.CreateElement("Value")).InnerText = _Value.ToString();
+                root.AppendChild(d.CreateElement("Value")).InnerText = _Value.ToString(CultureInfo.InvariantCulture);
                 root.AppendChild(d.CreateElement("Max")).InnerText = _Max.ToString();
                 root.AppendChild(d.CreateElement("ID")).InnerText = _ID.ToString();
                 root.AppendChild(d.CreateElement("Min")).InnerText = _Min.ToString();
@@ -173,12 +174,11 @@ namespace PumpExtension
                 try
                 {
                     _Adr = int.Parse(myRoot["Adress"].InnerText);
-                    // float.Parse uses the current culture, just as the ToString call in Save
-                    // does. A value such as 1.5 written under a comma-decimal culture as "1,5"
-                    // therefore reads back only under a culture that also uses the comma.
-                    _Cycle = float.Parse(myRoot["Cycle"].InnerText);
+                    // Floats are read with the invariant culture, as Save writes them. Text that
+                    // is not in that form is read with the current culture instead.
+                    _Cycle = ParseFloat(myRoot["Cycle"].InnerText);
                     _DriverDLL = myRoot["DriverDLL"].InnerText;
-                    _Value = float.Parse(myRoot["Value"].InnerText);
+                    _Value = ParseFloat(myRoot["Value"].InnerText);
                     _Max = int.Parse(myRoot["Max"].InnerText);
                     _ID = int.Parse(myRoot["ID"].InnerText);
                     _Min = int.Parse(myRoot["Min"].InnerText);
@@ -226,6 +226,14 @@ namespace PumpExtension
                     }
                 }
             }
+        }
+
+        private static float ParseFloat(string text)
+        {
+            float result;
+            if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
+                return result;
+            return float.Parse(text);
         }
         #endregion
 
