@@ -215,6 +215,7 @@ namespace Visualization
 				    (this as IVisualizationFrameTextProperties).OutlinePenFillRotation = Rotation;
 				    
 				// Load the Font
+				    loadedFonst = (this as IVisualizationFrameTextProperties).TextFont;
 				    LoadFont(ElementNode, "TextFont", ref loadedFonst);
 				    (this as IVisualizationFrameTextProperties).TextFont = loadedFonst;
 			}
@@ -427,7 +428,7 @@ namespace Visualization
 	            try
 		    {	
 			    XmlNode Font	    = ElementNode.SelectSingleNode(name);
-			    // On any failure f stays as passed in; Load passes null.
+			    // On any failure f stays as passed in; Load passes the current font.
 			    f = new System.Drawing.Font(Font.Attributes["Name"].InnerText, Single.Parse(Font.Attributes["Size"].InnerText), (FontStyle)int.Parse(Font.Attributes["Style"].InnerText));		
 		    }
 		    catch(Exception) 
