@@ -193,14 +193,17 @@ namespace Visualization
                             {
                                 try
                                 {
-                                    Item.OutputStations.Add(GetStationByID(Connections, int.Parse(Cto.Attributes["ID"].InnerText)));
+                                    PipeDockingStation Target = GetStationByID(Connections, int.Parse(Cto.Attributes["ID"].InnerText));
+                                    if (Target != null)
+                                        Item.OutputStations.Add(Target);
                                 }
                                 catch (Exception)
                                 {
                                 }
                             }
 
-                            _ConnectionItems.Add(Item);
+                            if (Item.Station != null)
+                                _ConnectionItems.Add(Item);
                         }
                         catch
                         {
@@ -906,6 +909,7 @@ namespace Visualization
             {
                 _PumpData[nPumpID].Flow = fFlow;
                 _PumpData[nPumpID].Pressure = fPressure;
+                _PumpData[nPumpID].Runtime = fRuntime;
                 _PumpData[nPumpID].PumpID = nPumpID;
                 _PumpData[nPumpID].Running = bRunning;
 
@@ -1443,7 +1447,7 @@ namespace Visualization
                 ConnectionGrid.ConnectionGridItem GridItem = null;
 
                 // A grid entry or target whose ID has no station in the copy is left out.
-                for (int j = 0; j < tobeReturnd._Connections.Length; j++)
+                for (int j = 0; tobeReturnd._Connections != null && j < tobeReturnd._Connections.Length; j++)
                 {
                     if (tobeReturnd._Connections[j].ID == _ConnectionGrid.ConnectionItems[i].Station.ID)
                     {
