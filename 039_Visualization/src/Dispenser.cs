@@ -300,8 +300,8 @@ namespace Visualization
 			{
 				// - top
 				_nMouseMoveSpeed = (int)Location.Y;
-				// Example: top 5, bottom 90, y = 40 gives 35*90/100 + 0.5 = 32.
-				_nSpeed = (int)((float)(_nMouseMoveSpeed - _SpeedRect.Top) * (float)(_SpeedRect.Bottom) / 100.0f + 0.5f);
+				// Example: top 5, bottom 90, y = 40 gives 35*100/85 + 0.5 = 41.
+				_nSpeed = (int)((float)(_nMouseMoveSpeed - _SpeedRect.Top) * 100.0f / (float)(_SpeedRect.Bottom - _SpeedRect.Top) + 0.5f);
 				if (_nSpeed < 0) { _nSpeed = 0; }
 				if (_nSpeed > 100) { _nSpeed = 100; }
 				FireInvalidateEvent();
@@ -317,7 +317,7 @@ namespace Visualization
 			if (_PlungerMoveRect.IntersectsWith(new Rectangle((int)Location.X, (int)Location.Y, 1, 1)))
 			{
 				_nMouseMovePos = (int)Location.Y;
-				_nPos = (int)((float)(_nMouseMovePos - _PlungerMoveRect.Top) * (float)(_PlungerMoveRect.Bottom) / 100.0f + 0.5f);
+				_nPos = (int)((float)(_nMouseMovePos - _PlungerMoveRect.Top) * 100.0f / (float)(_PlungerMoveRect.Bottom - (_PlungerMoveRect.Top + ItemPictures.plunger.Height / 2)) + 0.5f);
 				if (_nPos < 0) { _nPos = 0; }
 				if (_nPos > 100) { _nPos = 100; }
 				FireInvalidateEvent();
