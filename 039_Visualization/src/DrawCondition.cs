@@ -332,6 +332,7 @@ namespace Visualization
             {
                 _LeftCondition = left;
                 _Conjunction = Conjunction;
+                _RightCondition = ConditionValue.Value;
                 _fValue = Value;
             }
 
