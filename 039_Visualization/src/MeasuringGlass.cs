@@ -239,7 +239,7 @@ namespace Visualization
 				_fScaling = value;
 				// Size follows the factor, for example 50 halves it. The bitmap keeps its
 				// constructor size, and the scale is applied in ElementDrawings.
-				Size = new SizeF(ItemPictures.BeerBase.Width * _fScaling / 100, ItemPictures.BeerBase.Height * _fScaling / 100);
+				Size = new SizeF(ItemPictures.MeasuringGlassBackground.Width * _fScaling / 100, ItemPictures.MeasuringGlassBackground.Height * _fScaling / 100);
 				Prerender();
 			}
 		}
