@@ -153,9 +153,9 @@ namespace Visualization
           if(_PipeVector.Y > 0 && StartY < 0)
               StartY *= -1;
           if(_PipeVector.X < 0 && StartX > 0)
-              StartY *= -1;
+              StartX *= -1;
           if(_PipeVector.X > 0 && StartX < 0)
-              StartY *= -1;
+              StartX *= -1;
 
           // Fil the GraphicsPath with the MotionGradient
           _MotionGradient = CreateMotionGradient(new RectangleF(StartX, StartY, _GradientWidth, _GradientWidth));
