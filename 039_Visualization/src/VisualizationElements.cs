@@ -143,6 +143,7 @@ namespace Visualization
             Graphics tmp = Graphics.FromImage(_ElementStore);
             tmp.Clear(Color.Transparent);
             tmp.DrawImageUnscaled(_Element, 0, 0);
+            tmp.Dispose();
          }
          else
             g.DrawImageUnscaled(_ElementStore,0,0);
