@@ -123,6 +123,7 @@ namespace Visualization
           // neighbours. It edits the list that was given to PipePoints.
           if(_PipePath != null)
               _PipePath.Dispose();
+          _PipePath = null;
 
           // Clamp PipePoints  (Remove Doublicated Points)
           for (int i = 0; i < _PipePoints.Count; i++)
@@ -280,7 +281,7 @@ namespace Visualization
 
         public void DrawPipe(Graphics g)
         {
-            if(_PipePath != null && _InnerPipeClip != null || _PipeBorderPen != null)
+            if(_PipePath != null && _InnerPipeClip != null && _PipeBorderPen != null)
             {
                 // The border is drawn first; the fill drawn over it covers the inner half of the
                 // stroke.
