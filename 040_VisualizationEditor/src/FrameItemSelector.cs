@@ -233,7 +233,7 @@ namespace VisualizationEditor
                         }
                         else
                         {
-                            dsx2 = 0;
+                            dx2 = 0;
                         }
                         //Here we capture the height clip.
                         if ((item.Bounds.Size.Height + sizey) >= 2)
@@ -242,7 +242,7 @@ namespace VisualizationEditor
                         }
                         else
                         {
-                            dsy2 = 0;
+                            dy2 = 0;
                         }
 
                         //Update the items bounds with the changeits sizes.
