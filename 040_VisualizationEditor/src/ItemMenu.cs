@@ -62,6 +62,9 @@ namespace VisualizationEditor
         private List<MenuEntry> _Items;
         private List<MenuEntry> _CurrentLayer;
 
+        //Layers visited on the way down, most recent on top
+        private Stack<List<MenuEntry>> _LayerHistory = new Stack<List<MenuEntry>>();
+
         /// <summary>
         /// Click event, when the item is clicked, which is not contextmenu or a layer change
         /// </summary>
@@ -207,11 +210,9 @@ namespace VisualizationEditor
                 //GoUpEntry is not a "terminating node" but still considered (ok, this is a bit crappy... but well)
                 if (me == _GoUpEntry)
                 {
-                    // The go-up entry's Tag holds the list that was showing before the last step
-                    // down. Only one level is remembered, so going up from a second-level layer
-                    // returns to the first-level layer, and going up again returns to that same
-                    // layer.
-                    _CurrentLayer = (List<MenuEntry>)me.Tag;
+                    // Each step down pushes the list that was showing, so going up pops back one
+                    // level at a time until the top-level layer is reached.
+                    _CurrentLayer = _LayerHistory.Count > 0 ? _LayerHistory.Pop() : (List<MenuEntry>)me.Tag;
                     _nScrollPosition = 0;
                     _Owner.Invalidate(_MenuRect);
                     return;
@@ -233,6 +234,7 @@ namespace VisualizationEditor
 
                 //Store a reference to the prepious list
                 _GoUpEntry.Tag = _CurrentLayer;
+                _LayerHistory.Push(_CurrentLayer);
 
                 //Switch layer
                 _CurrentLayer = me.SubItems;
@@ -304,7 +306,10 @@ namespace VisualizationEditor
                 // and thumb 100, a 10px drag adds 400*10/200 = 20. Integer division drops small
                 // moves, so slow drags of a pixel or two can leave the position unchanged.
                 // DragReference is reset each move, so that remainder is lost rather than carried.
-                _nScrollPosition += (_nScrollRange * Diff) / (_Scroll.Width - _nScrollBarWidth);
+                if (_Scroll.Width - _nScrollBarWidth > 0)
+                {
+                    _nScrollPosition += (_nScrollRange * Diff) / (_Scroll.Width - _nScrollBarWidth);
+                }
                 _nScrollPosition = Math.Max(_nScrollPosition, 0);
                 _nScrollPosition = Math.Min(_nScrollPosition, _nScrollRange);
                 DragReference = e.Location;
