@@ -1003,6 +1003,16 @@ namespace VisualizationEditor
                         // the hover target so no menu action or move refers to a removed element.
                         for (int i = 0; i < _SelectedItems.Count; i++)
                         {
+                            if (_SelectedItems[i] is DockablePipeStation && (_SelectedItems[i] as DockablePipeStation).PipeDockingStations != null)
+                            {
+                                foreach (PipeDockingStation pds in (_SelectedItems[i] as DockablePipeStation).PipeDockingStations)
+                                {
+                                    if (pds.OuterPipe != null)
+                                    {
+                                        DeletePipe(pds.OuterPipe);
+                                    }
+                                }
+                            }
                             _VisualData.Remove(_SelectedItems[i]);
                         }
                         _SelectedItems.Clear();
