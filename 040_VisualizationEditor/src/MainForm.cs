@@ -536,9 +536,11 @@ namespace VisualizationEditor {
 						break;
 					case DialogResult.No:
 						break;
-					// Yes falls through to default and saves before closing.
+					// Yes falls through to default and saves before closing. Closing is cancelled if
+					// the save did not complete.
 					default:
 						Save();
+						e.Cancel = _bChanged;
 						break;
 				}
 			}
