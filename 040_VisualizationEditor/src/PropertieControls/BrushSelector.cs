@@ -194,7 +194,7 @@ namespace VisualizationEditor.PropertieControls
                     this.HatchRB.Checked = false;
                     this.LiniarColorGradientRB.Checked = false;
 
-                    this.SolidColorButt.BackColor = (this._CreatedBrush as SolidBrush).Color;
+                    this.SolidColorButt.BackColor = (value as SolidBrush).Color;
                     // Inverse of the percent-to-alpha scaling, and the round trip is not exact: 50
                     // becomes alpha 127, which reads back as about 49.8.
                     this.SolidColorOpacityNUD.Value = (decimal)(this.SolidColorButt.BackColor.A * 100f / 255f);
@@ -206,9 +206,9 @@ namespace VisualizationEditor.PropertieControls
                     this.HatchRB.Checked = true;
                     this.LiniarColorGradientRB.Checked = false;
 
-                    this.HatchForeColorButt.BackColor = (this._CreatedBrush as HatchBrush).ForegroundColor;
+                    this.HatchForeColorButt.BackColor = (value as HatchBrush).ForegroundColor;
                     this.HatchForeColorOpacityNUD.Value = (decimal)(this.HatchForeColorButt.BackColor.A * 100f / 255f);
-                    this.HatchBackColorButt.BackColor = (this._CreatedBrush as HatchBrush).BackgroundColor;
+                    this.HatchBackColorButt.BackColor = (value as HatchBrush).BackgroundColor;
                     this.HatchBackColorOpacityNUD.Value = (decimal)(this.HatchBackColorButt.BackColor.A * 100f / 255f);
                 }
                 else if (this._CreatedBrush is LinearGradientBrush)
@@ -219,9 +219,9 @@ namespace VisualizationEditor.PropertieControls
                     this.LiniarColorGradientRB.Checked = true;
 
                     // LinearColors[0] is the start colour and [1] the end colour.
-                    this.GradientColor1Butt.BackColor = (this._CreatedBrush as LinearGradientBrush).LinearColors[0];
+                    this.GradientColor1Butt.BackColor = (value as LinearGradientBrush).LinearColors[0];
                     this.ColorGrdaient1OpacityNUD.Value = (decimal)(this.GradientColor1Butt.BackColor.A * 100f / 255f);
-                    this.GradientColor2Butt.BackColor = (this._CreatedBrush as LinearGradientBrush).LinearColors[1];
+                    this.GradientColor2Butt.BackColor = (value as LinearGradientBrush).LinearColors[1];
                     this.ColorGradient2OpacityNUD.Value = (decimal)(this.GradientColor2Butt.BackColor.A * 100f / 255f);
                 }
             }
