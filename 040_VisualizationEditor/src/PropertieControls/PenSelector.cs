@@ -105,12 +105,12 @@ namespace VisualizationEditor.PropertieControls
           // Raises ValueChanged when the width differs, which rebuilds _Pen and raises
           // OnPenChanged during the assignment. A width below the minimum of 1 throws and ends in
           // the catch.
-          PenWidthNUD.Value = ( decimal )_Pen.Width;
-          _BrushSelector.CreatedBrush = _Pen.Brush;
+          PenWidthNUD.Value = ( decimal )value.Width;
+          _BrushSelector.CreatedBrush = value.Brush;
 
           // Styles not listed leave the radio buttons unchanged. Each Checked change raises
           // CheckedChanged and so another OnPenChanged.
-          switch ( _Pen.DashStyle )
+          switch ( value.DashStyle )
           {
             case DashStyle.Solid:
               SolidRB.Checked = true;
