@@ -79,14 +79,17 @@ namespace ChrCalib
                     {
                         SolbeVo.AuditTrail.AuditContainerControl Audits = new SolbeVo.AuditTrail.AuditContainerControl();
 
-                        // A missing or unreadable trail is ignored, and the new entry then starts
-                        // a fresh list.
+                        // A missing trail starts a fresh list. An unreadable one is reported and
+                        // not saved over.
+                        bool auditLoaded = true;
                         try
                         {
                             Audits.Load(job.Filename);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            auditLoaded = false;
+                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + job.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
 
                         Audits.AuditTrialEntrys.Add(new SolbeVo.AuditTrail.AuditTrailEntry(rm.GetString("AuditRecalulation"), _UserName));
@@ -95,7 +98,7 @@ namespace ChrCalib
                         // run.
                         try
                         {
-                            if (Audits.Save(job.Filename, "User") != 0)
+                            if (auditLoaded && Audits.Save(job.Filename, "User") != 0)
                             {
                                 throw new Exception(rm.GetString("CannotSaveAuditTrail"));
                             }

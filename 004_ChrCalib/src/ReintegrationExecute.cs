@@ -113,21 +113,23 @@ namespace ChrCalib
                     if (bAddAuditTrail == true)
                     {
                         AuditContainerControl acc = new AuditContainerControl();
-                        // A load failure is ignored, so the entry is appended to an empty trail
-                        // instead.
+                        // A trail that cannot be read is reported and not saved over.
+                        bool auditLoaded = true;
                         try
                         {
                             acc.Load(jl.Filename);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
+                            auditLoaded = false;
+                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + jl.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                         acc.AuditTrialEntrys.Add(new AuditTrailEntry(rm.GetString("AuditReintegration"), _UserName));
                         try
                         {
                             // A nonzero result from Save is turned into an exception so it shares
                             // the message box path; audit failures do not stop reintegration.
-                            if (acc.Save(jl.Filename, "User") != 0)
+                            if (auditLoaded && acc.Save(jl.Filename, "User") != 0)
                             {
                                 throw new Exception(rm.GetString("CannotSaveAuditTrail"));
                             }

@@ -811,22 +811,23 @@ namespace ChrCalib
                         }
 
                         AuditContainerControl Acc = new AuditContainerControl();
+                        bool auditLoaded = true;
                         try
                         {
-                            // A failed load is ignored. The new entry is then appended to whatever
-                            // the container holds, and the save below writes that result.
+                            // A trail that cannot be read is reported and not saved over.
                             Acc.Load(line.Filename);
                         }
-                        catch (Exception)
+                        catch (Exception e)
                         {
-
+                            auditLoaded = false;
+                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + line.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
 
                         Acc.AuditTrialEntrys.Add(new AuditTrailEntry(rm.GetString("AuditSampleUpdate"), _LoggedUser.Username));
 
                         try
                         {
-                            if (Acc.Save(line.Filename, "User") != 0)
+                            if (auditLoaded && Acc.Save(line.Filename, "User") != 0)
                             {
                                 throw new Exception(rm.GetString("CannotSaveAuditTrail"));
                             }
