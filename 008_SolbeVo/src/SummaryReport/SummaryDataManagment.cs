@@ -36,9 +36,9 @@ namespace SolbeVo.SummaryReport
 
                         if (Info.UseCostumFileName && !(Path.GetFileName(files[i]).Contains(Info.UserdefinedName))) continue;     // user defined
                         if (Method.Info.DisplayFilenameMethodFile && !(Path.GetFileNameWithoutExtension(files[i]).Contains(Method.BaseMethod))) continue;     // method name
-                        // Plain substring match on the line number, so line 1 also matches names
-                        // containing "10" or "11".
-                        if (Method.Info.DisplayFilenameASLineNo && !(Path.GetFileNameWithoutExtension(files[i]).Contains((n + 1).ToString()))) continue;
+                        // The line number must stand alone in the name, so line 1 does not match
+                        // names containing "10" or "11".
+                        if (Method.Info.DisplayFilenameASLineNo && !System.Text.RegularExpressions.Regex.IsMatch(Path.GetFileNameWithoutExtension(files[i]), @"(?<!\d)" + (n + 1).ToString() + @"(?!\d)")) continue;
 
                          if (!usedfiles.Contains(files[i])) usedfiles.Add(files[i]); 
                     }
