@@ -73,7 +73,7 @@ namespace SytaRio
                     driverHandle = LoadLibrary(driverFile);
                     // A zero handle means the file could not be loaded as a library; throwing
                     // skips this file and moves to the next driver.
-                    if (driverHandle.ToInt32() == 0) { throw new Exception("Invalid Driver"); }
+                    if (driverHandle == IntPtr.Zero) { throw new Exception("Invalid Driver"); }
 
                     try
                     {
