@@ -81,6 +81,36 @@ namespace SolbeVoTests
         }
 
         [Fact]
+        public void CalibrationFindsItsPeaksInFilesThatListThemInAnotherOrder()
+        {
+            string met = File("cal.met"), ccf = File("i.ccf");
+            MethodContainer method = Method();
+            CalculationPeakTableLine b = new CalculationPeakTableLine { timeStart = 3.5f, timeEnd = 4.5f, Peakname = "B", IsLineUsed = true };
+            b.amount = new List<float> { 1f, 2f, 4f };
+            method.Calc[0].PeakTable.Add(b);
+            Assert.Equal(0, method.Save(met, true, "ann"));
+            // The runs' own method lists B before A.
+            method.Calc[0].PeakTable.Reverse();
+            new ConfigurationFile().Save(ccf);
+            List<AverageCalibResults> files = new List<AverageCalibResults>();
+            for (int level = 1; level <= 2; level++)
+            {
+                string cfd = File("cal" + level + ".cfd");
+                Assert.Equal(0, method.Save(cfd, true, "ann"));
+                Assert.Equal(0, ConfigFileStoreControl.Store(cfd, ccf));
+                List<ResultEntry> peaks = Peak(100f * level);
+                peaks.Add(new ResultEntry { time = 4f, Area = 50f * level, Height = 5f * level });
+                Assert.Equal(0, new PeakDataContainer(cfd, ccf).SaveResult(peaks, 1, "ann"));
+                files.Add(new AverageCalibResults { FileName = cfd });
+            }
+            List<MultiCalibPeakResult>[] results = null;
+
+            Calibrator.Average(met, ref files, ref results, "ann");
+
+            Assert.Equal(new[] { "A", "B" }, results[0].ConvertAll(r => r.PeakName));
+        }
+
+        [Fact]
         public void ResultsBelowTheMethodsMinimumAreaOrHeightAreNotReportedNorCounted()
         {
             string ccf = File("i.ccf");

@@ -101,6 +101,18 @@ namespace SolbeVoTests
         }
 
         [Fact]
+        public void SecondDerivativeOfAStraightLineIsZero()
+        {
+            foreach (int length in new[] { 5, 15 })
+            {
+                Chromatogram line = new Chromatogram { Header = new ChromatogramHeader(), Data = Enumerable.Range(0, 60).Select(i => 100f + 2f * i).ToArray() };
+                Transformation.SecoundDerivative(line, length);
+                for (int i = length; i < 60 - length; i++)
+                    Assert.Equal(0f, line.Data[i], 3);
+            }
+        }
+
+        [Fact]
         public void ChromatogramExportedAsTextHoldsItsPoints()
         {
             string cfd = File("t.cfd"), txt = File("t.txt");
