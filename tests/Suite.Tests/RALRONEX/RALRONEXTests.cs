@@ -183,6 +183,33 @@ namespace RALRONEX.Tests
             dlg.Dispose();
         }
 
+        [Fact]
+        public void ABlockCopiedWithoutTheLastColumnPastesBackRowByRow()
+        {
+            using (Form form = new Form())
+            {
+                ExtendedDataGridView grid = new ExtendedDataGridView { Dock = DockStyle.Fill, AllowUserToAddRows = false, EnablePaste = true };
+                for (int c = 0; c < 3; c++)
+                    grid.Columns.Add("c" + c, "c" + c);
+                grid.Rows.Add(5);
+                for (int r = 0; r < 5; r++)
+                    for (int c = 0; c < 3; c++)
+                        grid[c, r].Value = "r" + r + "c" + c;
+                form.Controls.Add(grid);
+                form.Show();
+                grid.ClearSelection();
+                foreach (int r in new[] { 0, 1 })
+                    grid[0, r].Selected = grid[1, r].Selected = true;
+                grid.DoCopy();
+                grid.ClearSelection();
+                grid[0, 2].Selected = true;
+                grid.DoPaste();
+
+                Assert.Equal(new[] { "r0c0", "r0c1", "r2c2", "r1c0", "r1c1", "r3c2", "r4c0" },
+                    new[] { grid[0, 2], grid[1, 2], grid[2, 2], grid[0, 3], grid[1, 3], grid[2, 3], grid[0, 4] }.Select(cell => (string)cell.Value));
+            }
+        }
+
         /// <summary>
         /// Shows the dialog, selects the given entry of its file list, lets look do its work, then presses Open
         /// (or closes the dialog when something fails, so that the test does not wait).
