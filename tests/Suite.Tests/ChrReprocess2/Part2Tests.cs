@@ -125,6 +125,14 @@ namespace Suite.Tests.ChrReprocess2Tests
         }
 
         [Fact]
+        public void JCampSpectrumKeepsEveryValueOfItsDataLines()
+        {
+            string jdx = Path.Combine(_Dir, "s.jdx");
+            System.IO.File.WriteAllText(jdx, "##TITLE=s\n##FIRSTX=200\n##LASTX=207\n##NPOINTS=8\n##XYDATA=(X++(Y..Y))\n200 1 9.5 2 8\n204 -3 7 4 6\n##END=\n");
+            Assert.Equal(new[] { 1f, 9.5f, 2f, 8f, -3f, 7f, 4f, 6f }, new SearchForSpectraForm.SearchSpectra(jdx).Data);
+        }
+
+        [Fact]
         public void ArithmeticResultSavedInANewChannelLeavesTheCurrentOne()
         {
             string cfd = DataFile(), other = Path.Combine(_Dir, "other.cfd");
