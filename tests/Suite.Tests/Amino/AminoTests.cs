@@ -187,6 +187,18 @@ namespace Suite.Tests.AminoTests
             Assert.Contains("Command: $CMND H", Errors.Single());
         }
 
+        // Over pressure without SOS mode: the plug-in stops the pump and reports the error.
+        [Fact]
+        public void PressureErrorWithoutSOSModeStopsThePumpAndIsReported()
+        {
+            Start(new ConfigurationData());
+            Runtime.OnPerfromLCFunk(1, 5000, new List<float> { 1 }, false);
+
+            Assert.True(Pump(() => Pressure == 40, 8), "pressure " + Pressure);
+            Assert.True(Pump(() => Flow == 0, 8), "the pump was not stopped");
+            Assert.NotEmpty(Errors);
+        }
+
         // Over pressure: the plug-in stops the pump and counts 15 s down in SOSMethodForm, then
         // asks the host to load the SOS sequence.
         [Fact]
