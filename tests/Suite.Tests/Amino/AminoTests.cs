@@ -187,6 +187,18 @@ namespace Suite.Tests.AminoTests
             Assert.Contains("Command: $CMND H", Errors.Single());
         }
 
+        // A module that answers at once, while the answer's handler queues the next command.
+        [Fact]
+        public void ACommandQueuedWhenTheLastOneIsAnsweredIsSent()
+        {
+            DeviceCommandControler queue = new DeviceCommandControler(new[] { ">", "<" }, 4);
+            List<string> sent = new List<string>();
+            queue.OnDeviceOutput += command => { sent.Add(command); queue.DeviceInput(">OK<"); };
+            queue.OnCommandProgressed += done => { if (done.Command == "$STAT") queue.SendCommand("$VERS"); };
+            queue.SendCommand("$STAT");
+            Assert.Equal(new[] { "$STAT", "$VERS" }, sent);
+        }
+
         // Over pressure without SOS mode: the plug-in stops the pump and reports the error.
         [Fact]
         public void PressureErrorWithoutSOSModeStopsThePumpAndIsReported()
