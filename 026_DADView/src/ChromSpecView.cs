@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using SolbeVo.DADContainer;
 
 
-// ViewTyp and ViewSyle are built from DADView.2.cs, CoordBeginning from CoordBeginning.cs.
+// ViewTyp and ViewSyle are built from ViewTypes.cs, CoordBeginning from CoordBeginning.cs.
 
 public class ChromSpecView : System.Windows.Forms.UserControl
 {
