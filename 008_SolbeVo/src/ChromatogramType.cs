@@ -79,7 +79,7 @@ namespace SolbeVo
                 n.AppendChild(doc.CreateElement("IS")).InnerText = _fIntStd.ToString(CultureInfo.InvariantCulture);
                 n.AppendChild(doc.CreateElement("IN")).InnerText = _Info;
             }
-            private static float ParseFloat(string s)
+            protected static float ParseFloat(string s)
             {
                 float f;
                 if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
@@ -157,13 +157,6 @@ namespace SolbeVo
                 n.AppendChild(doc.CreateElement("R")).InnerText = _fRuntime.ToString(CultureInfo.InvariantCulture);
                 SaveSampleData(n);
             }
-            private static float ParseVialFloat(string s)
-            {
-                float f;
-                if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
-                return float.Parse(s, NumberStyles.Float, CultureInfo.CurrentCulture);
-            }
-
             public void LoadVial(XmlNode n)
             {
 
@@ -171,9 +164,9 @@ namespace SolbeVo
                 catch (Exception) { _nVialNo = 0; }
                 try { _nInjections = int.Parse(n.SelectSingleNode("VI").InnerText); }
                 catch (Exception) { _nInjections = 0; }
-                try { _fVolumne = ParseVialFloat(n.SelectSingleNode("V").InnerText); }
+                try { _fVolumne = ParseFloat(n.SelectSingleNode("V").InnerText); }
                 catch (Exception) { _fVolumne = 0; }
-                try { _fRuntime = ParseVialFloat(n.SelectSingleNode("R").InnerText); }
+                try { _fRuntime = ParseFloat(n.SelectSingleNode("R").InnerText); }
                 catch (Exception) { _fRuntime = 0; }
                 LoadSampleData(n);
             }
