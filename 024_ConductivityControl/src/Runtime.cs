@@ -110,7 +110,7 @@ namespace ConductivityControl
 				{
           // The port number must stand alone, so it does not match inside a longer one (for
           // example 1 within 11); the first matching node wins.
-          if (ContainsNumber(node.Attributes["Parameter"].InnerText, _Config.Port.ToString()))
+          if (System.Text.RegularExpressions.Regex.IsMatch(node.Attributes["Parameter"].InnerText, @"(?<!\d)" + _Config.Port + @"(?!\d)"))
           {
             _DataSourceFile = node.Attributes["Location"].InnerText;
             break;
@@ -120,19 +120,6 @@ namespace ConductivityControl
 			catch (Exception) { }
 
 	    _bVisualizationAvailable = Configuration.SelectSingleNode("ChromStarConfiguration/Visualization") != null;
-    }
-
-    private static bool ContainsNumber(string text, string number)
-    {
-      int i = text.IndexOf(number, StringComparison.Ordinal);
-      while (i >= 0)
-      {
-        int end = i + number.Length;
-        if ((i == 0 || !char.IsDigit(text[i - 1])) && (end >= text.Length || !char.IsDigit(text[end])))
-          return true;
-        i = text.IndexOf(number, i + 1, StringComparison.Ordinal);
-      }
-      return false;
     }
 
 
