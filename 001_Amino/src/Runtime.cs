@@ -1475,17 +1475,7 @@ namespace Amino
                     _SOSForm.OnTimeEllapsed += new SOSMethodForm.TimeEllapsed(OnDoSOS);
                     _SOSForm.FormClosed += new FormClosedEventHandler(SOSForm_FormClosed);
 
-                    // The dialog is shown on the thread of the host window. Only without a host
-                    // window it runs on its own thread and keeps its own message loop.
-                    if (_MDIForm != null)
-                    {
-                        _MDIForm.BeginInvoke(new MethodInvoker(ShowSOSFormOnUI));
-                    }
-                    else
-                    {
-                        _SOSThread = new Thread(new ThreadStart(ShowSOSForm));
-                        _SOSThread.Start();
-                    }
+                    StartSOSForm();
                 }
                 catch (Exception)
                 {
@@ -1511,6 +1501,23 @@ namespace Amino
                     Application.DoEvents();
             }
             _SOSThread = null;
+        }
+
+        /// <summary>
+        /// The dialog is shown on the thread of the host window. Only without a host window it
+        /// runs on its own thread and keeps its own message loop.
+        /// </summary>
+        private void StartSOSForm()
+        {
+            if (_MDIForm != null)
+            {
+                _MDIForm.BeginInvoke(new MethodInvoker(ShowSOSFormOnUI));
+            }
+            else
+            {
+                _SOSThread = new Thread(new ThreadStart(ShowSOSForm));
+                _SOSThread.Start();
+            }
         }
 
         /// <summary>
@@ -1544,15 +1551,7 @@ namespace Amino
                     _SOSForm.OnTimeEllapsed += new SOSMethodForm.TimeEllapsed(OnDoSOS);
                     _SOSForm.FormClosed += new FormClosedEventHandler(SOSForm_FormClosed);
 
-                    if (_MDIForm != null)
-                    {
-                        _MDIForm.BeginInvoke(new MethodInvoker(ShowSOSFormOnUI));
-                    }
-                    else
-                    {
-                        _SOSThread = new Thread(new ThreadStart( ShowSOSForm ));
-                        _SOSThread.Start();
-                    }
+                    StartSOSForm();
                 }
                 catch (Exception)
                 {
