@@ -42,6 +42,24 @@ namespace ChrCalib
         }
 
         /// <summary>
+        /// Reads a run's audit trail into Audits; a run without one leaves the list empty. A trail
+        /// that cannot be read is reported and false returned, so the caller does not save over it.
+        /// </summary>
+        internal static bool LoadAuditTrail(AuditContainerControl Audits, string FileName, ResourceManager rm)
+        {
+            try
+            {
+                Audits.Load(FileName);
+                return true;
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + FileName + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Prints one job's file with its report layout; does nothing when the report path is null
         /// or the file does not exist.
         /// </summary>

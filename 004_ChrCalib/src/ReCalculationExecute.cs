@@ -81,16 +81,7 @@ namespace ChrCalib
 
                         // A missing trail starts a fresh list. An unreadable one is reported and
                         // not saved over.
-                        bool auditLoaded = true;
-                        try
-                        {
-                            Audits.Load(job.Filename);
-                        }
-                        catch (Exception e)
-                        {
-                            auditLoaded = false;
-                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + job.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        }
+                        bool auditLoaded = JobExecuter.LoadAuditTrail(Audits, job.Filename, rm);
 
                         Audits.AuditTrialEntrys.Add(new SolbeVo.AuditTrail.AuditTrailEntry(rm.GetString("AuditRecalulation"), _UserName));
 

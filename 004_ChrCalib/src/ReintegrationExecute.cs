@@ -114,16 +114,7 @@ namespace ChrCalib
                     {
                         AuditContainerControl acc = new AuditContainerControl();
                         // A trail that cannot be read is reported and not saved over.
-                        bool auditLoaded = true;
-                        try
-                        {
-                            acc.Load(jl.Filename);
-                        }
-                        catch (Exception e)
-                        {
-                            auditLoaded = false;
-                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + jl.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        }
+                        bool auditLoaded = JobExecuter.LoadAuditTrail(acc, jl.Filename, rm);
                         acc.AuditTrialEntrys.Add(new AuditTrailEntry(rm.GetString("AuditReintegration"), _UserName));
                         try
                         {

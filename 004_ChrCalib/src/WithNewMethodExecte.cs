@@ -74,16 +74,7 @@ namespace ChrCalib
                     }
 
                     AuditContainerControl audits = new AuditContainerControl();
-                    bool auditLoaded = true;
-                    try
-                    {
-                        audits.Load(FileList[i].Filename);
-                    }
-                    catch (Exception e)
-                    {
-                        auditLoaded = false;
-                        MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + FileList[i].Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    }
+                    bool auditLoaded = JobExecuter.LoadAuditTrail(audits, FileList[i].Filename, rm);
                     // Any other wizard type adds no entry, but the trail is still saved.
                     if (_WizzardTyp == WizzardTyp.IntegrationWithNewMethod)
                     {

@@ -811,17 +811,7 @@ namespace ChrCalib
                         }
 
                         AuditContainerControl Acc = new AuditContainerControl();
-                        bool auditLoaded = true;
-                        try
-                        {
-                            // A trail that cannot be read is reported and not saved over.
-                            Acc.Load(line.Filename);
-                        }
-                        catch (Exception e)
-                        {
-                            auditLoaded = false;
-                            MessageBox.Show(rm.GetString("CannotUpdateAuditTrail1") + line.Filename + rm.GetString("CannotUpdateAuditTrail2") + e.Message, "Batch-Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        }
+                        bool auditLoaded = JobExecuter.LoadAuditTrail(Acc, line.Filename, rm);
 
                         Acc.AuditTrialEntrys.Add(new AuditTrailEntry(rm.GetString("AuditSampleUpdate"), _LoggedUser.Username));
 
