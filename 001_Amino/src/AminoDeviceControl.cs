@@ -303,13 +303,13 @@ namespace Amino
             //Kommunikation aufräumen
             IgnorePortData();
             _ChrRuntime.DeviceOutputLine("------- Communication cleaned up ----------\n");
+            // Commands flow again once the line is clean, so the reprogramming below is sent.
+            _bStopStatusRequests = false;
             //Pumpe Vorbereiten
             SetProgramm(ProgramControlCode.Stop);
             _ChrRuntime.UpdateProgramm();
             //Gerät Starten 
             SetProgramm(ProgramControlCode.Hold);
-            // Status requests resume only after the reprogramming commands were issued.
-            _bStopStatusRequests = false;
             _ChrRuntime.DeviceOutputLine("------- Reprogrammed ----------\n");
         }
 

@@ -187,6 +187,20 @@ namespace Suite.Tests.AminoTests
             Assert.Contains("Command: $CMND H", Errors.Single());
         }
 
+        // The recovery that repeated bad status answers start stops the module and sends it its
+        // program again once the line is clean.
+        [Fact]
+        public void RecoveryAfterBadStatusAnswersSendsTheModuleItsProgramAgain()
+        {
+            Start(new ConfigurationData());
+            object device = Field<object>(Runtime, "_AminoDeviceControl");
+            // Mono's ReadExisting waits for a byte where Windows returns what is there.
+            Field<System.IO.Ports.SerialPort>(device, "_ComPort").ReadTimeout = 200;
+            device.GetType().GetMethod("ErrorReprogramm").Invoke(device, null);
+            Assert.True(Pump(() => Output.SkipWhile(o => !o.Contains("Communication cleaned up")).Any(o => o.Contains("$CMND S")), 5),
+                string.Join("|", Output));
+        }
+
         // A module that answers at once, while the answer's handler queues the next command.
         [Fact]
         public void ACommandQueuedWhenTheLastOneIsAnsweredIsSent()
