@@ -255,15 +255,21 @@ namespace SytaRio
                 MessageBox.Show("Invalid values");
                 return;
             }
-            if (_bReprocessView == false)
+            // Without a net source there are no addresses to write or serials to read.
+            if (_bReprocessView == false && _Config.NetSource != null)
             {
-                // Only slots that already hold a URL are overwritten. Unused slots stay null.
+                // Only slots that already hold a URL are overwritten. Unused slots stay null. A
+                // changed address drops the serial of the box that stood there.
                 if (_Config.NetSource.Url1 != null)
                 {
+                    if (_Config.NetSource.Url1 != NetBoxURL1EB.Text)
+                        _Config.ADCSource.Board1Serial = null;
                     _Config.NetSource.Url1 = NetBoxURL1EB.Text;
                 }
                 if (_Config.NetSource.Url2 != null)
                 {
+                    if (_Config.NetSource.Url2 != NetBoxURL2EB.Text)
+                        _Config.ADCSource.Board2Serial = null;
                     _Config.NetSource.Url2 = NetBoxURL2EB.Text;
                 }
                 // The form must exist before the thread starts, because the thread's last step
@@ -287,7 +293,7 @@ namespace SytaRio
                     }
                 }
                 // A used slot whose serial is still null was not read. The worker never clears a
-                // serial, so a serial stored earlier suppresses this message.
+                // serial, so a serial stored earlier for the same address suppresses this message.
                 if (_Config.NetSource.Url1 != null && _Config.ADCSource.Board1Serial == null)
                 {
                     MessageBox.Show(this,  _rm.GetString("NetBoxSerial1ReadError"), 

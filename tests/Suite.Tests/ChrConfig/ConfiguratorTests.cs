@@ -147,6 +147,31 @@ namespace Suite.Tests.ChrConfigTests
             }
         }
 
+        // A net box moved to an address where no box answers keeps no serial of the box before it;
+        // a panel on a configuration without a net source takes its OK.
+        [Fact]
+        public void NetBoxAddressChangedDropsTheSerialOfTheBoxBefore()
+        {
+            ConfigurationFile cfg = new ConfigurationFile();
+            cfg.ADCSource = new ConfigurationADCSource { Board1Serial = "4711" };
+            cfg.NetSource = new ConfigurationNetSource { Url1 = "box1.local" };
+            Write(cfg);
+            using (MainForm f = Start("SuperUser", false))
+            {
+                Tile(f, Name);
+                Control box = Click(f.View, "Net box");
+                Assert.IsType<NetBoxPropertie>(box);
+                box.Controls.Find("NetBoxURL1EB", true)[0].Text = "box2.local";
+                ((Button)box.Controls.Find("OKButt", true)[0]).PerformClick();
+                Assert.Equal("box2.local", f.View.Configuration.NetSource.Url1);
+                Assert.Null(f.View.Configuration.ADCSource.Board1Serial);
+            }
+
+            NetBoxPropertie panel = new NetBoxPropertie(new ConfigurationFile { ADCSource = new ConfigurationADCSource() });
+            panel.BeforShow(false);
+            ((Button)panel.Controls.Find("OKButt", true)[0]).PerformClick();
+        }
+
         private const string PlugInSource =
             "public class Info : ChrPlug.PlugInInformation { public override string PlugInName { get { return \"Test plug-in\"; } } }" +
             "public class Page : ChrPlug.ConfiguratorPlugIn {" +
