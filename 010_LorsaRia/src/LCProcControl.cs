@@ -2473,6 +2473,8 @@ namespace LorsaRia
 
             private void DeleteRow(LCRow r)
             {
+                // A deleted row no longer listens to the shared inputs.
+                r.Selected = false;
                 _LCMain._Rows.Remove(r);
                 _LCMain.UpdateLCProcedure();
             }
@@ -2812,11 +2814,14 @@ namespace LorsaRia
                         _RowHeight = 22;
                         // While a row is selected it listens to the shared time, function and
                         // value inputs. The same controls serve every row, so only the selected
-                        // row should be subscribed.
+                        // row should be subscribed, and only once when it is selected again.
+                        _MyTimeControl.ValueChanged -= new EventHandler(TimeChanged);
                         _MyTimeControl.ValueChanged += new EventHandler(TimeChanged);
+                        _MyFunctionControl.SelectedValueChanged -= new EventHandler(FunctionChanged);
                         _MyFunctionControl.SelectedValueChanged += new EventHandler(FunctionChanged);
                         if (_ValueControl != null)
                         {
+                            _ValueControl.OnValeChanged -= new ValeChanged(ValueChanged);
                             _ValueControl.OnValeChanged += new ValeChanged(ValueChanged);
                         }
                     }

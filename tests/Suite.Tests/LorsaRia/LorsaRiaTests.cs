@@ -105,6 +105,35 @@ namespace LorsaRiaTests
             Assert.Single(Field<IList>(lc, "_Rows"));
         }
 
+        // The time box is shared by all rows: a row clicked again while selected, or deleted while
+        // selected, must not take the times entered for the row chosen after it.
+        [Fact]
+        public void TimeEnteredReachesOnlyTheSelectedRow()
+        {
+            LCProcControl lc = new LCProcControl(Instrument());
+            lc.LCTable = new List<LCProcedure> {
+                new LCProcedure { Time = 1f, FunctionType = 3, Value = new List<float> { 1f } },
+                new LCProcedure { Time = 2f, FunctionType = 3, Value = new List<float> { 1f } },
+                new LCProcedure { Time = 3f, FunctionType = 3, Value = new List<float> { 1f } } };
+            List<LCProcControl.LCRow> rows = new List<LCProcControl.LCRow>(Field<List<LCProcControl.LCRow>>(lc, "_Rows"));
+            NumericUpDown time = Field<NumericUpDown>(lc, "_TimeInput");
+
+            rows[0].Selected = true;
+            rows[0].Selected = true;
+            rows[0].Selected = false;
+            rows[1].Selected = true;
+            time.Value = 5;
+            Assert.Equal(1f, rows[0].RowData.Time);
+            Assert.Equal(5f, rows[1].RowData.Time);
+
+            object table = Field<object>(lc, "_Table");
+            table.GetType().GetMethod("DeleteRow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(table, new object[] { rows[1] });
+            rows[2].Selected = true;
+            time.Value = 7;
+            Assert.Equal(5f, rows[1].RowData.Time);
+            Assert.Equal(7f, rows[2].RowData.Time);
+        }
+
         [Fact]
         public void HtmlExportHoldsAuthorChannelsAndTimeTableRows()
         {
