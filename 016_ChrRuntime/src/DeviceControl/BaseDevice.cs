@@ -65,7 +65,7 @@ namespace ChrRuntime.DeviceControl
         {
             public enum DetectorStatus { READY, WRONG }
             public DetectorStatus Status;
-            public int nWave;
+            public int nWave, nAbs;
         }
 
         public class AutosamplerStatusAnwser

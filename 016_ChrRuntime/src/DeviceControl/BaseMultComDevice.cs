@@ -498,7 +498,7 @@ namespace ChrRuntime.DeviceControl
                 Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
 
                 getter = new Regex(@"ABS(.*)");
-                Status.nWave = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
+                Status.nAbs = System.Int32.Parse(GetCommandValue(getter.Match(DetAnwser).Value));
             }
             catch (Exception)
             {
