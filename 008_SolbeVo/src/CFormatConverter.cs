@@ -20,8 +20,8 @@ namespace SolbeVo
 
         /// <summary>
         /// Loads the method container from Container and writes its sections as comma-separated
-        /// text. Returns ERROR_LOAD_METHOD only when loading fails; any exception after that is
-        /// swallowed and NO_ERROR is returned, so a partly written file can result.
+        /// text. Returns ERROR_LOAD_METHOD when loading fails and ERROR_WRITE_FILE when the export
+        /// file cannot be opened or written.
         /// </summary>
         static public int MethodToText(string Container, string ExportOutputFile)
         {
@@ -232,7 +232,7 @@ namespace SolbeVo
             }
             catch (Exception ex)
             {
-
+                return (int)EXPORT_ERROR.ERROR_WRITE_FILE;
             }
 
 

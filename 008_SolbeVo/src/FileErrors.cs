@@ -10,7 +10,8 @@ namespace SolbeVo
     public enum EXPORT_ERROR
     {
         NO_ERROR = 0,
-        ERROR_LOAD_METHOD = 1
+        ERROR_LOAD_METHOD = 1,
+        ERROR_WRITE_FILE = 2
     }
 
     /// <summary>Return values of the container loads and reads (Load, ReStore, Read) as their callers compare them.</summary>
