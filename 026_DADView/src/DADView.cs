@@ -246,11 +246,13 @@ namespace DADView
 					{
 						view3d = new DADView3D(DADData,_fFirstWaveMinDisplayLimit,_fFirstWaveMaxDisplayLimit);
 						// Direct3D may be unusable on this machine. In that case the 3D view is
-						// discarded and left null, and nothing is shown for View3D.
+						// discarded and left null, and the plane view is shown instead.
 						if(!view3d.Workable)
 						{
 							view3d.Dispose();
 							view3d = null;
+							ViewStyle = View.ViewPlan;
+							CreateControls();
 							break;
 						}
 						view3d.Dock = DockStyle.Fill;
