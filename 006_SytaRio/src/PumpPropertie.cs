@@ -332,9 +332,11 @@ namespace SytaRio
 				{ OptionalParameterCtrl.SetParamter(_Config.Pump.OptinalPar); }
 				catch (Exception) { bErr = true; }
 
-				// The entry count is the number of extra pumps: 1 is binary, 2 is ternary, 3 is
-				// quaternary. Any other count leaves the selection unchanged. Entries beyond the
-				// third fail inside the try and only set bErr.
+				// The entry count is the number of extra pumps: none is a single pump, 1 is binary,
+				// 2 is ternary, 3 is quaternary. A larger count leaves the selection unchanged.
+				// Entries beyond the third fail inside the try and only set bErr.
+				if (_Config.Pump.HighPressureData == null || _Config.Pump.HighPressureData.Count == 0)
+					SelectHighhPressureGradient(PumpComboBoxTyp.PumpTyp.LowHardwareHigh);
 				if (_Config.Pump.HighPressureData != null)
 				{
 					if (_Config.Pump.HighPressureData.Count == 1)
