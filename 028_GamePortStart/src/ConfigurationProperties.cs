@@ -43,8 +43,9 @@ namespace GamePortStart
 			_ButtonkNo.TextAlign = HorizontalAlignment.Right;
 			_ButtonkNo.Size = new Size(30, 20);
 			_ButtonkNo.Location = new Point(160, 50);
-			_ButtonkNo.Minimum = 1;
+			// Buttons count from 1: the runtime tests the mask 2^(button - 1).
 			_ButtonkNo.Minimum = 0;
+			_ButtonkNo.Minimum = 1;
 			Controls.Add(_ButtonkNo);
 
 			Label LabelValve = new Label();

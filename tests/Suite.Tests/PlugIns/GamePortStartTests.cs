@@ -71,5 +71,26 @@ namespace Suite.Tests.PlugIns
             Assert.Equal(0, _nStarts);
             Assert.Empty(_ValvePositions);
         }
+
+        // Buttons count from 1: a 0 typed into the panel's button box is saved as button 1.
+        [Fact]
+        public void ButtonTypedAsZeroIsSavedAsTheFirstButton()
+        {
+            ChrPlugIn plugIn = new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location);
+            XmlDocument config = new XmlDocument();
+            config.AppendChild(config.CreateElement("ChromStarConfiguration"));
+            plugIn.ConfiguratorPlugInPart.OnConfiguratorLoad(config);
+            plugIn.ConfiguratorPlugInPart.OnPlugInPropertieUINeededSoon();
+            Panel panel = new Panel();
+            plugIn.ConfiguratorPlugInPart.OnSetupPropertieUI(panel);
+            List<NumericUpDown> boxes = new List<NumericUpDown>();
+            foreach (Control c in panel.Controls[0].Controls)
+                if (c is NumericUpDown)
+                    boxes.Add((NumericUpDown)c);
+            boxes[1].Text = "0";
+            plugIn.ConfiguratorPlugInPart.OnPropertieOK();
+            plugIn.ConfiguratorPlugInPart.OnConfiguratorSave(config);
+            Assert.Equal("1", config.SelectSingleNode("ChromStarConfiguration/GamePortStart/@ButtonNo").Value);
+        }
     }
 }
