@@ -1554,8 +1554,9 @@ namespace LorsaRia
                             string sUsername;
                             string sPassword;
 
-                            sUsername = "\"" + _LoggedUser.Username + "%\" ";
-                            sPassword = "\"" + _LoggedUser.Password + "%\" ";
+                            // A quote inside a value is escaped, so it stays one argument.
+                            sUsername = "\"" + _LoggedUser.Username.Replace("\"", "\\\"") + "%\" ";
+                            sPassword = "\"" + _LoggedUser.Password.Replace("\"", "\\\"") + "%\" ";
 
                             sParameter = sUsername + sPassword + "\"" + (sSample.Replace(" ", "%")) + "\"";
 

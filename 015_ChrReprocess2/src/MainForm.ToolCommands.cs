@@ -83,8 +83,8 @@ namespace ChrReprocess2
             try
             {
                 string Args = "";
-                Args += "\"" + LoggedUser.Username.Replace(" ", "%") + "\" ";
-                Args += "\"" + LoggedUser.Password.Replace(@" ", @"%") + @"""";
+                Args += "\"" + LoggedUser.Username.Replace(" ", "%").Replace("\"", "\\\"") + "\" ";
+                Args += "\"" + LoggedUser.Password.Replace(@" ", @"%").Replace("\"", "\\\"") + @"""";
 
                 System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "ChrCalib.exe"), Args);
             }
@@ -313,8 +313,8 @@ namespace ChrReprocess2
             string args = "";
             try
             {
-                args += "\"" + LoggedUser.Username + "\" ";
-                args += "\"" + LoggedUser.Password + "\" ";
+                args += "\"" + LoggedUser.Username.Replace("\"", "\\\"") + "\" ";
+                args += "\"" + LoggedUser.Password.Replace("\"", "\\\"") + "\" ";
                 args += "\"" + FileName + "\"";
 
                 System.Diagnostics.Process.Start(Application.StartupPath + @"\ChrReprocess2.exe", args);

@@ -218,13 +218,13 @@ namespace ChrRuntime {
                     if (p2 == "") {
                         p2 = "%";
                     }
-                    arguments = arguments + "\"" + p2.Replace(" ", "%") + "\" ";
+                    arguments = arguments + "\"" + p2.Replace(" ", "%").Replace("\"", "\\\"") + "\" ";
                 }
                 if (p3 != null) {
                     if (p3 == "") {
                         p3 = "%";
                     }
-                    arguments = arguments + "\"" + p3.Replace(" ", "%") + "\" ";
+                    arguments = arguments + "\"" + p3.Replace(" ", "%").Replace("\"", "\\\"") + "\" ";
                 }
                 if (p4 != null) {
                     if (p4 == "") {
