@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -23,17 +24,26 @@ namespace Suite.Tests.PlugIns
             Environment.SetEnvironmentVariable("WINMM_JOY_BUTTONS", null);
         }
 
-        // Joystick 0, button 1, valve 0 (the panel's values), saved and read back by the runtime.
-        private RuntimePlugIn StartRuntime()
+        // The configurator's page as ChrConfig runs it: loaded, shown, changed by edit, OK and saved.
+        private static XmlDocument Configure(ChrPlugIn plugIn, Action<Panel> edit)
         {
-            ChrPlugIn plugIn = new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location);
             XmlDocument config = new XmlDocument();
             config.AppendChild(config.CreateElement("ChromStarConfiguration"));
             plugIn.ConfiguratorPlugInPart.OnConfiguratorLoad(config);
             plugIn.ConfiguratorPlugInPart.OnPlugInPropertieUINeededSoon();
-            plugIn.ConfiguratorPlugInPart.OnSetupPropertieUI(new Panel());
+            Panel panel = new Panel();
+            plugIn.ConfiguratorPlugInPart.OnSetupPropertieUI(panel);
+            edit(panel);
             plugIn.ConfiguratorPlugInPart.OnPropertieOK();
             plugIn.ConfiguratorPlugInPart.OnConfiguratorSave(config);
+            return config;
+        }
+
+        // Joystick 0, button 1, valve 0 (the panel's values), saved and read back by the runtime.
+        private RuntimePlugIn StartRuntime()
+        {
+            ChrPlugIn plugIn = new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location);
+            XmlDocument config = Configure(plugIn, panel => { });
             Assert.Equal("1", config.SelectSingleNode("ChromStarConfiguration/GamePortStart/@ButtonNo").Value);
 
             RuntimePlugIn runtime = plugIn.RuntimePlugInPart;
@@ -76,20 +86,9 @@ namespace Suite.Tests.PlugIns
         [Fact]
         public void ButtonTypedAsZeroIsSavedAsTheFirstButton()
         {
-            ChrPlugIn plugIn = new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location);
-            XmlDocument config = new XmlDocument();
-            config.AppendChild(config.CreateElement("ChromStarConfiguration"));
-            plugIn.ConfiguratorPlugInPart.OnConfiguratorLoad(config);
-            plugIn.ConfiguratorPlugInPart.OnPlugInPropertieUINeededSoon();
-            Panel panel = new Panel();
-            plugIn.ConfiguratorPlugInPart.OnSetupPropertieUI(panel);
-            List<NumericUpDown> boxes = new List<NumericUpDown>();
-            foreach (Control c in panel.Controls[0].Controls)
-                if (c is NumericUpDown)
-                    boxes.Add((NumericUpDown)c);
-            boxes[1].Text = "0";
-            plugIn.ConfiguratorPlugInPart.OnPropertieOK();
-            plugIn.ConfiguratorPlugInPart.OnConfiguratorSave(config);
+            // The page's boxes in order: joystick, button, valve.
+            XmlDocument config = Configure(new ChrPlugIn(typeof(GamePortStart.Information).Assembly.Location),
+                panel => panel.Controls[0].Controls.OfType<NumericUpDown>().ElementAt(1).Text = "0");
             Assert.Equal("1", config.SelectSingleNode("ChromStarConfiguration/GamePortStart/@ButtonNo").Value);
         }
     }
