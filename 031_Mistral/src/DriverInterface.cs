@@ -208,9 +208,9 @@ namespace Mistral
 		public override void SetTemperature(float fTemp)
 		{
 
-			// The "00" format gives at least two digits, and only the first two are copied. A
-			// value of 75.4 becomes "75". A value of 5 becomes "05". A value of 150 yields "15",
-			// so three-digit set points lose their last digit.
+			// The "00" format gives at least two digits, which are copied right-aligned into the
+			// value. A value of 75.4 becomes "75". A value of 5 becomes "05". A value of 150
+			// becomes "150".
 			string sVal = fTemp.ToString("00");
 
 			int ID = 0x32;
@@ -219,8 +219,8 @@ namespace Mistral
 
 			byte[] value = { 0x20, 0x20, 0x20, 0x20, 0x00, 0x00};
 
-			value[4] = (byte)sVal[0];
-			value[5] = (byte)sVal[1];
+			for (int i = 0; i < sVal.Length; i++)
+				value[value.Length - sVal.Length + i] = (byte)sVal[i];
 
 			SparkLinkMessage msg = new SparkLinkMessage(ID, AI, PFC, value);
 

@@ -104,6 +104,15 @@ namespace Suite.Tests.OvenControlTests
             Assert.Empty(Errors);
         }
 
+        // A set point of three digits reaches the Mistral oven whole: 100 °C warms it from 22 °C.
+        [Fact]
+        public void MistralSetPointOf100DegreesWarmsTheOven()
+        {
+            Oven("Mistral");
+            Start("Mistral", 100);
+            Assert.True(Pump(() => float.TryParse(Label(25000)?.Split(' ')[0], out float t) && t > 40, 10), "actual temperature label: " + Label(25000));
+        }
+
         [Fact]
         public void Function7000InTheTimeTableSetsTheOvenTemperature()
         {
