@@ -1501,9 +1501,10 @@ namespace LorsaRia
                 catch (Exception)
                 {
                     // When D cannot take the remainder, C is limited to 100 - A - B and D takes
-                    // what is left, normally 0.
-                    _SolventC.Value = 100 - _SolventA.Value - _SolventB.Value;
-                    _SolventD.Value = 100 - _SolventA.Value - _SolventB.Value - _SolventC.Value;
+                    // what is left, normally 0. Neither goes below 0 where A and B already sum
+                    // above 100.
+                    _SolventC.Value = Math.Max(0, 100 - _SolventA.Value - _SolventB.Value);
+                    _SolventD.Value = Math.Max(0, 100 - _SolventA.Value - _SolventB.Value - _SolventC.Value);
                 }
 
                 if (_ValeChanged != null)
@@ -1523,7 +1524,7 @@ namespace LorsaRia
                 }
                 catch (Exception)
                 {
-                    _SolventD.Value = 100 - _SolventA.Value - _SolventB.Value - _SolventC.Value;
+                    _SolventD.Value = Math.Max(0, 100 - _SolventA.Value - _SolventB.Value - _SolventC.Value);
                 }
 
                 if (_ValeChanged != null)
@@ -1598,6 +1599,7 @@ namespace LorsaRia
                             if (Return[i] < 0)
                             {
                                 OFF = Math.Abs(Return[i]);
+                                Return[i] = 0;
                             }
                             else
                                 break;

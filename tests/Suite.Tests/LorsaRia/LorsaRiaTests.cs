@@ -134,6 +134,20 @@ namespace LorsaRiaTests
             Assert.Equal(7f, rows[2].RowData.Time);
         }
 
+        // A row switched to solvents holds only A = 100 and is shown while B still holds 30. C
+        // raised then is cut back, and the parsed solvents make 100 % with none below zero.
+        [Fact]
+        public void SolventsShownOverHundredAreParsedWithoutNegativeParts()
+        {
+            ParseableLCValue solvents = Field<ParseableLCValue>(new LCProcControl(Instrument()), "_SolventParameter");
+            solvents.Display(new List<float> { 70f, 30f, 0f, 0f });
+            solvents.Display(new List<float> { 100f });
+            List<float> parsed = null;
+            solvents.OnValeChanged += () => parsed = solvents.Parse();
+            Field<NumericUpDown>(solvents, "_SolventC").Value = 5;
+            Assert.Equal(new List<float> { 100f, 0f, 0f, 0f }, parsed);
+        }
+
         [Fact]
         public void HtmlExportHoldsAuthorChannelsAndTimeTableRows()
         {
