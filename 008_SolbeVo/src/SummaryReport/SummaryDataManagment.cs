@@ -100,6 +100,7 @@ namespace SolbeVo.SummaryReport
             for (int nFile = 0; nFile < FileCount; nFile++)
             {
                 List<ResultEntry>[] resultentries = new List<ResultEntry>[8];
+                bool[] identified = new bool[PeakList.Count];
 
                 PeakDataContainer d = new PeakDataContainer(Files[nFile], ""); 
                 string method = "";
@@ -181,7 +182,10 @@ namespace SolbeVo.SummaryReport
 							{
 								//read new identifier
 								lastrtident = (j - BaseColumns.Count) / PeakColumns.Count;
-								entry = PeakList[(j - BaseColumns.Count) / PeakColumns.Count].Identify(resultentries[n]);
+								// The first channel that holds the peak fills its cells, as Identify
+								// takes the first match; later channels leave them.
+								entry = identified[lastrtident] ? null : PeakList[(j - BaseColumns.Count) / PeakColumns.Count].Identify(resultentries[n]);
+								identified[lastrtident] |= entry != null;
 							}
 							
 							// If the peak isn't found, that file's cells in the block stay null.

@@ -41,12 +41,18 @@ namespace ChrCalibTests
             return method;
         }
 
-        /// <summary>A data file with its method, a stored configuration and a chromatogram with a peak at 2 min (and 5 min).</summary>
-        string DataFile(string name, float height)
+        /// <summary>A data file with its method, a stored configuration and a chromatogram with a peak at 2 min (and 5 min), on channel 2 too where height2 is given.</summary>
+        string DataFile(string name, float height, float height2 = 0)
         {
             string cfd = File(name), ccf = File("i.ccf");
             new ConfigurationFile().Save(ccf);
-            Assert.Equal(0, Method().Save(cfd, true, "ann"));
+            MethodContainer method = Method();
+            if (height2 > 0)
+            {
+                method.ChannelConfig[1].Type = ChannelConfiguration.ADCONVERTER;
+                method.ChannelConfig[1].SliceWidth = 100;
+            }
+            Assert.Equal(0, method.Save(cfd, true, "ann"));
             Assert.Equal(0, ConfigFileStoreControl.Store(cfd, ccf));
             float[] data = new float[6000];
             for (int i = 0; i < data.Length; i++)
@@ -55,6 +61,8 @@ namespace ChrCalibTests
                 data[i] = 1f + (float)(height * Math.Exp(-(t - 2) * (t - 2) / 0.02) + height / 2 * Math.Exp(-(t - 5) * (t - 5) / 0.02));
             }
             Assert.Equal(0, ChromContainerControl.SaveChromato(100, 0f, 120f, "mV", 254f, 10f, 1, 0f, 1f, 1, 3, "S-17", 1f, 2.5f, 0f, 2, 0, data, data.Length, cfd, "ann"));
+            if (height2 > 0)
+                Assert.Equal(0, ChromContainerControl.SaveChromato(100, 0f, 120f, "mV", 254f, 10f, 2, 0f, 1f, 1, 3, "S-17", 1f, 2.5f, 0f, 2, 0, data.Select(v => v * height2 / height).ToArray(), data.Length, cfd, "ann"));
             return cfd;
         }
 
@@ -92,7 +100,8 @@ namespace ChrCalibTests
         [Fact]
         public void SummaryJobExportsTheChosenPeakColumnsOfEachFile()
         {
-            string[] files = { DataFile("a.cfd", 100f), DataFile("b.cfd", 60f) };
+            // b.cfd holds the peak on channel 2 too, five times higher: the first channel's peak is the one shown.
+            string[] files = { DataFile("a.cfd", 100f), DataFile("b.cfd", 60f, 300f) };
             new JobExecuter(files.Select(f => new JobLine { Typ = WizzardTyp.Reintegration, Filename = f }).ToList(), null, false, "ann").Execute(null);
 
             SummeryResultSheet sheet = new SummeryResultSheet();
