@@ -246,7 +246,7 @@ namespace ChrReprocess2
             void ReadDataJCampLine(double xFactor, double yFactor, double xInkrement, string line)
             {
                 double nmStartLine;
-                String xItem = "";
+                String xItem = "", lastItem = null;
                 int nIndex = 0;
                 float lastValue = 0f;
                 CultureInfo Culture = new CultureInfo("en-us");
@@ -273,17 +273,28 @@ namespace ChrReprocess2
                         {
                             try
                             {
-                                // Linear index on the header range, e.g. XMin 200, XMax 400, 201
-                                // points gives a step of 0.995, so x = 300 maps to 100.5 and
-                                // truncates to 100. Indices past the end are clamped to the last
-                                // slot when written.
-                                nIndex = (int)((nmStartLine - _fXMin) / ((_fXMax - _fXMin) / _Data.Length));
-                                if (nIndex < 0)
-                                    nIndex *= -1;
-                                _Data[Math.Min(_Data.Length - 1, nIndex)] = (float)ParseJCampValue(xItem.Trim(), lastValue, yFactor);
-                                // lastValue is already scaled and belongs to this line only. A
-                                // difference token at the start of a line therefore adds to 0.
-                                lastValue = _Data[Math.Min(_Data.Length - 1, nIndex)];
+                                // A duplicate count (S to Z and s for 1 to 9, more digits may
+                                // follow) repeats the token before it, value or difference, until
+                                // it has counted that often, one X step each.
+                                int nDup = "STUVWXYZs".IndexOf(xItem.Trim()[0]) + 1;
+                                if (nDup == 0)
+                                    lastItem = xItem.Trim();
+                                for (int r = nDup == 0 ? 1 : int.Parse(nDup + xItem.Trim().Substring(1)) - 1; r > 0; r--)
+                                {
+                                    // Linear index on the header range, e.g. XMin 200, XMax 400, 201
+                                    // points gives a step of 0.995, so x = 300 maps to 100.5 and
+                                    // truncates to 100. Indices past the end are clamped to the last
+                                    // slot when written.
+                                    nIndex = (int)((nmStartLine - _fXMin) / ((_fXMax - _fXMin) / _Data.Length));
+                                    if (nIndex < 0)
+                                        nIndex *= -1;
+                                    _Data[Math.Min(_Data.Length - 1, nIndex)] = (float)ParseJCampValue(lastItem, lastValue, yFactor);
+                                    // lastValue is already scaled and belongs to this line only. A
+                                    // difference token at the start of a line therefore adds to 0.
+                                    lastValue = _Data[Math.Min(_Data.Length - 1, nIndex)];
+                                    if (r > 1)
+                                        nmStartLine += xInkrement;
+                                }
                             }
                             catch (Exception)
                             { }

@@ -130,6 +130,9 @@ namespace Suite.Tests.ChrReprocess2Tests
             string jdx = Path.Combine(_Dir, "s.jdx");
             System.IO.File.WriteAllText(jdx, "##TITLE=s\n##FIRSTX=200\n##LASTX=207\n##NPOINTS=8\n##XYDATA=(X++(Y..Y))\n200 1 9.5 2 8\n204 -3 7 4 6\n##END=\n");
             Assert.Equal(new[] { 1f, 9.5f, 2f, 8f, -3f, 7f, 4f, 6f }, new SearchForSpectraForm.SearchSpectra(jdx).Data);
+            // Compressed form: a duplicate count (T = 2, U = 3) repeats the value or difference before it.
+            System.IO.File.WriteAllText(jdx, "##TITLE=s\n##FIRSTX=200\n##LASTX=207\n##NPOINTS=8\n##XYDATA=(X++(Y..Y))\n200@JT%UCJ\n##END=\n");
+            Assert.Equal(new[] { 0f, 1f, 2f, 2f, 2f, 2f, 3f, 4f }, new SearchForSpectraForm.SearchSpectra(jdx).Data);
         }
 
         [Fact]
