@@ -281,10 +281,12 @@ namespace ChrMethod
                         _SavedInfoForUpdate.ConzentrationLevel = Level;
                         _SavedInfoForUpdate.Save(FileName, "MethodCalib");
                     }
-                    SolbeVo.Chromatogramm.ChromContainerControl.SetChromHeaderSampleData(FileName, SampleID, Weight, IntStd, Factor, Level);
+                    if (SolbeVo.Chromatogramm.ChromContainerControl.SetChromHeaderSampleData(FileName, SampleID, Weight, IntStd, Factor, Level) != 0)
+                        throw new Exception("Save failed");
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    MessageBox.Show(string.Format(ResourceControl.GetString("CalibrationFileSaveError"), FileName, e.Message), ResourceControl.GetString("GeneralMessageBoxTitle"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }

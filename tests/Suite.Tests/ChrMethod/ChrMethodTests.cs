@@ -247,6 +247,21 @@ namespace Suite.Tests.ChrMethodTests
             Assert.Equal(2f / 100f, saved.Calc[0].PeakTable[0].response[1], 5);
         }
 
+        // A level changed for the calibration on a file that another program holds open is
+        // reported as not saved.
+        [Fact]
+        public void CalibrationLevelThatCannotBeSavedIsReported()
+        {
+            string cfd = Path_("std.cfd");
+            Assert.Equal(0, Method(5f, 0).Save(cfd, true, "ann"));
+            Assert.Equal(0, SolbeVo.Chromatogramm.ChromContainerControl.SaveChromato(200, 0f, 10f, "mV", 254f, 10f, 1, 0f, 1f, 1, 1, "S-1", 1f, 1f, 0f, 1, 0, new float[10], 10, cfd, "ann"));
+            CalibrationFile file = new CalibrationFile(cfd, Method(5f, 0));
+            file.Level = 2;
+            using (File.Open(cfd, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                file.SaveChangedSampleData();
+            Assert.Single(_Messages);
+        }
+
         [Fact]
         public void AuditTrailDateFilterShowsOnlyTheEntriesInRange()
         {
