@@ -276,10 +276,11 @@ namespace ChrReprocess2
                                 // A duplicate count (S to Z and s for 1 to 9, more digits may
                                 // follow) repeats the token before it, value or difference, until
                                 // it has counted that often, one X step each.
-                                int nDup = "STUVWXYZs".IndexOf(xItem.Trim()[0]) + 1;
+                                string sItem = xItem.Trim();
+                                int nDup = "STUVWXYZs".IndexOf(sItem[0]) + 1;
                                 if (nDup == 0)
-                                    lastItem = xItem.Trim();
-                                for (int r = nDup == 0 ? 1 : int.Parse(nDup + xItem.Trim().Substring(1)) - 1; r > 0; r--)
+                                    lastItem = sItem;
+                                for (int r = nDup == 0 ? 1 : int.Parse(nDup + sItem.Substring(1)) - 1; r > 0; r--)
                                 {
                                     // Linear index on the header range, e.g. XMin 200, XMax 400, 201
                                     // points gives a step of 0.995, so x = 300 maps to 100.5 and

@@ -184,7 +184,7 @@ namespace SolbeVo.SummaryReport
 								lastrtident = (j - BaseColumns.Count) / PeakColumns.Count;
 								// The first channel that holds the peak fills its cells, as Identify
 								// takes the first match; later channels leave them.
-								entry = identified[lastrtident] ? null : PeakList[(j - BaseColumns.Count) / PeakColumns.Count].Identify(resultentries[n]);
+								entry = identified[lastrtident] ? null : PeakList[lastrtident].Identify(resultentries[n]);
 								identified[lastrtident] |= entry != null;
 							}
 							
